@@ -115,9 +115,9 @@ public class CtrlDayBonus : CtrlScene
 		result_multy    = new Image2D(6, "x");
 		result_equal    = new Image2D(6, "=");
 
-		numDiaValue1    = new NumberSprite(19);
-		numDiaValue2    = new NumberSprite(19);
-		numDiaValue3    = new NumberSprite(19);
+		numDiaValue1    = new NumberSprite(19, 0, 4, false);
+		numDiaValue2    = new NumberSprite(19, 0, 4, false);
+		numDiaValue3    = new NumberSprite(19, 0, 4, false);
 
 		Ctrl.theSoundMgr.playFX(AUD.M_CLICK);
 		return;

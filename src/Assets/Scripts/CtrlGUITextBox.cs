@@ -96,7 +96,7 @@ public class CtrlGUITextBox : Ctrl {
 	{
 		if (bGrab) {
 			lx =  px;
-			lx =  py;
+			ly =  py;
 			bGrab = false;
 			return true;
 		} else return false;

@@ -21,6 +21,7 @@ public class SoundManager : CustomObject {
 	public const int SND_SLOT_JACKPOT = 14;
 	public const int SND_START2 = 15;
 	public const int SND_CLEAR = 16;
+	public const int BGM_LOGO = SND_TITLE;
 	#endregion
 	string[] strSoundFileName = {"BGM",  "BGM",  "Bell", "Button", "CardChange", "CardDeal", "CardGet", "LOSE", "Miss", "Popup", "Ready&Start", "WIN", "Slot_GetCoins", "Slotmachine", "Slot_Jackpot", "Ready&Start2", "Up&Clear"};
 	public System.Text.StringBuilder strSoundNameBuilder = new StringBuilder(string.Empty);

@@ -15,7 +15,7 @@ public class FileIOEnc {
 	public static int SECURE_LEVEL = 2;
 
 	private String strKey;
-	uint[] crc_table;
+	static uint[] crc_table;
 	private uint _h = 0xffffffff;
 	private uint _o = 20120821;
 	private byte[] otp = new byte[256];
@@ -252,7 +252,7 @@ public class FileIOEnc {
 		writeByteArray(t);
 	}
 
-	protected void make_crc_table()
+	protected static void make_crc_table()
 	{
 	 	crc_table = new uint[256];
 
@@ -271,7 +271,7 @@ public class FileIOEnc {
 		}
   	}
 
-	protected uint update_crc(uint crc, byte[] buf, int start, int len)
+	protected static uint update_crc(uint crc, byte[] buf, int start, int len)
 	{
 		uint c = crc;
 		
@@ -282,7 +282,7 @@ public class FileIOEnc {
 		return c;
   	}
 
-	protected int crc(byte[] buf, int start, int len, uint preKey)
+	public static int crc(byte[] buf, int start, int len, uint preKey)
 	{
 		return (int) update_crc(preKey, buf, start, len) ^ unchecked((int)0xffffffff);
 	}

@@ -118,8 +118,8 @@ public class CtrlMainMenuFB : CtrlMainMenu  {
 			
 			//스크롤바
 			if (rankPanel != null && rankPanel.isScroll()) {
-				ci.draw(def.IMAGE_COMMON, "scroll_back", GameManager.cx + 96, 138, Image2D.Anchor.TOP, true);
-				ci.draw(def.IMAGE_COMMON, "scroll_bar", GameManager.cx + 98, 138 + rankPanel.getActualScrl(259), Image2D.Anchor.TOP, true);
+				ci.draw(def.IMAGE_COMMON, "scroll_back", GameManager.cx + 96, 138, exPlane.Anchor.TOP, true);
+				ci.draw(def.IMAGE_COMMON, "scroll_bar", GameManager.cx + 98, 138 + rankPanel.getActualScrl(259), exPlane.Anchor.TOP, true);
 			}
 			if (fontReceiving != null) {
 				fontReceiving.hide();
@@ -204,16 +204,16 @@ public class CtrlMainMenuFB : CtrlMainMenu  {
 						if(i < 100) {
 							
 							Image2D bar = new Image2D("ranking_bar_other");
-							rankPanel.addPlane(bar, 15, ck * nh, Image2D.Anchor.TOP_LEFT);
+							rankPanel.addPlane(bar, 15, ck * nh, exPlane.Anchor.TOP_LEFT);
 							bar.show(); // 141014
 							
 							FacebookImage mergeFBImg = new FacebookImage();
 							mergeFBImg.prepare(rankList[i].strFID, false);
-							rankPanel.addPlane(mergeFBImg, 90, 7 + ck * nh, Image2D.Anchor.TOP_LEFT);
+							rankPanel.addPlane(mergeFBImg, 90, 7 + ck * nh, exPlane.Anchor.TOP_LEFT);
 							
 							Image2D bar_mark = 
 								new Image2D(7, rankList[i].strLanguage, false);
-							rankPanel.addPlane(bar_mark, 350, 10 + ck * nh, Image2D.Anchor.TOP_LEFT);
+							rankPanel.addPlane(bar_mark, 350, 10 + ck * nh, exPlane.Anchor.TOP_LEFT);
 							bar_mark.show(); // 141014
 							
 							rankPanel.addPlane(fontRank[i],
@@ -291,7 +291,7 @@ public class CtrlMainMenuFB : CtrlMainMenu  {
 					}
 				} else {	
 					// 유저 국가 표시
-					ci.draw(7, MainApp.getInstance.strContryCode, 414, y + 10 - 32, Image2D.Anchor.TOP_LEFT, false);
+					ci.draw(7, MainApp.getInstance.strContryCode, 414, y + 10 - 32, exPlane.Anchor.TOP_LEFT, false);
 					
 					// 순위
 					fontRank[me].drawString(x + 50, y - 6, exPlane.Anchor.CENTER).setZ(Image2D.depth);

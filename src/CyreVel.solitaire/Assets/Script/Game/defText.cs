@@ -628,7 +628,6 @@ public class defText
 				"宝石を購入しますか？", // SELECT_SPADE_BUY_MSG2
 				"  選択したメニューを\n実行するための宝石が\n       不足します。", //CHIP_NOT_IN
 				"基本的なカードを\n使用しますか？", // DEFAULT_CARD
-				"バッジを獲得しました！\n今すぐ装着しに行くか？", // 구글 // LVICON_LEVELUP
 				"\n\n\nバッジを獲得しました！\n今すぐ装着しに行くか？", // LVICON_LEVELUP
 				"                 現在,\n動画広告の受信をブロックしています\n   ブロックオプションを無効にして,\n         すぐに広告を見ますか？", // AD_RELEASE_MSG
 				"挿入広告の\n削除を購入しますか？", // BUY_ADFREE

@@ -5,6 +5,7 @@ public class MSFont : CustomObject
 	public SysFontText f;
 
     public const float DEFAULT_SIZE = 16.0f;
+    public const uint color000000 = 0xFF000000;
     private float nFontSize = DEFAULT_SIZE;
 		
 	public MSFont()
