@@ -43,6 +43,7 @@ public class Game
 	public int State => App.nGameState;
 	public int Const(string name) => (int)Type("MainApp").GetField(name).GetRawConstantValue();
 	public dynamic Stage => Get("StageInfo", "getInstance");
+	public long Unprotect(long n) => (long)Call("def", "getProtectData", n);
 
 	public void Step() => Call("UnityEngine.Frame", "Step");
 	public void Wait(float s) => Call("UnityEngine.Frame", "Wait", s);
@@ -50,13 +51,14 @@ public class Game
 	public List<Exception> Errors => Get("UnityEngine.Frame", "errors");
 	public void Tap(int x, int y) => Call("UnityEngine.Frame", "Tap", x, y);
 
-	// "sprite NAME X Y W H" or "text "T" X Y W H": the last one shown with that name (the front one)
+	// "sprite NAME X Y W H" or "text "T" X Y W H": the rectangles of all shown with that name, the front one last
+	public List<int[]> FindAll(string what) =>
+		Look().Where(l => l.StartsWith(what + " ")).Select(l => l.Substring(what.Length + 1).Split(' ').Select(int.Parse).ToArray()).ToList();
 	public int[] Find(string what)
 	{
-		string line = Look().LastOrDefault(l => l.StartsWith(what + " "));
-		Assert.True(line != null, what + " is not on the screen:\n" + string.Join("\n", Look()));
-		string[] w = line.Substring(what.Length + 1).Split(' ');
-		return w.Select(int.Parse).ToArray();
+		List<int[]> all = FindAll(what);
+		Assert.True(all.Count > 0, what + " is not on the screen:\n" + string.Join("\n", Look()));
+		return all.Last();
 	}
 	public bool Shows(string what) => Look().Any(l => l.StartsWith(what + " "));
 	public void Tap(string what, float wait = 1)
@@ -79,5 +81,41 @@ public class Game
 		Tap("sprite btn_guest");
 		Assert.True(WaitFor(() => State == Const("GAMESTATE_MAIN_MENU") && App.nScene == 1));
 		return this;
+	}
+
+	public void WinStageOne()
+	{
+		Tap(20, 20);
+		Tap("sprite single_play");
+		Tap("sprite level_1");
+		Wait(4);
+		Play.ToTheEnd(this, 368, Const("GAMESTATE_INGAME_RESULT"));
+		Assert.Equal(Const("GAMESTATE_INGAME_RESULT"), State);
+	}
+}
+
+// Plays the bottom hand as a user would, reading the screen: a card that is one rank above or below a centre pile
+// (or any card while the own pile is empty), else the deck; the bell when the hand is empty.
+public static class Play
+{
+	static int Rank(int n) => (n - 1) % 13 + 1;
+
+	public static List<(int n, int x, int y)> Cards(Game g, int y) =>
+		g.Look().Where(l => l.StartsWith("sprite card_") && char.IsDigit(l[12])).Select(l => l.Substring(12).Split(' ').Select(int.Parse).ToArray())
+			.Where(w => w[2] == y).Select(w => (w[0], w[1], w[2])).ToList();
+
+	public static bool Fits(int pile, int card) { int d = (Rank(card) - Rank(pile) + 13) % 13; return d == 1 || d == 12; }
+
+	public static void ToTheEnd(Game g, int myPile = 368, int result = -1)
+	{
+		for(int i = 0; i < 3000 && g.State != result; i++) {
+			var piles = Cards(g, 240);
+			var hand = Cards(g, 450);
+			var card = hand.FirstOrDefault(c => !piles.Any(p => p.x == myPile) || piles.Count == 2 && piles.Any(p => Fits(p.n, c.n)));
+			if(card.n > 0) g.Tap(card.x + 30, card.y + 30);
+			else if(hand.Count < 4 && g.Shows("sprite back")) g.Tap("sprite card_deck", 0);
+			else if(hand.Count == 0 && g.Shows("sprite push")) g.Tap("sprite bell_normal", 0);
+			g.Wait(0.3f);
+		}
 	}
 }

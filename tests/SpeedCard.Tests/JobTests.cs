@@ -1,6 +1,8 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
+// One test a job, started as the host starts the game and driven by taps where the screen shows the buttons.
 public class JobTests
 {
 	[Fact]
@@ -12,6 +14,102 @@ public class JobTests
 		g.Wait(3.5f);
 		Assert.Equal(g.Const("GAMESTATE_TITLE"), g.State);
 		Assert.True(g.Shows("sprite btn_guest") && g.Shows("sprite Google_btn"));
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void AgreementAcceptedIsSavedAndNotAskedAgain()
+	{
+		Game g = new Game(lang: "ko_KR.UTF-8");
+		g.Wait(3.5f);
+		Assert.Equal(g.Const("GAMESTATE_AGREEMENT"), g.State);
+		Assert.Contains(g.Look(), l => l.StartsWith("text \"이용약관"));
+		foreach(int[] box in g.FindAll("sprite sign_box"))
+			g.Tap(box[0] + 10, box[1] + 10);
+		g.Tap("sprite check_ko");
+		Assert.Equal(g.Const("GAMESTATE_TITLE"), g.State);
+
+		Game again = new Game(g.dir, lang: "ko_KR.UTF-8");
+		again.Wait(3.5f);
+		Assert.Equal(g.Const("GAMESTATE_TITLE"), again.State);
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void GuestLoginShowsTheServersCounts()
+	{
+		Game g = new Game().Login();
+		Assert.True(g.Shows("text \"Guest\""));
+		Assert.Equal(5, g.Unprotect(g.App.nCloverCount));
+		Assert.Equal(0L, (long)g.App.nDiamondCount);
+		Assert.True(File.Exists(Path.Combine(g.dir, "UUID")));
+		Assert.Contains("\tGuest\t", File.ReadAllText(Path.Combine(g.dir, "server", "users.txt")));
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void DayBonusOnTheFirstLoginOfADayAddsDiamondsAndSavesThem()
+	{
+		Game g = new Game(kid: false);
+		Assert.True(g.WaitFor(() => g.Shows("sprite btn_guest")));
+		g.Tap("sprite btn_guest");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_SLOT_MACHINE")));
+		g.Wait(0.5f);
+		g.Tap("sprite bar_1", 8);
+		long won = (long)g.App.nDiamondCount;
+		Assert.True(won >= 10 && won % 10 == 0);
+		Assert.True(g.Shows("sprite result_back"));
+		g.Tap(500, 300);
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU")));
+
+		Game again = new Game(g.dir, kid: false);
+		Assert.True(again.WaitFor(() => again.Shows("sprite btn_guest")));
+		again.Tap("sprite btn_guest");
+		Assert.True(again.WaitFor(() => again.State == again.Const("GAMESTATE_MAIN_MENU") && again.App.nScene == 1));
+		Assert.Equal(won, (long)again.App.nDiamondCount);		// the server kept it; no second bonus today
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void SingleGameWonUnlocksStageTwoAndItIsKept()
+	{
+		Game g = new Game().Login();
+		g.WinStageOne();
+		Assert.True(g.Shows("sprite win"));
+		g.Tap("sprite main_button");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU")));
+
+		Game again = new Game(g.dir).Login();
+		Assert.Equal(2, (int)again.Stage.GetStage());
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void SingleGameLostWhenTheComputerEmptiesItsHandFirst()
+	{
+		Game g = new Game().Login();
+		g.Tap(20, 20);
+		g.Tap("sprite single_play");
+		g.Tap("sprite level_1");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_INGAME_RESULT"), 400));
+		Assert.True(g.Shows("sprite lose"));
+		Assert.Equal(1, (int)g.Stage.GetStage());
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void InGameMenuTogglesTheSoundAndExitsToTheMainMenu()
+	{
+		Game g = new Game().Login();
+		g.Tap(20, 20);
+		g.Tap("sprite single_play");
+		g.Tap("sprite level_1", 4);
+		g.Tap("sprite menu");
+		Assert.Equal(g.Const("GAMESTATE_INGAME_MENU"), g.State);
+		g.Tap("sprite sound_on");
+		Assert.Equal(0, (int)g.Get("Ctrl", "theSoundMgr").volFX);
+		g.Tap("sprite exit");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU")));
 		Assert.Empty(g.Errors);
 	}
 }

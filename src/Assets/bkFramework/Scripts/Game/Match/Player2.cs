@@ -7,6 +7,8 @@ public class Player2 {
 	public	Card[]	m_pOpenCard				= new Card[4];		// 손 (앞면), null = 빈 자리
 	public	int		m_nCardKind;
 
+	int				m_nPlayerIndex;							// 자기 바닥 자리
+
 	int[]			m_nHandXpos				= new int[4];
 	int[]			m_nHandYpos				= new int[4];
 	List<Card>		m_PutCard				= new List<Card>();	// 움직이는 중인 낸 카드
@@ -17,6 +19,7 @@ public class Player2 {
 
 	public Player2(int nPlayerIndex, bool bRoomMaster, int nCardKind)
 	{
+		m_nPlayerIndex						= nPlayerIndex;
 		m_nCardKind							= nCardKind;
 	}
 
@@ -171,10 +174,10 @@ public class Player2 {
 		m_nDeckHandCardIndex				= -1;
 	}
 
-	// 낼 카드도 가져올 카드도 없으면 바닥을 지울 시간을 센다
+	// 낼 카드도 가져올 카드도 없으면 바닥을 지울 시간을 센다 (빈 자리가 있으면 자기 자리에만 낼 수 있다)
 	public bool IsFloorDelete()
 	{
-		if(m_pFloor == null || m_pFloor.GetCardNumber(0) == 0 || m_pFloor.GetCardNumber(1) == 0)
+		if(m_pFloor == null || m_pFloor.getCount() == 0 || m_pFloor.GetCardNumber(m_nPlayerIndex) == 0)
 			return false;
 		if(GetOpenCardCount() == 0 || (GetOpenCardCount() < 4 && m_pCloseCard.Count > 0))
 			return false;
@@ -183,7 +186,7 @@ public class Player2 {
 			for(int k=0; m_pOpenCard[i] != null && k<2; k++)
 			{
 				int d						= (m_pOpenCard[i].idx - m_pFloor.GetCardNumber(k) + 13) % 13;
-				if(d == 1 || d == 12)
+				if((d == 1 || d == 12) && (k == m_nPlayerIndex || m_pFloor.getCount() == 2))
 					return false;
 			}
 		}
