@@ -113,8 +113,8 @@ public static class Play
 			var hand = Cards(g, 450);
 			var card = hand.FirstOrDefault(c => !piles.Any(p => p.x == myPile) || piles.Count == 2 && piles.Any(p => Fits(p.n, c.n)));
 			if(card.n > 0) g.Tap(card.x + 30, card.y + 30);
-			else if(hand.Count < 4 && g.Shows("sprite back")) g.Tap("sprite card_deck", 0);
 			else if(hand.Count == 0 && g.Shows("sprite push")) g.Tap("sprite bell_normal", 0);
+			else if(hand.Count < 4 && g.FindAll("sprite back").Any(r => r[0] == 970)) g.Tap("sprite card_deck", 0);
 			g.Wait(0.3f);
 		}
 	}

@@ -113,3 +113,26 @@ public class JobTests
 		Assert.Empty(g.Errors);
 	}
 }
+
+public class MoreJobTests
+{
+	[Fact]
+	public void NetworkPlayFallsBackToTheAIAndReportsTheResult()
+	{
+		Game g = new Game().Login();
+		g.WinStageOne();
+		g.Tap("sprite main_button");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
+		g.Tap("sprite network_play");
+		Assert.True(g.Shows("sprite cancel"));
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_NETWORK_IN_GAME"), 40));
+		Assert.Equal(4, g.Unprotect(g.App.nCloverCount));
+		g.Wait(4);
+		Play.ToTheEnd(g, 368, g.Const("GAMESTATE_INGAME_RESULT"));
+		Assert.True(g.Shows("sprite win") || g.Shows("sprite lose"));		// the AI may be the faster one
+		g.Tap("sprite main_button");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
+		Assert.Equal(1L, (long)g.App.nWinCount + (long)g.App.nLossCount);		// the server's record, read at the new login
+		Assert.Empty(g.Errors);
+	}
+}

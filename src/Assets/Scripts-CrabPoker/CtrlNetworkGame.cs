@@ -1000,7 +1000,7 @@ public class CtrlNetworkGame : CtrlScene
             if (MainApp.getInstance.nDiamondCount >= OptionInfo.getInstance.getBetting())
             {
                 MainApp.getInstance.UpdateDollar(OptionInfo.getInstance.getBetting() * -1);
-                MainApp.getInstance.nDiamondCount -= OptionInfo.getInstance.getBetting() * -1;
+                MainApp.getInstance.nDiamondCount -= OptionInfo.getInstance.getBetting();
             }
             else
             {
