@@ -136,3 +136,133 @@ public class MoreJobTests
 		Assert.Empty(g.Errors);
 	}
 }
+
+public class MenuJobTests
+{
+	static Game MainMenu(Game g = null)
+	{
+		g = (g ?? new Game()).Login();
+		g.Tap(20, 20);		// the tutorial overlay
+		return g;
+	}
+
+	[Fact]
+	public void ShopPurchaseAnsweredUnpaidAddsNothingAndACardBackIsBoughtWithDiamonds()
+	{
+		Game g = MainMenu();
+		g.App.UpdateDollar(1000);
+		g.App.nDiamondCount = 1000L;
+		g.Tap("sprite cash_shop");
+		Assert.Equal(g.Const("GAMESTATE_SHOP"), g.State);
+		g.Tap("sprite cash_10");
+		g.Tap("sprite yes");
+		Assert.False((bool)g.App.IsNetworkPopUp());
+		Assert.Equal(0, g.Unprotect(g.App.nCloverCount2));		// the store said unpaid
+
+		g.Tap("sprite shop_card_01");
+		g.Tap("sprite yes");
+		Assert.Equal(0L, (long)g.App.nDiamondCount);
+		Assert.Equal(1, (int)g.App.nCardKind);
+		Game again = MainMenu(new Game(g.dir));
+		Assert.Equal(1, (int)again.App.nCardKind);		// kept by the server
+		Assert.Equal(0L, (long)again.App.nDiamondCount);
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void BadgeEarnedIsChosenAndShown()
+	{
+		Game g = MainMenu();
+		g.App.nWinCount = 1L;		// one win earns the first badge: the menu asks to wear it
+		g.Wait(1);
+		g.Tap("sprite go");
+		Assert.Equal(g.Const("GAMESTATE_ACHIVE_ICON"), g.State);
+		g.Tap("sprite badge1");
+		g.Tap("sprite ok");
+		Assert.Equal(1, (int)g.App.nLVIcon);
+		Assert.True(g.Shows("sprite Icon1"));
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void OptionResetAsksThenStartsAgainFromTheTitleWithAnEmptyAccount()
+	{
+		Game g = MainMenu();
+		g.App.UpdateDollar(30);
+		g.Tap("sprite option");
+		Assert.Equal(g.Const("GAMESTATE_OPTION"), g.State);
+		g.Tap("sprite reset");
+		g.Tap("sprite no");
+		Assert.Equal(g.Const("GAMESTATE_OPTION"), g.State);
+		g.Tap("sprite reset");
+		g.Tap("sprite yes");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_TITLE")));
+		g.Login();
+		Assert.Equal(0L, (long)g.App.nDiamondCount);
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void GoogleLoginThenLogoutFromTheOptionsGoesBackToTheTitle()
+	{
+		Game g = new Game();
+		Assert.True(g.WaitFor(() => g.Shows("sprite Google_btn")));
+		g.Tap("sprite Google_btn");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
+		Assert.Equal(System.Environment.UserName, (string)g.App.strUserName);
+		g.Tap(20, 20);
+		g.Tap("sprite option");
+		g.Tap("sprite google_logout");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_TITLE")));
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void GooglePopupOpensForASignedInPlayerAndCloses()
+	{
+		Game g = new Game();
+		Assert.True(g.WaitFor(() => g.Shows("sprite Google_btn")));
+		g.Tap("sprite Google_btn");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
+		g.Tap(20, 20);
+		g.Tap("sprite mail");
+		Assert.Equal(g.Const("GAMESTATE_GOOGLE_POPUP"), g.State);
+		Assert.True(g.Shows("sprite Invitations"));
+		g.Tap("sprite x");
+		Assert.Equal(g.Const("GAMESTATE_MAIN_MENU"), g.State);
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void BoardWebViewOpensFromTheOptionsAndCloses()
+	{
+		Game g = MainMenu();
+		g.Tap("sprite option");
+		g.Tap("sprite bbs_else");
+		Assert.Contains(g.Look(), l => l.StartsWith("webview \"http://bbs.example/MobileBBS/Login.asp"));
+		g.Tap(940, 60);
+		Assert.DoesNotContain(g.Look(), l => l.StartsWith("webview"));
+		Assert.Equal(g.Const("GAMESTATE_OPTION"), g.State);
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void RankingListsTheStoredUsersByDiamonds()
+	{
+		string server = Path.Combine(Path.GetTempPath(), "speedcard-server-" + System.Guid.NewGuid().ToString("N") + ".txt");
+		System.Environment.SetEnvironmentVariable("SPEEDCARD_SERVER", server);
+		try {
+			Game rich = MainMenu();
+			rich.App.UpdateDollar(50);
+			rich.Wait(1);
+			Game g = MainMenu();
+			Assert.True(g.WaitFor(() => (bool)g.Get("CtrlMainMenu", "bShowRank")));
+			dynamic list = g.Get("CtrlMainMenu", "rankList");
+			Assert.Equal(50, (int)list[0].nData);
+			Assert.Equal(0, (int)list[1].nData);
+			Assert.Empty(g.Errors);
+		} finally {
+			System.Environment.SetEnvironmentVariable("SPEEDCARD_SERVER", null);
+		}
+	}
+}
