@@ -38,6 +38,7 @@ public class Game
 		return f != null ? f.GetValue(null) : t.GetProperty(name).GetValue(null);
 	}
 	public void Set(string type, string name, object v) => Type(type).GetField(name).SetValue(null, v);
+	public dynamic New(string type, params object[] args) => Activator.CreateInstance(Type(type), args);
 
 	public dynamic App => Get("MainApp", "getInstance");
 	public int State => App.nGameState;
