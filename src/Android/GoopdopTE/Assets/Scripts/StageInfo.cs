@@ -60,7 +60,7 @@ public class StageInfo
 	// 열린 스테이지 (1..10)
 	public void SetStage(int nStage)
 	{
-		m_nStage = Math.Max(1, Math.Min(nStage, MAX_STAGE));
+		m_nStage = nStage;
 	}
 
 	public int GetStage()
@@ -70,7 +70,10 @@ public class StageInfo
 
 	public void IncrementStage()
 	{
-		SetStage(m_nStage + 1);
+		if(m_nStage < MAX_STAGE)
+		{
+			m_nStage++;
+		}
 	}
 
 	// 플레이 중인 스테이지

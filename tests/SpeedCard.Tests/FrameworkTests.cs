@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using Xunit;
+
+// The framework rules every screen rests on, as the running game uses them.
+public class FrameworkTests
+{
+	[Fact]
+	public void AButtonNotifiesOnlyWhenPressedAndReleasedInsideIt()
+	{
+		Game g = new Game();
+		Assert.True(g.WaitFor(() => g.Shows("sprite btn_guest")));
+		int[] b = g.Find("sprite btn_guest");
+		g.Tap(b[0] - 20, b[1] + 20);
+		Assert.Equal(1, (int)g.App.nScene);
+
+		g.Call("UnityEngine.Frame", "Press", b[0] + 20, b[1] + 20);
+		g.Step();
+		g.Call("UnityEngine.Frame", "Press", b[0] + 20, b[1] - 40);		// dragged out before the release
+		g.Step();
+		g.Call("UnityEngine.Frame", "Release");
+		g.Step();
+		Assert.Equal(1, (int)g.App.nScene);
+
+		g.Tap(b[0] + 20, b[1] + 20);
+		Assert.NotEqual(1, (int)g.App.nScene);
+	}
+
+	[Fact]
+	public void TextsAndNumbersArePlacedWhereTheirAnchorSays()
+	{
+		Game g = new Game();
+		object Anchor(string name) => Enum.Parse(g.Type("exPlane+Anchor"), name);
+		dynamic f = g.New("MSFont", "Hi");
+		f.drawString(500, 300, (dynamic)Anchor("CM"));
+		int[] r = g.Find("text \"Hi\"");
+		Assert.Equal((500, 300), (r[0] + r[2] / 2, r[1] + r[3] / 2));
+		f.drawString(500, 300, (dynamic)Anchor("RB"));
+		r = g.Find("text \"Hi\"");
+		Assert.Equal((500, 300), (r[0] + r[2], r[1] + r[3]));
+
+		dynamic n = g.New("NumberSprite", 17, 0L, 5, false);
+		n.draw(123, 600, 100, (dynamic)Anchor("RT"));
+		int[] one = g.Find("sprite 1"), three = g.Find("sprite 3");
+		Assert.Equal(600 - 3 * one[2], one[0]);		// right-aligned: the number ends at x
+		Assert.True(three[0] > one[0]);
+		Assert.Equal(100, one[1]);
+	}
+}
+
+// Error paths the jobs rest on, and a prompt whose two buttons lead to different screens.
+public class PromptTests
+{
+	[Fact]
+	public void WithoutHeartsOrSpadesSinglePlayOffersTheShop()
+	{
+		Game g = new Game().Login();
+		g.Tap(20, 20);
+		g.App.UseTurn((dynamic)Enum.ToObject(g.Type("MainApp+JOB"), 10), 5);		// the server takes the five hearts
+		g.Wait(0.5f);
+		Assert.Equal(0, g.Unprotect(g.App.nCloverCount));
+		g.Tap("sprite single_play");
+		Assert.Contains(g.Look(), l => l.Contains("Spade"));
+		g.Tap("sprite cancel");
+		Assert.Equal(g.Const("GAMESTATE_MAIN_MENU"), g.State);
+		Assert.False((bool)g.App.IsNetworkPopUp());
+		g.Tap("sprite single_play");
+		g.Tap("sprite shop");
+		Assert.Equal(g.Const("GAMESTATE_SHOP"), g.State);
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
+	public void NetworkPlayBeforeStageTwoIsRefused()
+	{
+		Game g = new Game().Login();
+		g.Tap(20, 20);
+		g.Tap("sprite network_play");
+		Assert.True(g.Shows("text \"" + g.Call("def", "getString", Enum.Parse(g.Type("defText+Type"), "NETWORK_GAME_LIMIT")).ToString().Replace("\n", "\\n") + "\""));
+		g.Tap("sprite ok");
+		Assert.False((bool)g.App.IsNetworkPopUp());
+		Assert.Equal(g.Const("GAMESTATE_MAIN_MENU"), g.State);
+		Assert.Empty(g.Errors);
+	}
+}
