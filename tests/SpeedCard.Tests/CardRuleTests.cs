@@ -6,15 +6,6 @@ public class CardRuleTests
 {
 	static readonly int[] slotX = { 308, 418, 528, 638 };
 
-	static Game Single()
-	{
-		Game g = new Game().Login();
-		g.Tap(20, 20);
-		g.Tap("sprite single_play");
-		g.Tap("sprite level_1", 4);
-		return g;
-	}
-
 	static dynamic Hand(Game g, int player, params int[] cards)
 	{
 		dynamic p = g.App.ctrlSingleGame.m_pPlayer[player];
@@ -29,6 +20,7 @@ public class CardRuleTests
 	static dynamic Piles(Game g, int pile0, int pile1)
 	{
 		dynamic f = g.App.ctrlSingleGame.m_pFloor;
+		g.Stage.InitNowTime();		// the computer's next move is seconds away
 		f.DeleteCard();
 		if(pile0 > 0) f.AddCard(0, g.New("Card", pile0, 368, 240, false, 0, 0, 0, 0));
 		if(pile1 > 0) f.AddCard(1, g.New("Card", pile1, 588, 240, false, 1, 0, 0, 0));
@@ -41,7 +33,7 @@ public class CardRuleTests
 	[Fact]
 	public void ACardOneRankFromAPileLandsOnItAndAnyOtherIsAMiss()
 	{
-		Game g = Single();
+		Game g = new Game().StageOne();
 		dynamic f = Piles(g, 5, 35);		// 5 and 9
 		dynamic me = Hand(g, 0, 6, 12, 1, 2);
 		Touch(g, 0);
@@ -62,7 +54,7 @@ public class CardRuleTests
 	[Fact]
 	public void KingAndAceAreNeighbours()
 	{
-		Game g = Single();
+		Game g = new Game().StageOne();
 		dynamic f = Piles(g, 13, 35);		// K and 9
 		Hand(g, 0, 14, 26, 3, 4);		// A and K
 		Touch(g, 0);
@@ -75,14 +67,14 @@ public class CardRuleTests
 	[Fact]
 	public void WhileAPileIsEmptyACardGoesOnlyOnTheOwnPile()
 	{
-		Game g = Single();
+		Game g = new Game().StageOne();
 		dynamic f = Piles(g, 5, 0);
 		Hand(g, 0, 9, 4, 3, 2);
 		Touch(g, 0);		// a 9 is not taken by the computer's empty pile
 		Assert.True(Miss(g));
 		Assert.Equal(0, (int)f.GetCardNumber(1));
 
-		g = Single();
+		g = new Game().StageOne();
 		f = Piles(g, 0, 35);
 		Hand(g, 0, 9, 4, 3, 2);
 		Touch(g, 0);		// the own empty pile takes any card
@@ -92,7 +84,7 @@ public class CardRuleTests
 	[Fact]
 	public void TheDeckFillsTheFirstEmptySlotCardByCard()
 	{
-		Game g = Single();
+		Game g = new Game().StageOne();
 		dynamic f = Piles(g, 5, 35);
 		dynamic me = Hand(g, 0, 3, 6, 7, 1);
 		Touch(g, 1);
@@ -111,7 +103,7 @@ public class CardRuleTests
 	[Fact]
 	public void APlayerWithNoCardsLeftIsGameOverAndWinsWithTheBell()
 	{
-		Game g = Single();
+		Game g = new Game().StageOne();
 		Piles(g, 5, 35);
 		dynamic me = Hand(g, 0, 6);
 		me.m_pCloseCard.Clear();
@@ -127,7 +119,7 @@ public class CardRuleTests
 	[Fact]
 	public void WhenNobodyCanMoveTheCentreIsClearedAndPlayStartsAgain()
 	{
-		Game g = Single();
+		Game g = new Game().StageOne();
 		dynamic f = Piles(g, 5, 35);		// 5 and 9
 		dynamic me = Hand(g, 0, 4, 1, 7, 12);
 		me.m_pCloseCard.Clear();

@@ -54,8 +54,7 @@ public class PromptTests
 	[Fact]
 	public void WithoutHeartsOrSpadesSinglePlayOffersTheShop()
 	{
-		Game g = new Game().Login();
-		g.Tap(20, 20);
+		Game g = new Game().MainMenu();
 		g.App.UseTurn((dynamic)Enum.ToObject(g.Type("MainApp+JOB"), 10), 5);		// the server takes the five hearts
 		g.Wait(0.5f);
 		Assert.Equal(0, g.Unprotect(g.App.nCloverCount));
@@ -73,8 +72,7 @@ public class PromptTests
 	[Fact]
 	public void NetworkPlayBeforeStageTwoIsRefused()
 	{
-		Game g = new Game().Login();
-		g.Tap(20, 20);
+		Game g = new Game().MainMenu();
 		g.Tap("sprite network_play");
 		Assert.True(g.Shows("text \"" + g.Call("def", "getString", Enum.Parse(g.Type("defText+Type"), "NETWORK_GAME_LIMIT")).ToString().Replace("\n", "\\n") + "\""));
 		g.Tap("sprite ok");

@@ -84,12 +84,24 @@ public class Game
 		return this;
 	}
 
+	public Game MainMenu()
+	{
+		Login();
+		Tap(20, 20);		// the tutorial overlay
+		return this;
+	}
+
+	public Game StageOne()
+	{
+		MainMenu();
+		Tap("sprite single_play");
+		Tap("sprite level_1", 4);
+		return this;
+	}
+
 	public void WinStageOne()
 	{
-		Tap(20, 20);
-		Tap("sprite single_play");
-		Tap("sprite level_1");
-		Wait(4);
+		StageOne();
 		Play.ToTheEnd(this, 368, Const("GAMESTATE_INGAME_RESULT"));
 		Assert.Equal(Const("GAMESTATE_INGAME_RESULT"), State);
 	}
@@ -118,5 +130,6 @@ public static class Play
 			else if(hand.Count < 4 && g.FindAll("sprite back").Any(r => r[0] == 970)) g.Tap("sprite card_deck", 0);
 			g.Wait(0.3f);
 		}
+		g.Wait(0.5f);		// the result screen is drawn from the state's next frames
 	}
 }

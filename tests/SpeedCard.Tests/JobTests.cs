@@ -73,7 +73,7 @@ public class JobTests
 	[Fact]
 	public void SingleGameWonUnlocksStageTwoAndItIsKept()
 	{
-		Game g = new Game().Login();
+		Game g = new Game();
 		g.WinStageOne();
 		Assert.True(g.Shows("sprite win"));
 		g.Tap("sprite main_button");
@@ -87,11 +87,9 @@ public class JobTests
 	[Fact]
 	public void SingleGameLostWhenTheComputerEmptiesItsHandFirst()
 	{
-		Game g = new Game().Login();
-		g.Tap(20, 20);
-		g.Tap("sprite single_play");
-		g.Tap("sprite level_1");
+		Game g = new Game().StageOne();
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_INGAME_RESULT"), 400));
+		g.Wait(0.5f);
 		Assert.True(g.Shows("sprite lose"));
 		Assert.Equal(1, (int)g.Stage.GetStage());
 		Assert.Empty(g.Errors);
@@ -100,10 +98,7 @@ public class JobTests
 	[Fact]
 	public void InGameMenuTogglesTheSoundAndExitsToTheMainMenu()
 	{
-		Game g = new Game().Login();
-		g.Tap(20, 20);
-		g.Tap("sprite single_play");
-		g.Tap("sprite level_1", 4);
+		Game g = new Game().StageOne();
 		g.Tap("sprite menu");
 		Assert.Equal(g.Const("GAMESTATE_INGAME_MENU"), g.State);
 		g.Tap("sprite sound_on");
@@ -119,7 +114,7 @@ public class MoreJobTests
 	[Fact]
 	public void NetworkPlayFallsBackToTheAIAndReportsTheResult()
 	{
-		Game g = new Game().Login();
+		Game g = new Game();
 		g.WinStageOne();
 		g.Tap("sprite main_button");
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
@@ -139,17 +134,20 @@ public class MoreJobTests
 
 public class MenuJobTests
 {
-	static Game MainMenu(Game g = null)
+	static Game GoogleLogin()
 	{
-		g = (g ?? new Game()).Login();
-		g.Tap(20, 20);		// the tutorial overlay
+		Game g = new Game();
+		Assert.True(g.WaitFor(() => g.Shows("sprite Google_btn")));
+		g.Tap("sprite Google_btn");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
+		g.Tap(20, 20);
 		return g;
 	}
 
 	[Fact]
 	public void ShopPurchaseAnsweredUnpaidAddsNothingAndACardBackIsBoughtWithDiamonds()
 	{
-		Game g = MainMenu();
+		Game g = new Game().MainMenu();
 		g.App.UpdateDollar(1000);
 		g.App.nDiamondCount = 1000L;
 		g.Tap("sprite cash_shop");
@@ -163,7 +161,7 @@ public class MenuJobTests
 		g.Tap("sprite yes");
 		Assert.Equal(0L, (long)g.App.nDiamondCount);
 		Assert.Equal(1, (int)g.App.nCardKind);
-		Game again = MainMenu(new Game(g.dir));
+		Game again = new Game(g.dir).MainMenu();
 		Assert.Equal(1, (int)again.App.nCardKind);		// kept by the server
 		Assert.Equal(0L, (long)again.App.nDiamondCount);
 		Assert.Empty(g.Errors);
@@ -172,7 +170,7 @@ public class MenuJobTests
 	[Fact]
 	public void BadgeEarnedIsChosenAndShown()
 	{
-		Game g = MainMenu();
+		Game g = new Game().MainMenu();
 		g.App.nWinCount = 1L;		// one win earns the first badge: the menu asks to wear it
 		g.Wait(1);
 		g.Tap("sprite go");
@@ -187,7 +185,7 @@ public class MenuJobTests
 	[Fact]
 	public void OptionResetAsksThenStartsAgainFromTheTitleWithAnEmptyAccount()
 	{
-		Game g = MainMenu();
+		Game g = new Game().MainMenu();
 		g.App.UpdateDollar(30);
 		g.Tap("sprite option");
 		Assert.Equal(g.Const("GAMESTATE_OPTION"), g.State);
@@ -205,12 +203,8 @@ public class MenuJobTests
 	[Fact]
 	public void GoogleLoginThenLogoutFromTheOptionsGoesBackToTheTitle()
 	{
-		Game g = new Game();
-		Assert.True(g.WaitFor(() => g.Shows("sprite Google_btn")));
-		g.Tap("sprite Google_btn");
-		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
+		Game g = GoogleLogin();
 		Assert.Equal(System.Environment.UserName, (string)g.App.strUserName);
-		g.Tap(20, 20);
 		g.Tap("sprite option");
 		g.Tap("sprite google_logout");
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_TITLE")));
@@ -220,11 +214,7 @@ public class MenuJobTests
 	[Fact]
 	public void GooglePopupOpensForASignedInPlayerAndCloses()
 	{
-		Game g = new Game();
-		Assert.True(g.WaitFor(() => g.Shows("sprite Google_btn")));
-		g.Tap("sprite Google_btn");
-		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
-		g.Tap(20, 20);
+		Game g = GoogleLogin();
 		g.Tap("sprite mail");
 		Assert.Equal(g.Const("GAMESTATE_GOOGLE_POPUP"), g.State);
 		Assert.True(g.Shows("sprite Invitations"));
@@ -236,7 +226,7 @@ public class MenuJobTests
 	[Fact]
 	public void BoardWebViewOpensFromTheOptionsAndCloses()
 	{
-		Game g = MainMenu();
+		Game g = new Game().MainMenu();
 		g.Tap("sprite option");
 		g.Tap("sprite bbs_else");
 		Assert.Contains(g.Look(), l => l.StartsWith("webview \"http://bbs.example/MobileBBS/Login.asp"));
@@ -252,10 +242,10 @@ public class MenuJobTests
 		string server = Path.Combine(Path.GetTempPath(), "speedcard-server-" + System.Guid.NewGuid().ToString("N") + ".txt");
 		System.Environment.SetEnvironmentVariable("SPEEDCARD_SERVER", server);
 		try {
-			Game rich = MainMenu();
+			Game rich = new Game().MainMenu();
 			rich.App.UpdateDollar(50);
 			rich.Wait(1);
-			Game g = MainMenu();
+			Game g = new Game().MainMenu();
 			Assert.True(g.WaitFor(() => (bool)g.Get("CtrlMainMenu", "bShowRank")));
 			dynamic list = g.Get("CtrlMainMenu", "rankList");
 			Assert.Equal(50, (int)list[0].nData);
