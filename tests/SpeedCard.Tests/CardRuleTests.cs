@@ -107,6 +107,7 @@ public class CardRuleTests
 		Piles(g, 5, 35);
 		dynamic me = Hand(g, 0, 6);
 		me.m_pCloseCard.Clear();
+		Hand(g, 1, 36, 37, 38, 39);		// the computer can still move: no new round
 		Assert.False((bool)me.IsGameOver());
 		Touch(g, 0);
 		Assert.True((bool)me.IsGameOver());
