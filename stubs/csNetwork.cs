@@ -40,7 +40,6 @@ public class csNetwork {
 	public static int nRoomID = 0;
 	public OnNetwork_Talk cbTalk;
 	public OnNetwork_Disconnect cbDisconnect;
-	OnNetwork_SystemNotify cbSystem;
 	bool bConnected = false;
 	Queue<Action> replies = new Queue<Action>();
 
@@ -54,9 +53,7 @@ public class csNetwork {
 		replies.Enqueue(() => cbConn(true));
 	}
 
-	public void SetCallBacks(OnNetwork_Connected cbConn, OnNetwork_SystemNotify cbSystem) {
-		this.cbSystem = cbSystem;
-	}
+	public void SetCallBacks(OnNetwork_Connected cbConn, OnNetwork_SystemNotify cbSystem) { }
 
 	public bool isConnected() { return bConnected; }
 	public void Disconnect() { bConnected = false; }

@@ -26,7 +26,6 @@ namespace UnityEngine {
 	}
 
 	public class GUIText : Behaviour {
-		public string text;
 	}
 
 	public static class GUI {

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): objects, components and the scene graph, headless.
-// Only the members the game calls. Nothing is rendered: Screen.look() lists what would be visible.
+// Only the members the game calls. Nothing is rendered: Frame.Look() lists what would be visible.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -96,15 +96,13 @@ namespace UnityEngine {
 	}
 
 	public class Component : Object {
-		internal virtual string look() { return null; }
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
-		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
+		internal virtual string look() { return null; }		// what the screen shows of it
 	}
 
 	public class Behaviour : Component {
-		public bool enabled = true;
 	}
 
 	public class MonoBehaviour : Behaviour {
@@ -121,11 +119,8 @@ namespace UnityEngine {
 		}
 
 		internal void stepCoroutines() {
-			foreach(IEnumerator e in coroutines.ToArray()) {
-				WWW www = e.Current as WWW;
-				if(www != null && !www.isDone) continue;
+			foreach(IEnumerator e in coroutines.ToArray())
 				if(!e.MoveNext()) coroutines.Remove(e);
-			}
 		}
 	}
 

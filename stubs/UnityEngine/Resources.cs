@@ -81,13 +81,9 @@ namespace UnityEngine {
 	}
 
 	public class WWW {
-		public string url;
-		public string error;
+		public string error = "Could not resolve host: there is no network here";
 		public Texture2D texture;
-		public bool isDone = true;
 		public WWW(string url) {
-			this.url = url;
-			error = "Could not resolve host: no network";		// 네트워크 없음
 		}
 	}
 
