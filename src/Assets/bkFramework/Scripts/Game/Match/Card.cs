@@ -18,7 +18,6 @@ public class Card {
 	public	int		nCenterPlace;					// 바닥 자리 0/1
 	public	Image2D	img;
 
-	int		m_nPlayer;
 	int		m_nCardKind;
 	int		nState;
 	int		m_nStateCheck		= -1;
@@ -36,7 +35,6 @@ public class Card {
 	public void setCardInfo(int nXpos, int nYpos, bool bBack, int nPlayer, int nCardPos, int nState = 0, int nCardKind = 0)
 	{
 		SetPos(nXpos, nYpos, true);
-		m_nPlayer							= nPlayer;
 		m_nCardPos							= nCardPos;
 		m_nCardKind							= nCardKind;
 		nCenterPlace						= nPlayer;

@@ -155,7 +155,6 @@ public class Player2 {
 		pCard.setState(4);
 		m_PutCard.Add(pCard);
 		m_nDeckHandCardIndex				= -1;
-		Ctrl.theSoundMgr.playFX(SoundManager.SND_CARDDEAL);
 		return true;
 	}
 
