@@ -7,6 +7,7 @@ using System.IO;
 using System.Text;
 using UnityEngine;
 
+// the network library's namespaces that the game's files import; no type of theirs is used
 namespace com.dorrinex.ky { }
 namespace Kor.Elroro.GCTP { }
 

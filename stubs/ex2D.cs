@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+// the namespaces the game's files import from ex2D and its sibling plug-ins; no type of theirs is used
 namespace ex2D { namespace detail { } }
 namespace exIL { }
 namespace exUI { }
