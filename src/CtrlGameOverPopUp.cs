@@ -33,6 +33,7 @@ public class CtrlGameOverPopUp : CtrlScene {
 	{
 		base.onPaint ();
 
+		gameover_popup.draw (GameManager.cx, GameManager.cy, exPlane.Anchor.MidCenter);
 		procBtnNotification ();
 	}
 

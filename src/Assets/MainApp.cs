@@ -2012,7 +2012,9 @@ public partial class MainApp : MainBase
 		if (netMsgs != null && netMsgs.Count > 0) {
 			foreach (csNetwork.typeNotify msg in netMsgs) {
 				if (msg.nNotifyType == (int)MSG_TYPE.QUIT) {
-					netMsgs.Dequeue();
+					ArrayList rest = new ArrayList(netMsgs);
+					rest.Remove(msg);
+					netMsgs = new Queue(rest);
 					return;
 				}
 			}
@@ -2604,7 +2606,7 @@ public partial class MainApp : MainBase
 			Graphics2D.drawCacheImage (ATLAS_BACKIMAGE, "intro_1", 770f, 390f);
 			introclipimg.setClipping ( 0,0,(int)(introclipimg.getWidth()),(int)(introclipimg.getHeight() - nClipCount)  );
 		    introclipimg.draw (770f, 390f);
-			if (nClipCount > 1) 
+			if (nClipCount >= 0) 
 			{
 				nClipCount-= 2;
 			}
@@ -4718,7 +4720,7 @@ public partial class MainApp : MainBase
 							long one = def.getProtectData (nCloverCount);
 							UseTurn (JOB.START_GAME, (int)one);
 							nCloverCount -= def.protectData (one);
-							temp -= one;
+							temp = Math.Min(temp - one, def.getProtectData(nCloverCount2));
 							nCloverCount2 -= def.protectData (temp);
 							MainApp.my.Purchased -= (int)(temp);
 							UpdatePurchased ( (int)(-1 * temp) );

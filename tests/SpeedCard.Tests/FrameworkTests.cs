@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 // The framework rules every screen rests on, as the running game uses them.
@@ -45,6 +47,65 @@ public class FrameworkTests
 		Assert.Equal(600 - 3 * one[2], one[0]);		// right-aligned: the number ends at x
 		Assert.True(three[0] > one[0]);
 		Assert.Equal(100, one[1]);
+	}
+
+	[Fact]
+	public void AnimationListsPlayAgainAfterResetAndAfterClear()
+	{
+		Game g = new Game();
+		dynamic Img() => g.New("Image2D", 5, "spark", true);
+		int Frames(dynamic list) { int n = 0; while(n < 1000 && list.play()) n++; return n; }
+
+		dynamic one = g.New("BKAnimationList");
+		one.AddAnimation(Img(), 10, 10, 0.2f);
+		int frames = Frames(one);
+		Assert.True(frames > 2);
+		one.reset();
+		Assert.Equal(frames, Frames(one));
+		one.clear();
+		one.AddAnimation(Img(), 10, 10, 0.2f);
+		Assert.Equal(0.2f, (float)one.ToTalAniTime);
+		Assert.Equal(frames, Frames(one));
+
+		dynamic multi = g.New("BKMultiAnimationList");
+		multi.AddAnimation(Img(), 10, 10, 0.2f, 0, 0, 0, 0, true);
+		multi.AddAnimation(Img(), 10, 10, 0.2f, 0, 0, 0, 1, false);
+		frames = Frames(multi);
+		Assert.True(frames > 4 && frames < 1000);
+		multi.reset();
+		Assert.Equal(frames, Frames(multi));
+	}
+
+	[Fact]
+	public void APausedTimerKeepsTheTimeItHadRun()
+	{
+		BKTimer t = new BKTimer();
+		t.Pause();
+		Assert.InRange(t.GetTime(), 0, 1000);
+	}
+
+	[Fact]
+	public void ATextStreamShorterThanAskedIsReadToItsEnd()
+	{
+		Task<bool> read = Task.Run(() => new csTextFile().load(new MemoryStream(new byte[] { 65, 66 }), 10, false, false));
+		Assert.True(read.Wait(5000) && read.Result);
+	}
+
+	[Fact]
+	public void PopupsShowTheirPanelAndAFriendWithAPictureHasAValidImage()
+	{
+		Game g = new Game();
+		foreach(string popup in new[] { "CtrlReset", "CtrlGameOverPopUp" }) {
+			dynamic c = g.New(popup);
+			c.prepare();
+			c.onPaint();
+		}
+		Assert.Equal(2, g.FindAll("sprite OC_backpanal_2").Count);
+		Assert.True(g.Shows("sprite OC_go_restart"));
+
+		object friend = g.New("_Friend", "1", "Ann", 0, g.New("Image2D", 5, "face", true));
+		GC.SuppressFinalize(friend);
+		Assert.True(((dynamic)friend).isVaildImage());
 	}
 }
 

@@ -18,6 +18,14 @@ public class JobTests
 	}
 
 	[Fact]
+	public void IntroLoadingRevealsItsClipThenOpensTheMainMenu()
+	{
+		Game g = new Game();
+		g.App.nGameState = g.Const("GAMESTATE_LOADING");
+		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU"), 10));
+	}
+
+	[Fact]
 	public void AgreementAcceptedIsSavedAndNotAskedAgain()
 	{
 		Game g = new Game(lang: "ko_KR.UTF-8");
@@ -132,6 +140,19 @@ public class MoreJobTests
 	}
 }
 
+public class NetworkMessageTests
+{
+	[Fact]
+	public void AQuitLeftFromTheLastMatchIsDroppedAndTheOtherMessagesKeptInOrder()
+	{
+		Game g = new Game();
+		foreach(int type in new[] { 0, 14, 4 })
+			g.App.netMsgs.Enqueue(g.New("csNetwork+typeNotify", (object)System.BitConverter.GetBytes(type)));
+		g.App.InitQuitNetMsgs();
+		Assert.Equal(new[] { 0, 4 }, ((System.Collections.IEnumerable)g.App.netMsgs).Cast<dynamic>().Select(m => (int)m.nNotifyType));
+	}
+}
+
 public class MenuJobTests
 {
 	static Game GoogleLogin()
@@ -201,6 +222,20 @@ public class MenuJobTests
 	}
 
 	[Fact]
+	public void ANameChangeTakesNoMoreSpadesThanWereBought()
+	{
+		Game g = new Game().MainMenu();
+		g.App.nCloverCount2 = (long)g.Call("def", "protectData", 3L);
+		g.App.callState(g.Const("GAMESTATE_INPUT_ID"), false);
+		g.Wait(0.5f);
+		g.App.strIDText = "Ann";
+		g.App.nScene = 999;
+		g.Wait(0.5f);
+		Assert.Equal(0, g.Unprotect(g.App.nCloverCount2));
+		Assert.Equal(g.Const("GAMESTATE_MAIN_MENU"), g.State);
+	}
+
+	[Fact]
 	public void GoogleLoginThenLogoutFromTheOptionsGoesBackToTheTitle()
 	{
 		Game g = GoogleLogin();
@@ -234,6 +269,11 @@ public class MenuJobTests
 		Assert.DoesNotContain(g.Look(), l => l.StartsWith("webview"));
 		Assert.Equal(g.Const("GAMESTATE_OPTION"), g.State);
 		Assert.Empty(g.Errors);
+
+		dynamic web = g.New("WebView");		// a web view opened again after it was destroyed
+		web.destroy();
+		web.openURL("http://bbs.example/", 40, 85, 944, 500);
+		Assert.Contains(g.Look(), l => l.StartsWith("webview \"http://bbs.example/\""));
 	}
 
 	[Fact]

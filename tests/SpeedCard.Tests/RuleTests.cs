@@ -30,7 +30,9 @@ public class RuleTests
 			def.bKidVersion = true;
 			Assert.Equal(defText.txtRscKO_KID[(int)defText.Type.BUY_CHIP_MSG], def.getString(defText.Type.BUY_CHIP_MSG));
 			Assert.NotEqual(defText.txtRscKO[(int)defText.Type.BUY_CHIP_MSG], def.getString(defText.Type.BUY_CHIP_MSG));
+			Assert.Matches("[가-힣]", csText.get(csText.Type.SERVER_DOWN));
 			Locale.setLocale(Locale.EN);
+			Assert.DoesNotMatch("[가-힣]", csText.get(csText.Type.SERVER_DOWN));
 			Assert.Equal("Do you want to buy the {0} Spade?", def.getString(defText.Type.BUY_SPADE_MSG));
 			Locale.setLocale(Locale.JA);		// every table holds one text a type, the Japanese kid one too
 			Assert.Equal(Enum.GetValues<defText.Type>().Length - 1, defText.txtRscJA_KID.Length);

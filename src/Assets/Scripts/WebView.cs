@@ -21,8 +21,11 @@ public class WebView {
 	public void openURL(string strUrl, int x, int y, int w, int h) {
 		this.x = x;	this.y = y; this.w = w; this.h = h;
 
-		if(objWebView == null)
-			objWebView = new GameObject("WebViewObject").AddComponent<WebViewObject>();
+		if(objWebView == null) {
+			WebView rebuilt = new WebView();
+			objWebView = rebuilt.objWebView;
+			imgs = rebuilt.imgs;
+		}
 
 		objWebView.Init(cb: (msg) =>
 			{

@@ -1052,6 +1052,6 @@ public class _Friend {
 	}
 	
 	public bool isVaildImage() {
-		return fbImg.bComplete;
+		return img != null || fbImg.bComplete;
 	}
 }

@@ -522,7 +522,7 @@ public class csText
 	public static string get(Type type)
 	{
 		int locale = Locale.getLocale();
-		return txtRscEN[(int)type];
+		return (locale == Locale.KO ? txtRscKO : locale == Locale.JA ? txtRscJP : txtRscEN)[(int)type];
 	}
 
 }

@@ -51,6 +51,7 @@ public class csTextFile {
 					return false;
 				}
 			}
+			if (nActuallyRead == 0) break;
 			buffOffset	+= nActuallyRead;
 			nToRead		-= nActuallyRead;
 		}

@@ -211,7 +211,8 @@ public class Image2D : CustomObject
             nCurrentAtlasIndex = nAtlas;
 			if( bLacalePath )
 			{
-				staticAtlas = (exAtlas)Resources.Load("exAtlases/" + Locale.getLanguage()+"/"+ def.strAtlasName[nAtlas], staticAtlas.GetType());
+				string strLocale = Locale.getLanguage().CompareTo("zh_cn")==0||Locale.getLanguage().CompareTo("zh_tw")==0? "en" : Locale.getLanguage() ;
+				staticAtlas = (exAtlas)Resources.Load("exAtlases/" + strLocale+"/"+ def.strAtlasName[nAtlas], staticAtlas.GetType());
 			}
 			else 
 			{

@@ -59,6 +59,8 @@ public class CtrlReset : CtrlScene
     {
         base.onPaint();
 
+        reset_popup.draw(GameManager.cx, GameManager.cy, exPlane.Anchor.MidCenter);
+        popup_text.draw(GameManager.cx, GameManager.cy - 60, exPlane.Anchor.MidCenter);
         procBtnNotification();
     }
 

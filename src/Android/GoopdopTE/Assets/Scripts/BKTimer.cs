@@ -56,7 +56,7 @@ public class BKTimer
     {
 		if (halt)
 		{
-            return (int)(BKTimer.getTick() - (initTime + (BKTimer.getTick() - haltTime)));
+            return haltTime;
 		}
         return (int)(BKTimer.getTick() - initTime);
     }

@@ -19,7 +19,7 @@ public class CtrlMainMenuFB : CtrlMainMenu  {
 		fb_name = TStoreInAppManager.Instance.FB_GetFacebookMyName();
 
 		TStoreInAppManager.Instance.FB_ReqScoreList();
-		TStoreInAppManager.Instance.FB_SendHighScore(100);
+		TStoreInAppManager.Instance.FB_SendHighScore((int)MainApp.getInstance.nDiamondCount);
 	}
 
 	public override void release()

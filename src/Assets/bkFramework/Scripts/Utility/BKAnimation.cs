@@ -36,6 +36,11 @@ public class BKMultiAnimationList {
 	public void reset()
 	{
 		nNowCount			= 0;
+		m_nNowFrameIndex	= 0;
+		foreach(BKAnimation info in child)
+		{
+			info.reset();
+		}
 	}
 	
 	public void clear()
@@ -119,9 +124,14 @@ public class BKAnimationList {
 	
 	public void reset() {
 		nNowCount	= 0;
+		foreach(BKAnimation info in child) {
+			info.reset();
+		}
 	}
 	
 	public void clear() {	
+		ToTalAniTime	= 0f;
+		nNowCount		= 0;
 		foreach(BKAnimation info in child) {
 			info.destroy();
 		}
@@ -226,6 +236,12 @@ public class BKAnimation {
 	public bool IsFinish()
 	{
 		return m_bFinish;
+	}
+	
+	public void reset()
+	{
+		NowTime			= 0f;
+		m_bFinish		= false;
 	}
 	
 	public void destroy() {
