@@ -2824,6 +2824,7 @@ public partial class MainApp : MainBase
 			TStoreInAppManager.Instance.GP_Login();
 			PacketSyncInfo.getInstance.m_bSendGpLogin = true;
 			MainApp.getInstance.ShowWait(true);
+			def.bGuest = false;
             break;
 		case 30 :
 			nScene = 70;
@@ -4923,7 +4924,8 @@ public partial class MainApp : MainBase
 				 nScene = 70;
 				
 			}
-		}else {
+		}else if (nGameState == GAMESTATE_TITLE) {
+			nScene = 1;
 		}
 	}
 	public void GooglePlusLogOut() {

@@ -247,6 +247,26 @@ public class MenuJobTests
 	}
 
 	[Fact]
+	public void AFailedGoogleSignInLeavesTheTitleOpenToTapsAndGoogleAfterAGuestIsNoGuest()
+	{
+		Game g = new Game();
+		Assert.True(g.WaitFor(() => g.Shows("sprite Google_btn")));
+		g.App.nScene = 21;		// waiting for the sign-in, which the player cancels
+		g.Call("UnityEngine.Frame", "SendMessage", "AndroidManager", "GooglePlusLoginFail", null);
+		g.Wait(0.5f);
+		g.Login();
+
+		Game other = new Game(kid: false);
+		Assert.True(other.WaitFor(() => other.Shows("sprite Google_btn")));
+		other.Set("def", "bGuest", true);		// a guest earlier in this run, logged out
+		other.Tap("sprite Google_btn");
+		Assert.True(other.WaitFor(() => other.State == other.Const("GAMESTATE_SLOT_MACHINE")));
+		Assert.Equal(System.Environment.UserName, (string)other.App.strUserName);
+		Assert.False((bool)other.Get("def", "bGuest"));
+		Assert.Empty(g.Errors);
+	}
+
+	[Fact]
 	public void GooglePopupOpensForASignedInPlayerAndCloses()
 	{
 		Game g = GoogleLogin();
