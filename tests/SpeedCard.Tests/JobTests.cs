@@ -264,6 +264,7 @@ public class MenuJobTests
 		Assert.Equal(System.Environment.UserName, (string)other.App.strUserName);
 		Assert.False((bool)other.Get("def", "bGuest"));
 		Assert.Empty(g.Errors);
+		Assert.Empty(other.Errors);
 	}
 
 	[Fact]
