@@ -31,9 +31,9 @@ public class CtrlGameOverPopUp : CtrlScene {
 
 	public override void onPaint ()
 	{
+		gameover_popup.draw (GameManager.cx, GameManager.cy, exPlane.Anchor.MidCenter);
 		base.onPaint ();
 
-		gameover_popup.draw (GameManager.cx, GameManager.cy, exPlane.Anchor.MidCenter);
 		procBtnNotification ();
 	}
 

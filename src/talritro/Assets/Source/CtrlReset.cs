@@ -57,10 +57,10 @@ public class CtrlReset : CtrlScene
 
     public override void onPaint()
     {
-        base.onPaint();
-
         reset_popup.draw(GameManager.cx, GameManager.cy, exPlane.Anchor.MidCenter);
         popup_text.draw(GameManager.cx, GameManager.cy - 60, exPlane.Anchor.MidCenter);
+        base.onPaint();
+
         procBtnNotification();
     }
 
