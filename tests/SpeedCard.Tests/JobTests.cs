@@ -126,6 +126,9 @@ public class MoreJobTests
 		g.WinStageOne();
 		g.Tap("sprite main_button");
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
+		g.App.UpdateDollar(100);
+		long before = g.App.nDiamondCount += 100L;
+		g.Get("OptionInfo", "getInstance").setBetting(1);		// a bet of 10 diamonds
 		g.Tap("sprite network_play");
 		Assert.True(g.Shows("sprite cancel"));
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_NETWORK_IN_GAME"), 40));
@@ -133,9 +136,12 @@ public class MoreJobTests
 		g.Wait(4);
 		Play.ToTheEnd(g, 368, g.Const("GAMESTATE_INGAME_RESULT"));
 		Assert.True(g.Shows("sprite win") || g.Shows("sprite lose"));		// the AI may be the faster one
+		long after = (long)g.App.nDiamondCount;
+		Assert.Equal(before + (g.Shows("sprite win") ? 10 : -10), after);		// taken at the deal, paid back twice on a win
 		g.Tap("sprite main_button");
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
 		Assert.Equal(1L, (long)g.App.nWinCount + (long)g.App.nLossCount);		// the server's record, read at the new login
+		Assert.Equal(after, (long)g.App.nDiamondCount);
 		Assert.Empty(g.Errors);
 	}
 }
