@@ -4105,6 +4105,7 @@ public partial class MainApp : MainBase
         } 
         else 
 		{
+			// a lost bet was already taken at the deal (CtrlNetworkGame.OnStartCardPosition)
 			if (nDiamond != 1) {
 
 				MainApp.getInstance.nDiamondCount -= nDiamond;					
