@@ -119,8 +119,10 @@ public class JobTests
 
 public class MoreJobTests
 {
-	[Fact]
-	public void NetworkPlayFallsBackToTheAIAndReportsTheResult()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]		// the player taps nothing and the AI empties its hand first
+	public void NetworkPlayFallsBackToTheAIAndReportsTheResult(bool play)
 	{
 		Game g = new Game();
 		g.WinStageOne();
@@ -134,8 +136,11 @@ public class MoreJobTests
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_NETWORK_IN_GAME"), 40));
 		Assert.Equal(4, g.Unprotect(g.App.nCloverCount));
 		g.Wait(4);
-		Play.ToTheEnd(g, 368, g.Const("GAMESTATE_INGAME_RESULT"));
+		if(play) Play.ToTheEnd(g, 368, g.Const("GAMESTATE_INGAME_RESULT"));
+		else Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_INGAME_RESULT"), 400));
+		g.Wait(0.5f);
 		Assert.True(g.Shows("sprite win") || g.Shows("sprite lose"));		// the AI may be the faster one
+		Assert.True(play || g.Shows("sprite lose"));
 		long after = (long)g.App.nDiamondCount;
 		Assert.Equal(before + (g.Shows("sprite win") ? 10 : -10), after);		// taken at the deal, paid back twice on a win
 		g.Tap("sprite main_button");
