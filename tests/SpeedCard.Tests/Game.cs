@@ -75,11 +75,18 @@ public class Game
 		return done();
 	}
 
-	// logo, title, guest login; on the first login of a day the kid build goes straight to the main menu
+	// logo, title, guest login; on the first login of a day the kid build goes straight to the main menu, the casino
+	// build through the day bonus slot
 	public Game Login()
 	{
 		Assert.True(WaitFor(() => Shows("sprite btn_guest")));
 		Tap("sprite btn_guest");
+		if(!Get("def", "bKidVersion")) {
+			Assert.True(WaitFor(() => State == Const("GAMESTATE_SLOT_MACHINE")));
+			Wait(0.5f);
+			Tap("sprite bar_1", 8);
+			Tap(500, 300);
+		}
 		Assert.True(WaitFor(() => State == Const("GAMESTATE_MAIN_MENU") && App.nScene == 1));
 		return this;
 	}

@@ -124,13 +124,14 @@ public class MoreJobTests
 	[InlineData(false)]		// the player taps nothing and the AI empties its hand first
 	public void NetworkPlayFallsBackToTheAIAndReportsTheResult(bool play)
 	{
-		Game g = new Game();
+		Game g = new Game(kid: false);		// the casino build, which bets
 		g.WinStageOne();
+		g.App.UpdateDollar(100);
+		g.App.nDiamondCount += 100L;
 		g.Tap("sprite main_button");
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
-		g.App.UpdateDollar(100);
-		long before = g.App.nDiamondCount += 100L;
-		g.Get("OptionInfo", "getInstance").setBetting(1);		// a bet of 10 diamonds
+		long before = (long)g.App.nDiamondCount;
+		g.Tap("sprite batting");		// a bet of 10 diamonds
 		g.Tap("sprite network_play");
 		Assert.True(g.Shows("sprite cancel"));
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_NETWORK_IN_GAME"), 40));
