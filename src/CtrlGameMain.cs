@@ -180,7 +180,7 @@ public class CtrlGameMain : CtrlScene
 		
 		scoreNum.setNum(MainApp.getInstance.nGameScore);
 		
-		scoreNum.draw(GameManager.cx + 20,  15, exPlane.Anchor.MT);
+		scoreNum.draw(GameManager.cx + 20,  15, exPlane.Anchor.TopCenter);
 	}
 	
 	private void eog()

@@ -74,19 +74,19 @@ public class CtrlGameResult : CtrlScene {
 
 		ci.draw ( 7, "result", 43, 212+158, true );
 		
-		ci.draw ( 7, "text_result", GameManager.cx, 250, exPlane.Anchor.MT, true );
+		ci.draw ( 7, "text_result", GameManager.cx, 250, exPlane.Anchor.TopCenter, true );
 		
 		int dt = 0;
 		if ( bBest ) {
-			ci.draw ( 7, "best", GameManager.cx, 595, exPlane.Anchor.MT, true );
+			ci.draw ( 7, "best", GameManager.cx, 595, exPlane.Anchor.TopCenter, true );
 			dt = 50;
 		}
 		
         scoreNum.draw(288, 417);
         moneyNum.draw(288, 510);
 
-        ci.draw(7, "text_exp", GameManager.cx, 640 + dt, exPlane.Anchor.MT, true);
-        expNum.draw(GameManager.cx, 745 + dt + (bBest ? 40 : 55), exPlane.Anchor.MT);
+        ci.draw(7, "text_exp", GameManager.cx, 640 + dt, exPlane.Anchor.TopCenter, true);
+        expNum.draw(GameManager.cx, 745 + dt + (bBest ? 40 : 55), exPlane.Anchor.TopCenter);
 		
 		base.onPaint ();
 		

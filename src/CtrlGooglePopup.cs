@@ -37,8 +37,8 @@ public class CtrlGooglePopup : CtrlScene {
 
 	public override void onPaint ()
 	{
-		ci.draw ( -1, "popup", GameManager.cx, GameManager.cy, exPlane.Anchor.CM, true ).setZ(1.7f);
-		ci.draw ( 23, "GooglePlay", GameManager.cx, GameManager.cy-144, exPlane.Anchor.CM, false ).setZ(1.6f);
+		ci.draw ( -1, "popup", GameManager.cx, GameManager.cy, exPlane.Anchor.MidCenter, true ).setZ(1.7f);
+		ci.draw ( 23, "GooglePlay", GameManager.cx, GameManager.cy-144, exPlane.Anchor.MidCenter, false ).setZ(1.6f);
 		
 		base.onPaint ();
 		

@@ -23,10 +23,7 @@ public class exAtlas : Object {
 
 public class exPlane : MonoBehaviour {
 	public enum Anchor {
-		TopLeft = 0, TopCenter, TopRight, MidLeft, MidCenter, MidRight, BotLeft, BotCenter, BotRight,
-		LT = TopLeft, CT = TopCenter, RT = TopRight, LM = MidLeft, CM = MidCenter, RM = MidRight, LB = BotLeft, CB = BotCenter, RB = BotRight,
-		TOP_LEFT = TopLeft, LEFT_TOP = TopLeft, TOP = TopCenter, MT = TopCenter, N = TopCenter,
-		LEFT = MidLeft, C = MidCenter, CENTER = MidCenter, Center = MidCenter
+		TopLeft = 0, TopCenter, TopRight, MidLeft, MidCenter, MidRight, BotLeft, BotCenter, BotRight
 	}
 
 	public struct ClipInfo {

@@ -34,15 +34,15 @@ public class FrameworkTests
 		Game g = new Game();
 		object Anchor(string name) => Enum.Parse(g.Type("exPlane+Anchor"), name);
 		dynamic f = g.New("MSFont", "Hi");
-		f.drawString(500, 300, (dynamic)Anchor("CM"));
+		f.drawString(500, 300, (dynamic)Anchor("MidCenter"));
 		int[] r = g.Find("text \"Hi\"");
 		Assert.Equal((500, 300), (r[0] + r[2] / 2, r[1] + r[3] / 2));
-		f.drawString(500, 300, (dynamic)Anchor("RB"));
+		f.drawString(500, 300, (dynamic)Anchor("BotRight"));
 		r = g.Find("text \"Hi\"");
 		Assert.Equal((500, 300), (r[0] + r[2], r[1] + r[3]));
 
 		dynamic n = g.New("NumberSprite", 17, 0L, 5, false);
-		n.draw(123, 600, 100, (dynamic)Anchor("RT"));
+		n.draw(123, 600, 100, (dynamic)Anchor("TopRight"));
 		int[] one = g.Find("sprite 1"), three = g.Find("sprite 3");
 		Assert.Equal(600 - 3 * one[2], one[0]);		// right-aligned: the number ends at x
 		Assert.True(three[0] > one[0]);

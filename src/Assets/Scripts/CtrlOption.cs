@@ -277,7 +277,7 @@ public class CtrlOption : CtrlScene
         option_popup.draw(nOptionXpos[0] + nAddXpos, nOptionYpos[0] + 14);
         if (pMyPID != null)
         {
-            pMyPID.drawString(nOptionXpos[0] + 58 + nAddXpos, nOptionYpos[7] + 76, exPlane.Anchor.C);
+            pMyPID.drawString(nOptionXpos[0] + 58 + nAddXpos, nOptionYpos[7] + 76, exPlane.Anchor.MidCenter);
         }
 
         base.onPaint();

@@ -52,7 +52,7 @@ public class CtrlPopupPause : CtrlScene
     public override void onPaint()
     {
         ci.draw(2, "popup", px, py, true);
-        ci.draw(4, "txtOption2", GameManager.cx, py + 30, exPlane.Anchor.N, true);
+        ci.draw(4, "txtOption2", GameManager.cx, py + 30, exPlane.Anchor.TopCenter, true);
         ci.draw(4, "volumeBG", (78 * GameManager.xScale), (350 * GameManager.yScale), true);
 
         base.onPaint();

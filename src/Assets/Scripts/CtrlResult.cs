@@ -405,27 +405,27 @@ public class CtrlResult : CtrlScene
 
         base.onPaint();
 
-        popup_title.draw(GameManager.cx, GameManager.cy - (int)(144 * GameManager.yScale), exPlane.Anchor.C);
-        popup_result.draw(GameManager.cx, GameManager.cy - (int)(60 * GameManager.yScale), exPlane.Anchor.C);
-        popup_result_bar.draw(GameManager.cx, GameManager.cy + (int)(20 * GameManager.yScale) - nAddYpos, exPlane.Anchor.C);
-        popup_bg.draw(GameManager.cx, GameManager.cy, exPlane.Anchor.C);
+        popup_title.draw(GameManager.cx, GameManager.cy - (int)(144 * GameManager.yScale), exPlane.Anchor.MidCenter);
+        popup_result.draw(GameManager.cx, GameManager.cy - (int)(60 * GameManager.yScale), exPlane.Anchor.MidCenter);
+        popup_result_bar.draw(GameManager.cx, GameManager.cy + (int)(20 * GameManager.yScale) - nAddYpos, exPlane.Anchor.MidCenter);
+        popup_bg.draw(GameManager.cx, GameManager.cy, exPlane.Anchor.MidCenter);
 
         if (m_bWin)
         {
             if (m_bDisconnect)
             {
-                IDFont.drawString(def.getString(defText.Type.OTHER_DISCONNECT_LOSE), GameManager.cx, GameManager.cy + (int)(20 * GameManager.yScale) - nAddYpos, exPlane.Anchor.C).setZ(0);
+                IDFont.drawString(def.getString(defText.Type.OTHER_DISCONNECT_LOSE), GameManager.cx, GameManager.cy + (int)(20 * GameManager.yScale) - nAddYpos, exPlane.Anchor.MidCenter).setZ(0);
             }
             else
             {
-                IDFont.drawString(StageInfo.getInstance.getMyID() + def.getString(defText.Type.WIN), GameManager.cx, GameManager.cy + (int)(20 * GameManager.yScale) - nAddYpos, exPlane.Anchor.C).setZ(0);
+                IDFont.drawString(StageInfo.getInstance.getMyID() + def.getString(defText.Type.WIN), GameManager.cx, GameManager.cy + (int)(20 * GameManager.yScale) - nAddYpos, exPlane.Anchor.MidCenter).setZ(0);
             }
 
 
         }
         else
         {
-            IDFont.drawString(StageInfo.getInstance.getMyID() + def.getString(defText.Type.LOSS), GameManager.cx, GameManager.cy + (int)(20 * GameManager.yScale) - nAddYpos, exPlane.Anchor.C).setZ(0);
+            IDFont.drawString(StageInfo.getInstance.getMyID() + def.getString(defText.Type.LOSS), GameManager.cx, GameManager.cy + (int)(20 * GameManager.yScale) - nAddYpos, exPlane.Anchor.MidCenter).setZ(0);
         }
 
         procBtnNotification();

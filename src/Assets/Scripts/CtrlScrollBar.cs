@@ -43,7 +43,7 @@ public class CtrlScrollBar : Ctrl
         bg.draw(x, y);
         if (cursor != null)
         {
-            cursor.draw(xCursor, yCursor, exPlane.Anchor.C);
+            cursor.draw(xCursor, yCursor, exPlane.Anchor.MidCenter);
         }
     }
 

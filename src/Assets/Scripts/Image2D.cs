@@ -153,7 +153,7 @@ public class Image2D : CustomObject
     void init()
     {
         position.z = -1000;
-        sprite.anchor = exPlane.Anchor.LT;
+        sprite.anchor = exPlane.Anchor.TopLeft;
         width = sprite.width;
         height = sprite.height;
 
@@ -304,7 +304,7 @@ public class Image2D : CustomObject
 
     public Image2D drawFlipX(float x, float y)
     {
-        sprite.anchor = exPlane.Anchor.LT;
+        sprite.anchor = exPlane.Anchor.TopLeft;
         setPosition(x, y);
         setRotateX(180);
         show();
@@ -328,7 +328,7 @@ public class Image2D : CustomObject
             x += getHeight();
         }
 
-        sprite.anchor = exPlane.Anchor.LT;
+        sprite.anchor = exPlane.Anchor.TopLeft;
         setPosition(x, y);
 
         if (bUp)
@@ -352,7 +352,7 @@ public class Image2D : CustomObject
 
     public Image2D draw(float x, float y)
     {
-        return draw(x, y, exPlane.Anchor.LT);
+        return draw(x, y, exPlane.Anchor.TopLeft);
     }
 
     public Image2D draw(float x, float y, exPlane.Anchor anchor)

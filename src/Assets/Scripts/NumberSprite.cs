@@ -126,7 +126,7 @@ public class NumberSprite
         }
     }
 
-    public void draw(int num, int x, int y, float nDepth, exPlane.Anchor anchor = exPlane.Anchor.LT)
+    public void draw(int num, int x, int y, float nDepth, exPlane.Anchor anchor = exPlane.Anchor.TopLeft)
     {
         setNum(num);
 
@@ -141,7 +141,7 @@ public class NumberSprite
         draw(x, y, anchor);
     }
 
-    public void draw(int num, int x, int y, exPlane.Anchor anchor = exPlane.Anchor.LT)
+    public void draw(int num, int x, int y, exPlane.Anchor anchor = exPlane.Anchor.TopLeft)
     {
         setNum(num);
 
@@ -158,22 +158,22 @@ public class NumberSprite
             }
         }
 
-        draw(x, y, exPlane.Anchor.LT);
+        draw(x, y, exPlane.Anchor.TopLeft);
     }
 
     public void draw(int x, int y)
     {
-        draw(x, y, exPlane.Anchor.LT);
+        draw(x, y, exPlane.Anchor.TopLeft);
     }
 
     public void draw(int x, int y, exPlane.Anchor anchor)
     {
 		if( nTotalWidth > 0 ) {
 			switch ( anchor ) {
-			case exPlane.Anchor.RT:
+			case exPlane.Anchor.TopRight:
 				x -= nTotalWidth;
 				break;
-			case exPlane.Anchor.CT:
+			case exPlane.Anchor.TopCenter:
 				x -= nTotalWidth / 2;
 				break;
 			}
@@ -181,12 +181,12 @@ public class NumberSprite
 
         if (imgPlus != null)
         {
-            imgPlus.draw(x - (imgPlus.getWidth() + 2), y + (imgPlus.getHeight() - 1), exPlane.Anchor.LB);
+            imgPlus.draw(x - (imgPlus.getWidth() + 2), y + (imgPlus.getHeight() - 1), exPlane.Anchor.BotLeft);
         }
 
         for (int i = curLen - 1; i >= 0; i--)
         {
-            imgList[i].draw(x, y + imgList[0].getHeight(), exPlane.Anchor.LB);
+            imgList[i].draw(x, y + imgList[0].getHeight(), exPlane.Anchor.BotLeft);
             x += nSpace;
         }
     }

@@ -310,7 +310,7 @@ public class CtrlMainMenu : CtrlScene {
 				strremindtime += remindminute;
 				strremindtime += def.getString(defText.Type.INFO_RANK_REMIND_MINUTE);
 			}
-			fontRakingTime.drawString (strremindtime, GameManager.cx - 10, 82, exPlane.Anchor.TOP);
+			fontRakingTime.drawString (strremindtime, GameManager.cx - 10, 82, exPlane.Anchor.TopCenter);
 		}
 	}
 	
@@ -539,8 +539,8 @@ public class CtrlMainMenu : CtrlScene {
 		int tempMaxRank = (nMaxRank - 1);
 		if (bShowRank) {
 			if (rankPanel != null && rankPanel.isScroll()) {
-				ci.draw(2, "scroll_back", GameManager.cx + 96, 138, exPlane.Anchor.TOP, true);
-				ci.draw(2, "scroll_bar", GameManager.cx + 98, 138 + rankPanel.getActualScrl(259), exPlane.Anchor.TOP, true);
+				ci.draw(2, "scroll_back", GameManager.cx + 96, 138, exPlane.Anchor.TopCenter, true);
+				ci.draw(2, "scroll_bar", GameManager.cx + 98, 138 + rankPanel.getActualScrl(259), exPlane.Anchor.TopCenter, true);
 			}
 			
 			if (rankPanel == null) {
@@ -635,23 +635,23 @@ public class CtrlMainMenu : CtrlScene {
 						
 						if (i < nMaxRank - 1) {
 							Image2D getimage = new Image2D ("ranking_bar_other");
-							rankPanel.addPlane (getimage, 15, (rankCount*nYGap), exPlane.Anchor.LEFT_TOP);
+							rankPanel.addPlane (getimage, 15, (rankCount*nYGap), exPlane.Anchor.TopLeft);
 							getimage.show();
 							
 							getimage = new Image2D ( 7 ,rankList[i].strLanguage, false);
-							rankPanel.addPlane (getimage, 350, 10 + (rankCount*nYGap), exPlane.Anchor.LEFT_TOP);
+							rankPanel.addPlane (getimage, 350, 10 + (rankCount*nYGap), exPlane.Anchor.TopLeft);
 							getimage.show();
 							
-							rankPanel.addPlane (fontRank[i], 65, - 6 + (rankCount*nYGap), false, exPlane.Anchor.TOP, false);
-							rankPanel.addPlane (fontLevel[i], 402, 0 + (rankCount*nYGap) + 20, false, exPlane.Anchor.LEFT_TOP, false);
-							rankPanel.addPlane (fontWin[i], 472, 0 +  (rankCount*nYGap), false, exPlane.Anchor.LEFT_TOP, false);
-							rankPanel.addPlane (fontScore[i], 472, 20 +  (rankCount*nYGap), false, exPlane.Anchor.LEFT_TOP, false);
+							rankPanel.addPlane (fontRank[i], 65, - 6 + (rankCount*nYGap), false, exPlane.Anchor.TopCenter, false);
+							rankPanel.addPlane (fontLevel[i], 402, 0 + (rankCount*nYGap) + 20, false, exPlane.Anchor.TopLeft, false);
+							rankPanel.addPlane (fontWin[i], 472, 0 +  (rankCount*nYGap), false, exPlane.Anchor.TopLeft, false);
+							rankPanel.addPlane (fontScore[i], 472, 20 +  (rankCount*nYGap), false, exPlane.Anchor.TopLeft, false);
 							
 							FacebookImage getfbimage = new FacebookImage();
 							getfbimage.prepare(rankList[i].strImgURL, true);
-							rankPanel.addPlane (getfbimage, 108, 6 + (rankCount*nYGap), exPlane.Anchor.LEFT_TOP);
+							rankPanel.addPlane (getfbimage, 108, 6 + (rankCount*nYGap), exPlane.Anchor.TopLeft);
 							
-							rankPanel.addPlane (fontUserID[i], 156, - 22 + (rankCount*nYGap), false, exPlane.Anchor.LEFT_TOP, true);
+							rankPanel.addPlane (fontUserID[i], 156, - 22 + (rankCount*nYGap), false, exPlane.Anchor.TopLeft, true);
 						}
 					}
 					else 
@@ -702,38 +702,38 @@ public class CtrlMainMenu : CtrlScene {
 				int X = DF_DIAMOND_SCROLL_WIDTH;
 				int Y = DF_RANKING_YGAP * 7 + DF_RANKING_START_YPOS - 20;
 				
-				ci.draw(-1,"ranking_bar_mine", X, Y - 30, exPlane.Anchor.LEFT_TOP, true);
+				ci.draw(-1,"ranking_bar_mine", X, Y - 30, exPlane.Anchor.TopLeft, true);
 				
 				if(PacketSyncInfo.getInstance.getgpName() == string.Empty)
 				{
 					if(fontUserID[tempMaxRank] != null)
 					{
-						fontUserID[tempMaxRank].drawString(def.getString(defText.Type.NORANK), 214, Y - 30 + 6, exPlane.Anchor.LEFT_TOP).setZ( Image2D.depth );
+						fontUserID[tempMaxRank].drawString(def.getString(defText.Type.NORANK), 214, Y - 30 + 6, exPlane.Anchor.TopLeft).setZ( Image2D.depth );
 					}
 				}
 				else
 				{
-					ci.draw(7, MainApp.getInstance.strContryCode, 414, Y + 10 - 32, exPlane.Anchor.LEFT_TOP, false);
+					ci.draw(7, MainApp.getInstance.strContryCode, 414, Y + 10 - 32, exPlane.Anchor.TopLeft, false);
 					
-					fontRank[tempMaxRank].drawString(X + DF_RANKING_BOX_XPOS, Y - 6, exPlane.Anchor.CENTER).setZ( Image2D.depth );
+					fontRank[tempMaxRank].drawString(X + DF_RANKING_BOX_XPOS, Y - 6, exPlane.Anchor.MidCenter).setZ( Image2D.depth );
 					
 					if(fontLevel[tempMaxRank] != null)
 					{
 						fontLevel[tempMaxRank].setColor(4278190080);
-						fontLevel[tempMaxRank].drawString(466, Y - 30 + 6 + 16, exPlane.Anchor.LEFT_TOP).setZ( Image2D.depth );
+						fontLevel[tempMaxRank].drawString(466, Y - 30 + 6 + 16, exPlane.Anchor.TopLeft).setZ( Image2D.depth );
 					}
 					if(fontWin[tempMaxRank] != null)
 					{
 						fontWin[tempMaxRank].setColor(4278190080);
-						fontWin[tempMaxRank].drawString(536, Y - 30 + 6, exPlane.Anchor.LEFT_TOP).setZ( Image2D.depth );
+						fontWin[tempMaxRank].drawString(536, Y - 30 + 6, exPlane.Anchor.TopLeft).setZ( Image2D.depth );
 					}
 					if(fontScore[tempMaxRank] != null)
-						fontScore[tempMaxRank].drawString(536, Y + 22 - 30 + 4, exPlane.Anchor.LEFT_TOP).setZ( Image2D.depth );
+						fontScore[tempMaxRank].drawString(536, Y + 22 - 30 + 4, exPlane.Anchor.TopLeft).setZ( Image2D.depth );
 					
 					MyProfileLoading();
 					
 					if(fontUserID[tempMaxRank] != null)
-						fontUserID[tempMaxRank].drawString(PacketSyncInfo.getInstance.getgpName(), 220, Y - 30 + 8, exPlane.Anchor.LEFT_TOP).setZ( Image2D.depth );
+						fontUserID[tempMaxRank].drawString(PacketSyncInfo.getInstance.getgpName(), 220, Y - 30 + 8, exPlane.Anchor.TopLeft).setZ( Image2D.depth );
 					
 				}
 			}
@@ -745,7 +745,7 @@ public class CtrlMainMenu : CtrlScene {
 		}
 		else {
 			if (fontReceiving != null) {
-				fontReceiving.drawString(GameManager.cx - 180, GameManager.cy -30 + (def.getSystemTime() % 500 < 250 ? 10 : 0), exPlane.Anchor.CENTER).setZ( Image2D.depth );
+				fontReceiving.drawString(GameManager.cx - 180, GameManager.cy -30 + (def.getSystemTime() % 500 < 250 ? 10 : 0), exPlane.Anchor.MidCenter).setZ( Image2D.depth );
 			}
 		}
 	}
@@ -931,7 +931,7 @@ public class CtrlMainMenu : CtrlScene {
 			rankPanel.scrollProc();
 		}
 		
-		numDiamond.draw((int)MainApp.getInstance.nDiamondCount, 750, 344, exPlane.Anchor.TOP);
+		numDiamond.draw((int)MainApp.getInstance.nDiamondCount, 750, 344, exPlane.Anchor.TopCenter);
 		
 		base.onPaint();
 		

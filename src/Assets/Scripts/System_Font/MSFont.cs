@@ -80,25 +80,25 @@ public class MSFont : CustomObject
     {		
 		switch(anchor)
 		{
-		case exPlane.Anchor.LB:
+		case exPlane.Anchor.BotLeft:
 			f.Pivot = SysFontText.PivotAlignment.LB;
 			break;
-		case exPlane.Anchor.RB:
+		case exPlane.Anchor.BotRight:
 			f.Pivot = SysFontText.PivotAlignment.RB;
 			break;
-		case exPlane.Anchor.RT:
+		case exPlane.Anchor.TopRight:
 			f.Pivot = SysFontText.PivotAlignment.RT;
 			break;
-        case exPlane.Anchor.LM:
+        case exPlane.Anchor.MidLeft:
             f.Pivot = SysFontText.PivotAlignment.LM;
 			break;
-		case exPlane.Anchor.CT:
+		case exPlane.Anchor.TopCenter:
 			f.Pivot = SysFontText.PivotAlignment.CT;
 			break;
-        case exPlane.Anchor.CM:
+        case exPlane.Anchor.MidCenter:
             f.Pivot = SysFontText.PivotAlignment.CM;
 			break;
-        case exPlane.Anchor.RM:
+        case exPlane.Anchor.MidRight:
             f.Pivot = SysFontText.PivotAlignment.RM;
 			break;
 		default:

@@ -58,8 +58,8 @@ public class CtrlStageSelect : CtrlScene {
 		Graphics2D.setColor(0x80000000);
 		Graphics2D.fillRect(4, 0, GameManager.ASW, GameManager.ASH);
 		
-		ci.draw(-1, "popup", GameManager.cx, GameManager.cy, exPlane.Anchor.CENTER);
-		ci.draw(4, "stage_select", GameManager.cx, GameManager.cy - 144, exPlane.Anchor.CENTER);
+		ci.draw(-1, "popup", GameManager.cx, GameManager.cy, exPlane.Anchor.MidCenter);
+		ci.draw(4, "stage_select", GameManager.cx, GameManager.cy - 144, exPlane.Anchor.MidCenter);
 		
 		base.onPaint();
 		procBtnNotification();

@@ -55,7 +55,7 @@ public class CtrlTextBox : CtrlScene {
 		
 		
 		Graphics2D.fillScreen(0x80000000);
-		bg	= ci.draw(-1, "popup", GameManager.cx, GameManager.cy, exPlane.Anchor.CENTER);
+		bg	= ci.draw(-1, "popup", GameManager.cx, GameManager.cy, exPlane.Anchor.MidCenter);
 		bg.setZ(-10f);
 		for(int i=0; i<8; i++ )
 		{
@@ -70,17 +70,17 @@ public class CtrlTextBox : CtrlScene {
 			if(Locale.isKorea())
 			{
 				if(nScene == 390)
-					f.drawString(514, 328, exPlane.Anchor.CENTER).setZ(z-=0.0001f);
+					f.drawString(514, 328, exPlane.Anchor.MidCenter).setZ(z-=0.0001f);
 				else
-					f.drawString(514, 290, exPlane.Anchor.CENTER).setZ(z-=0.0001f);
+					f.drawString(514, 290, exPlane.Anchor.MidCenter).setZ(z-=0.0001f);
 			}
 			else
 			{
-				f.drawString(514, 290, exPlane.Anchor.CENTER).setZ(z-=0.0001f);
+				f.drawString(514, 290, exPlane.Anchor.MidCenter).setZ(z-=0.0001f);
 			}
 		}
 		if(f2 != null) {
-			f2.drawString(nF2Xpos, nF2Ypos, exPlane.Anchor.TOP_LEFT).setZ(z-=0.0001f);
+			f2.drawString(nF2Xpos, nF2Ypos, exPlane.Anchor.TopLeft).setZ(z-=0.0001f);
 		}
 		
 		procBtnNotification();

@@ -57,7 +57,7 @@ public class CtrlMainMenuFB : CtrlMainMenu  {
 		switch (nFBStep) {
 		// state: 0
 		case 0:
-			fontReceiving.drawString(GameManager.cx - 180, GameManager.cy - 30 + ((def.getSystemTime() % 500 < 250) ? 10 : 0),exPlane.Anchor.CENTER);
+			fontReceiving.drawString(GameManager.cx - 180, GameManager.cy - 30 + ((def.getSystemTime() % 500 < 250) ? 10 : 0),exPlane.Anchor.MidCenter);
 			
 			int state = 0;
 			state = TStoreInAppManager.Instance.FB_GetScoreListState();
@@ -105,7 +105,7 @@ public class CtrlMainMenuFB : CtrlMainMenu  {
 				}
 				if (fontReceiving != null) {
 					fontReceiving.drawString (
-						GameManager.cx - 180, GameManager.cy - 30 + ((def.getSystemTime() % 500 < 250) ? 10 : 0), exPlane.Anchor.CENTER);
+						GameManager.cx - 180, GameManager.cy - 30 + ((def.getSystemTime() % 500 < 250) ? 10 : 0), exPlane.Anchor.MidCenter);
 				}
 				return;
 			}
@@ -118,8 +118,8 @@ public class CtrlMainMenuFB : CtrlMainMenu  {
 			
 			//스크롤바
 			if (rankPanel != null && rankPanel.isScroll()) {
-				ci.draw(def.IMAGE_COMMON, "scroll_back", GameManager.cx + 96, 138, exPlane.Anchor.TOP, true);
-				ci.draw(def.IMAGE_COMMON, "scroll_bar", GameManager.cx + 98, 138 + rankPanel.getActualScrl(259), exPlane.Anchor.TOP, true);
+				ci.draw(def.IMAGE_COMMON, "scroll_back", GameManager.cx + 96, 138, exPlane.Anchor.TopCenter, true);
+				ci.draw(def.IMAGE_COMMON, "scroll_bar", GameManager.cx + 98, 138 + rankPanel.getActualScrl(259), exPlane.Anchor.TopCenter, true);
 			}
 			if (fontReceiving != null) {
 				fontReceiving.hide();
@@ -204,33 +204,33 @@ public class CtrlMainMenuFB : CtrlMainMenu  {
 						if(i < 100) {
 							
 							Image2D bar = new Image2D("ranking_bar_other");
-							rankPanel.addPlane(bar, 15, ck * nh, exPlane.Anchor.TOP_LEFT);
+							rankPanel.addPlane(bar, 15, ck * nh, exPlane.Anchor.TopLeft);
 							bar.show(); // 141014
 							
 							FacebookImage mergeFBImg = new FacebookImage();
 							mergeFBImg.prepare(rankList[i].strFID, false);
-							rankPanel.addPlane(mergeFBImg, 90, 7 + ck * nh, exPlane.Anchor.TOP_LEFT);
+							rankPanel.addPlane(mergeFBImg, 90, 7 + ck * nh, exPlane.Anchor.TopLeft);
 							
 							Image2D bar_mark = 
 								new Image2D(7, rankList[i].strLanguage, false);
-							rankPanel.addPlane(bar_mark, 350, 10 + ck * nh, exPlane.Anchor.TOP_LEFT);
+							rankPanel.addPlane(bar_mark, 350, 10 + ck * nh, exPlane.Anchor.TopLeft);
 							bar_mark.show(); // 141014
 							
 							rankPanel.addPlane(fontRank[i],
 								 65, -6 + ck * nh, false,
-								exPlane.Anchor.TOP);
+								exPlane.Anchor.TopCenter);
 							
 							rankPanel.addPlane(fontLevel[i],
 								474, 0 + ck * nh, false, 
-								exPlane.Anchor.TOP_LEFT);
+								exPlane.Anchor.TopLeft);
 
 							rankPanel.addPlane(fontScore[i],
 								460, 22 + ck * nh, false,
-								exPlane.Anchor.TOP_LEFT);
+								exPlane.Anchor.TopLeft);
 							
 							rankPanel.addPlane(fontUserID[i], 
 								150, -18 + ck * nh, false, 
-								exPlane.Anchor.TOP_LEFT, true);		
+								exPlane.Anchor.TopLeft, true);		
 						}
 					} else {
 						break;
@@ -282,40 +282,40 @@ public class CtrlMainMenuFB : CtrlMainMenu  {
 				int x = 79;
 				int y = (7 * nh) + 134 - 20;
 				
-				ci.draw(def.IMAGE_NULL, "ranking_bar_mine", x, y - 30, exPlane.Anchor.TOP_LEFT, true);
+				ci.draw(def.IMAGE_NULL, "ranking_bar_mine", x, y - 30, exPlane.Anchor.TopLeft, true);
 				
 				if (MainApp.getInstance.strUserName == string.Empty) {
 					if (fontUserID[me] != null) {
 						fontUserID[me].drawString(
-							def.getString(defText.Type.NORANK), 214, y - 30 + 6, exPlane.Anchor.TOP_LEFT).setZ(Image2D.depth);
+							def.getString(defText.Type.NORANK), 214, y - 30 + 6, exPlane.Anchor.TopLeft).setZ(Image2D.depth);
 					}
 				} else {	
 					// 유저 국가 표시
-					ci.draw(7, MainApp.getInstance.strContryCode, 414, y + 10 - 32, exPlane.Anchor.TOP_LEFT, false);
+					ci.draw(7, MainApp.getInstance.strContryCode, 414, y + 10 - 32, exPlane.Anchor.TopLeft, false);
 					
 					// 순위
-					fontRank[me].drawString(x + 50, y - 6, exPlane.Anchor.CENTER).setZ(Image2D.depth);
+					fontRank[me].drawString(x + 50, y - 6, exPlane.Anchor.MidCenter).setZ(Image2D.depth);
 					
 					if(MyfbShowImg != null )
 					{
-						MyfbShowImg.draw(x + 80, y - 5, exPlane.Anchor.LEFT).setZ (Image2D.depth);
+						MyfbShowImg.draw(x + 80, y - 5, exPlane.Anchor.MidLeft).setZ (Image2D.depth);
 					}
 			
 					
 					// 레벨
 					if (fontLevel[me] != null) {
 						fontLevel[me].setColor(MSFont.color000000);
-						fontLevel[me].drawString (538, y - 30 + 6, exPlane.Anchor.TOP_LEFT).setZ(Image2D.depth);
+						fontLevel[me].drawString (538, y - 30 + 6, exPlane.Anchor.TopLeft).setZ(Image2D.depth);
 					}
 					
 					// 스코어
 					if (fontScore[me] != null) {
-						fontScore[me].drawString (524, y + 22 - 30 + 4, exPlane.Anchor.TOP_LEFT).setZ(Image2D.depth);
+						fontScore[me].drawString (524, y + 22 - 30 + 4, exPlane.Anchor.TopLeft).setZ(Image2D.depth);
 					}
 					
 					// 유저 아이디
 					if (fontUserID[me] != null) {
-						fontUserID[me].drawString (MainApp.getInstance.strUserName, 214, y - 30 + 6, exPlane.Anchor.TOP_LEFT).setZ(Image2D.depth);
+						fontUserID[me].drawString (MainApp.getInstance.strUserName, 214, y - 30 + 6, exPlane.Anchor.TopLeft).setZ(Image2D.depth);
 					}
 				}
 			}
@@ -324,13 +324,13 @@ public class CtrlMainMenuFB : CtrlMainMenu  {
 		// Fail to load data.
 		case -1:	// Nodata
 			fontReceiving.drawString(def.getString(defText.Type.FB_NODATA), 
-				GameManager.cx - 180, GameManager.cy - 30, exPlane.Anchor.CENTER);
+				GameManager.cx - 180, GameManager.cy - 30, exPlane.Anchor.MidCenter);
 			break;
 			
 		// Data가 없는 것!
 		case -2:	// Nodata
 			fontReceiving.drawString(def.getString(defText.Type.NORANK), 
-				GameManager.cx - 180, GameManager.cy - 30, exPlane.Anchor.CENTER);
+				GameManager.cx - 180, GameManager.cy - 30, exPlane.Anchor.MidCenter);
 			break;
 		}
 	}

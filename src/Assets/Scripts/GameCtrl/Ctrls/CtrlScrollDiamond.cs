@@ -105,11 +105,11 @@ public class CtrlScrollDiamond : Ctrl {
 		}
 
 		if ( m_nBettingIndex == 1 ) {
-			numDiamond.draw ( nBattingValue[m_nBettingIndex-1], m_nXpos + 74, m_nYpos+21 + yCursor, exPlane.Anchor.Center);
+			numDiamond.draw ( nBattingValue[m_nBettingIndex-1], m_nXpos + 74, m_nYpos+21 + yCursor, exPlane.Anchor.MidCenter);
 		} else if ( m_nBettingIndex > 3 ) {
-			numDiamond.draw ( nBattingValue[m_nBettingIndex-1], m_nXpos + 66, m_nYpos+21 + yCursor, exPlane.Anchor.Center);
+			numDiamond.draw ( nBattingValue[m_nBettingIndex-1], m_nXpos + 66, m_nYpos+21 + yCursor, exPlane.Anchor.MidCenter);
 		} else {
-			numDiamond.draw ( nBattingValue[m_nBettingIndex-1], m_nXpos + 70, m_nYpos+21 + yCursor, exPlane.Anchor.Center);
+			numDiamond.draw ( nBattingValue[m_nBettingIndex-1], m_nXpos + 70, m_nYpos+21 + yCursor, exPlane.Anchor.MidCenter);
 		}
 	}
 	

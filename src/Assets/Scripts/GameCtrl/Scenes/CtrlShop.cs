@@ -365,7 +365,7 @@ public class CtrlShop : CtrlScene
 		
 		Badgesbox.draw(50, 30);
 		
-		numDiamond.draw ( (int)MainApp.getInstance.nDiamondCount, 750, 316, exPlane.Anchor.Center);
+		numDiamond.draw ( (int)MainApp.getInstance.nDiamondCount, 750, 316, exPlane.Anchor.MidCenter);
 		
 		base.onPaint();
 		ShopDraw ();		
