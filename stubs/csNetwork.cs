@@ -7,10 +7,6 @@ using System.IO;
 using System.Text;
 using UnityEngine;
 
-// the network library's namespaces that the game's files import; no type of theirs is used
-namespace com.dorrinex.ky { }
-namespace Kor.Elroro.GCTP { }
-
 public class csNetwork {
 	public delegate void OnNetwork_Connected(bool bConnected);
 	public delegate void OnNetwork_Notification(string strMessage);

@@ -3,15 +3,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// the namespaces the game's files import from ex2D and its sibling plug-ins; no type of theirs is used
-namespace ex2D { namespace detail { } }
-namespace exIL { }
-namespace exUI { }
-namespace exGraphics { }
-namespace exSound { }
-namespace exNet { }
-namespace UI { }
-
 public class exAtlas : Object {
 	public List<string> names = new List<string>();
 

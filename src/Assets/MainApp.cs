@@ -5,7 +5,6 @@ using System.Text;
 
 using UnityEngine;
 
-using ex2D;
 
 
 public partial class MainApp : MainBase

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using com.dorrinex.ky;
 
 public class CtrlNetworkGame : CtrlScene
 {

@@ -1,8 +1,4 @@
 using UnityEngine;
-using exUI;
-using exGraphics;
-using exSound;
-using exNet;
 
 using System;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using exUI;
-using exGraphics;
 
 public class CtrlGUITextBox : Ctrl {
 

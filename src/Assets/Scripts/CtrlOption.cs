@@ -1,5 +1,4 @@
 using UnityEngine;
-using exIL;
 
 public class CtrlOption : CtrlScene
 {

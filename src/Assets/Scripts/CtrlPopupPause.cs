@@ -1,4 +1,3 @@
-using exIL;
 using UnityEngine;
 
 public class CtrlPopupPause : CtrlScene

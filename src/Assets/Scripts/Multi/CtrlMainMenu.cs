@@ -1,9 +1,5 @@
-using ex2D.detail;
 using UnityEngine;
-using ex2D;
 using System;
-using Kor.Elroro.GCTP;
-using UI;
 
 public class CtrlMainMenu : CtrlScene {
 	//@Override
