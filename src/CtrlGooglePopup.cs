@@ -23,7 +23,7 @@ public class CtrlGooglePopup : CtrlScene {
 		btnClose.setZ(1.6f);
 		addChild (btnClose);
 		
-		Ctrl.theSoundMgr.playFX ( 9 );
+		Ctrl.theSoundMgr.playFX ( SoundManager.SND_POPUP );
 		
 			
 	}

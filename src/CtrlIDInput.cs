@@ -80,7 +80,7 @@ public class CtrlIDInput : CtrlScene
 			MainApp.getInstance.imgPopupMyPhoto.destroy();
 			MainApp.getInstance.imgPopupMyPhoto = null;
 		}
-		Ctrl.theSoundMgr.playFX(9);
+		Ctrl.theSoundMgr.playFX(SoundManager.SND_POPUP);
 	}
 
 	public override void release()

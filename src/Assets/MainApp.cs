@@ -2990,7 +2990,7 @@ public partial class MainApp : MainBase
                 nScene = 1;
                 if (this.ctrlNetworkGame != null && ctrlNetworkGame.IsGameOverCheck())
                 {
-					Ctrl.theSoundMgr.playFX( 2 );
+					Ctrl.theSoundMgr.playFX( SoundManager.SND_BELL );
                     if ( PacketSyncInfo.getInstance.IsAiMode() )
                     {
 						if( ctrlNetworkGame.m_bResultPopup == false )
@@ -3252,7 +3252,7 @@ public partial class MainApp : MainBase
 			case 10:
                 if (this.ctrlSingleGame != null && this.ctrlSingleGame.IsGameOverCheck())
                 {
-					Ctrl.theSoundMgr.playFX(2);
+					Ctrl.theSoundMgr.playFX(SoundManager.SND_BELL);
                     this.ctrlSingleGame.m_bMyWin = true;
 					if (StageInfo.getInstance.GetNowStage() == 1) {
 						MainApp.getInstance.AchievementUnLock(0);

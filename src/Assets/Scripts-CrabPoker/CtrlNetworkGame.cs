@@ -1984,7 +1984,7 @@ public class CtrlNetworkGame : CtrlScene
                 bShowXCardAni[i] = false;
                 if (ShowXCard[i] == null)
                 {
-                    Ctrl.theSoundMgr.playFX(8);
+                    Ctrl.theSoundMgr.playFX(SoundManager.SND_MISS);
                     ShowXCard[i] = new EffectParticle("miss");
                     ShowXCard[i].setPosition(nCenterCardXpos[i] + 43, nCenterCardYpos[i] + 65);
                     ShowXCard[i].play(false);
@@ -2051,7 +2051,7 @@ public class CtrlNetworkGame : CtrlScene
             bMissAni = false;
             if (MissEff == null)
             {
-                Ctrl.theSoundMgr.playFX(8);
+                Ctrl.theSoundMgr.playFX(SoundManager.SND_MISS);
                 MissEff = new EffectParticle("miss");
                 MissEff.play(false);
             }
@@ -2118,7 +2118,7 @@ public class CtrlNetworkGame : CtrlScene
         {
             if (ReadyStartEff == null)
             {
-                Ctrl.theSoundMgr.playFX(10);
+                Ctrl.theSoundMgr.playFX(SoundManager.SND_START);
                 ReadyStartEff = new EffectParticle("ready_start");
                 ReadyStartEff.play(false);
             }
@@ -2135,7 +2135,7 @@ public class CtrlNetworkGame : CtrlScene
         {
             if (ReadyStartEff == null)
             {
-                Ctrl.theSoundMgr.playFX(15);
+                Ctrl.theSoundMgr.playFX(SoundManager.SND_START2);
                 ReadyStartEff = new EffectParticle("ready_start2");
                 ReadyStartEff.play(false);
             }
@@ -2348,7 +2348,7 @@ public class CtrlNetworkGame : CtrlScene
 
     public void OnFloorAddCard()
     {
-        Ctrl.theSoundMgr.playFX(4);
+        Ctrl.theSoundMgr.playFX(SoundManager.SND_CARDCHANGE);
         bFloorCardMoveAni = true;
         m_pFloor.SetCardState(_Card.CARD_STATE_FRONT);
     }

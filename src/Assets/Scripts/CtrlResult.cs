@@ -271,7 +271,7 @@ public class CtrlResult : CtrlScene
 
             if (bStageClearAni == false)
             {
-                Ctrl.theSoundMgr.playFX(11);
+                Ctrl.theSoundMgr.playFX(SoundManager.SND_WIN);
             }
         }
         else
@@ -280,7 +280,7 @@ public class CtrlResult : CtrlScene
             popup_result.setZ(1);
             bWinAni = false;
 
-            Ctrl.theSoundMgr.playFX(7);
+            Ctrl.theSoundMgr.playFX(SoundManager.SND_LOSE);
         }
     }
 
@@ -387,7 +387,7 @@ public class CtrlResult : CtrlScene
 
         if (bStageClearAni == true && StageClearEff == null)
         {
-            Ctrl.theSoundMgr.playFX(16);
+            Ctrl.theSoundMgr.playFX(SoundManager.SND_CLEAR);
             StageClearEff = new EffectParticle("stage_clear");
             StageClearEff.play(false);
         }

@@ -799,7 +799,7 @@ public class CtrlSingleGame : CtrlScene
 				}
 			}
 		}
-		Ctrl.theSoundMgr.playFX(4);
+		Ctrl.theSoundMgr.playFX(SoundManager.SND_CARDCHANGE);
 		return true;
 	}
 
@@ -1244,7 +1244,7 @@ public class CtrlSingleGame : CtrlScene
 			}
 			if (this.bShowXCardAni[n] && this.ShowXCard[n] == null)
 			{
-				Ctrl.theSoundMgr.playFX(8);
+				Ctrl.theSoundMgr.playFX(SoundManager.SND_MISS);
 				this.ShowXCard[n] = new EffectParticle("miss");
 				this.ShowXCard[n].setPosition((float)(this.nCenterCardXpos[n] + 43), (float)(this.nCenterCardYpos[n] + 65));
 				this.ShowXCard[n].play(false);
@@ -1296,7 +1296,7 @@ public class CtrlSingleGame : CtrlScene
 		}
 		if (this.bMissAni && this.MissEff == null)
 		{
-			Ctrl.theSoundMgr.playFX(8);
+			Ctrl.theSoundMgr.playFX(SoundManager.SND_MISS);
 			this.MissEff = new EffectParticle("miss");
 			this.MissEff.play(false);
 		}
@@ -1403,7 +1403,7 @@ public class CtrlSingleGame : CtrlScene
 				}
 				if (this.ReadyStartEff == null)
 				{
-					Ctrl.theSoundMgr.playFX(10);
+					Ctrl.theSoundMgr.playFX(SoundManager.SND_START);
 					this.ReadyStartEff = new EffectParticle("ready_start");
 					this.ReadyStartEff.play(false);
 				}
@@ -1420,7 +1420,7 @@ public class CtrlSingleGame : CtrlScene
 		{
 			if (this.ReadyStartEff == null)
 			{
-				Ctrl.theSoundMgr.playFX(15);
+				Ctrl.theSoundMgr.playFX(SoundManager.SND_START2);
 				this.ReadyStartEff = new EffectParticle("ready_start2");
 				this.ReadyStartEff.play(false);
 			}

@@ -45,7 +45,7 @@ public class CtrlStageSelect : CtrlScene {
 		c2.setNotify(new CtrlNotify(this, 999));
 		addChild(c2);
 		
-		Ctrl.theSoundMgr.playFX(9);
+		Ctrl.theSoundMgr.playFX(SoundManager.SND_POPUP);
 	}
 	
 	public override void release() {
