@@ -17,12 +17,12 @@ public class CtrlGameResult : CtrlScene {
 	{
 		setBounds ( 0, 0, GameManager.ASW, GameManager.ASH );
 
-		CtrlButton btnRetry = new CtrlButton ( GameManager.cx - 265, 885, new Image2D (2, "btnStart", true) );
+		CtrlButton btnRetry = new CtrlButton ( GameManager.cx - 265, 885, new Image2D (def.IMAGE_COMMON, "btnStart", true) );
 		btnRetry.setNotify (new CtrlNotify ( this, 100 ) );
 
 		addChild (btnRetry );
 
-        CtrlButton btnMain = new CtrlButton(473, 255, new Image2D(2, "btnBack", true));
+        CtrlButton btnMain = new CtrlButton(473, 255, new Image2D(def.IMAGE_COMMON, "btnBack", true));
 			btnMain.setNotify(new CtrlNotify (this, 999 ) );
 
 		addChild (btnMain );

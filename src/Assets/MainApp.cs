@@ -4046,10 +4046,10 @@ public partial class MainApp : MainBase
 	}
 
 	public void drawMenuPopup(int px,int py) {
-		Graphics2D.drawCacheImage(2,"cashinfo", 10, 3);
-		Graphics2D.drawCacheImage(2,"level",20, py-68);
-		Graphics2D.drawCacheImage(2,"popup",px,py);
-		Graphics2D.drawCacheImage(2,"heartBack",15, py-140);
+		Graphics2D.drawCacheImage(ATLAS_COMMON,"cashinfo", 10, 3);
+		Graphics2D.drawCacheImage(ATLAS_COMMON,"level",20, py-68);
+		Graphics2D.drawCacheImage(ATLAS_COMMON,"popup",px,py);
+		Graphics2D.drawCacheImage(ATLAS_COMMON,"heartBack",15, py-140);
 
 	}
 	private int nFMTimes = 0 ;

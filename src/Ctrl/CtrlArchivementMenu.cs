@@ -284,7 +284,7 @@ public class CtrlArcivie : CtrlScene
 		else
 		{
 			
-			bettingDiamond = new Image2D( 2, "batting", true);
+			bettingDiamond = new Image2D( def.IMAGE_COMMON, "batting", true);
 						
 			CtrlScrollDiamond  scrollDiamond = new CtrlScrollDiamond( bettingDiamond, DF_DIAMOND_SCROLL_XPOS, DF_DIAMOND_SCROLL_YPOS, DF_DIAMOND_SCROLL_WIDTH, DF_DIAMOND_SCROLL_HEIGHT );	//914	
 			addChild( scrollDiamond );

@@ -919,7 +919,7 @@ public class CtrlNetworkGame : CtrlScene
 
         if (bettingimg != null)
             bettingimg.destroy();
-        bettingimg = new Image2D(2, "gamein_batting", true);
+        bettingimg = new Image2D(def.IMAGE_COMMON, "gamein_batting", true);
 
         for (int i = 0; i < 2; i++)
         {

@@ -60,17 +60,17 @@ public class CtrlOption : CtrlScene
     {
         setBounds(0, 0, GameManager.ASW, GameManager.ASH);
 
-        option_popup = new Image2D(2, "option_back", true);
+        option_popup = new Image2D(def.IMAGE_COMMON, "option_back", true);
 
         int nBtnPos = 0;
         // btn_Sound_on
         {
-            button[nBtnPos] = new CtrlButton(nOptionXpos[nBtnPos + 1], nOptionYpos[nBtnPos + 1], new Image2D(2, "sound_on", true));
+            button[nBtnPos] = new CtrlButton(nOptionXpos[nBtnPos + 1], nOptionYpos[nBtnPos + 1], new Image2D(def.IMAGE_COMMON, "sound_on", true));
             button[nBtnPos].setNotify(new CtrlNotify(this, 1001));
             addChild(button[nBtnPos]);
         }
         {
-            button[nBtnPos + 1] = new CtrlButton(nOptionXpos[nBtnPos + 1], nOptionYpos[nBtnPos + 1], new Image2D(2, "sound_off", true));
+            button[nBtnPos + 1] = new CtrlButton(nOptionXpos[nBtnPos + 1], nOptionYpos[nBtnPos + 1], new Image2D(def.IMAGE_COMMON, "sound_off", true));
             button[nBtnPos + 1].setNotify(new CtrlNotify(this, 1002));
             addChild(button[nBtnPos + 1]);
         }
@@ -89,14 +89,14 @@ public class CtrlOption : CtrlScene
         nBtnPos++;
         // btn_Tutorial
         {
-            button[nBtnPos] = new CtrlButton(nOptionXpos[nBtnPos], nOptionYpos[nBtnPos], new Image2D(2, "tutorial", true));
+            button[nBtnPos] = new CtrlButton(nOptionXpos[nBtnPos], nOptionYpos[nBtnPos], new Image2D(def.IMAGE_COMMON, "tutorial", true));
             button[nBtnPos].setNotify(new CtrlNotify(this, 1000 + nBtnPos));
             addChild(button[nBtnPos]);
         }
         nBtnPos++;
         // btn_Reset
         {
-            button[nBtnPos] = new CtrlButton(nOptionXpos[nBtnPos], nOptionYpos[nBtnPos], new Image2D(2, "reset", true));
+            button[nBtnPos] = new CtrlButton(nOptionXpos[nBtnPos], nOptionYpos[nBtnPos], new Image2D(def.IMAGE_COMMON, "reset", true));
             button[nBtnPos].setNotify(new CtrlNotify(this, 1000 + nBtnPos));
             addChild(button[nBtnPos]);
         }
@@ -104,7 +104,7 @@ public class CtrlOption : CtrlScene
         nBtnPos++;
         // btn_Credit
         {
-            button[nBtnPos] = new CtrlButton(nOptionXpos[nBtnPos], nOptionYpos[nBtnPos], new Image2D(2, "credit", true));
+            button[nBtnPos] = new CtrlButton(nOptionXpos[nBtnPos], nOptionYpos[nBtnPos], new Image2D(def.IMAGE_COMMON, "credit", true));
             button[nBtnPos].setNotify(new CtrlNotify(this, 1000 + nBtnPos));
             addChild(button[nBtnPos]);
         }
@@ -151,7 +151,7 @@ public class CtrlOption : CtrlScene
         }
 
         CtrlButton btn_goolgeLogin;
-        btn_goolgeLogin = new CtrlButton(nOptionXpos[3], nOptionYpos[3], new Image2D(2, "google_logout", true));
+        btn_goolgeLogin = new CtrlButton(nOptionXpos[3], nOptionYpos[3], new Image2D(def.IMAGE_COMMON, "google_logout", true));
         btn_goolgeLogin.setNotify(new CtrlNotify(this, 40), 40);
         addChild(btn_goolgeLogin);
     }
@@ -160,14 +160,14 @@ public class CtrlOption : CtrlScene
     {
         if (btnAd[0] == null)
         {
-            btnAd[0] = new CtrlButton(nOptionXpos[2], nOptionYpos[2], new Image2D(2, "ad_off", true));
+            btnAd[0] = new CtrlButton(nOptionXpos[2], nOptionYpos[2], new Image2D(def.IMAGE_COMMON, "ad_off", true));
             btnAd[0].setNotify(new CtrlNotify(this, 10), 10);
             addChild(btnAd[0]);
         }
 
         if (btnAd[1] == null)
         {
-            btnAd[1] = new CtrlButton(nOptionXpos[2], nOptionYpos[2], new Image2D(2, "ad_on", true));
+            btnAd[1] = new CtrlButton(nOptionXpos[2], nOptionYpos[2], new Image2D(def.IMAGE_COMMON, "ad_on", true));
             btnAd[1].setNotify(new CtrlNotify(this, 20), 20);
             addChild(btnAd[1]);
         }

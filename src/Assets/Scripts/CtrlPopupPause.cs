@@ -34,7 +34,7 @@ public class CtrlPopupPause : CtrlScene
         btn_reStart.setNotify(new CtrlNotify(this, 110));
         addChild(btn_reStart);
 
-        CtrlButton btn_back = new CtrlButton(473, 225, new Image2D(2, "btnBack", true));
+        CtrlButton btn_back = new CtrlButton(473, 225, new Image2D(def.IMAGE_COMMON, "btnBack", true));
         btn_back.setNotify(new CtrlNotify(this, 999));
         addChild(btn_back);
 
@@ -50,7 +50,7 @@ public class CtrlPopupPause : CtrlScene
 
     public override void onPaint()
     {
-        ci.draw(2, "popup", px, py, true);
+        ci.draw(def.IMAGE_COMMON, "popup", px, py, true);
         ci.draw(4, "txtOption2", GameManager.cx, py + 30, exPlane.Anchor.TopCenter, true);
         ci.draw(4, "volumeBG", (78 * GameManager.xScale), (350 * GameManager.yScale), true);
 

@@ -88,11 +88,11 @@ public class CtrlMainMenu : CtrlScene {
 			addChild (btnShopping);
 		}
 
-		CtrlButton btnLeaderBoard = new CtrlButton (676, 436, new Image2D (2, "bt_leaderboards", true));
+		CtrlButton btnLeaderBoard = new CtrlButton (676, 436, new Image2D (def.IMAGE_COMMON, "bt_leaderboards", true));
 		btnLeaderBoard.setNotify (new CtrlNotify (this, 80));;
 		addChild (btnLeaderBoard);
 		
-		CtrlButton btnAchievements = new CtrlButton (816, 436, new Image2D (2, "bt_achievements", true));
+		CtrlButton btnAchievements = new CtrlButton (816, 436, new Image2D (def.IMAGE_COMMON, "bt_achievements", true));
 		btnAchievements.setNotify (new CtrlNotify (this, 90));
 		addChild (btnAchievements);
 
@@ -112,7 +112,7 @@ public class CtrlMainMenu : CtrlScene {
 		if (def.bKidVersion) {
 		}
 		else {
-			bettingDiamond = new Image2D (2, "batting", true);
+			bettingDiamond = new Image2D (def.IMAGE_COMMON, "batting", true);
 			CtrlScrollDiamond bts = new CtrlScrollDiamond (bettingDiamond, DF_DIAMOND_SCROLL_XPOS, DF_DIAMOND_SCROLL_YPOS, DF_DIAMOND_SCROLL_WIDTH, DF_DIAMOND_SCROLL_HEIGHT);
 			addChild (bts);
 		}
@@ -535,8 +535,8 @@ public class CtrlMainMenu : CtrlScene {
 		int tempMaxRank = (nMaxRank - 1);
 		if (bShowRank) {
 			if (rankPanel != null && rankPanel.isScroll()) {
-				ci.draw(2, "scroll_back", GameManager.cx + 96, 138, exPlane.Anchor.TopCenter, true);
-				ci.draw(2, "scroll_bar", GameManager.cx + 98, 138 + rankPanel.getActualScrl(259), exPlane.Anchor.TopCenter, true);
+				ci.draw(def.IMAGE_COMMON, "scroll_back", GameManager.cx + 96, 138, exPlane.Anchor.TopCenter, true);
+				ci.draw(def.IMAGE_COMMON, "scroll_bar", GameManager.cx + 98, 138 + rankPanel.getActualScrl(259), exPlane.Anchor.TopCenter, true);
 			}
 			
 			if (rankPanel == null) {
@@ -751,10 +751,10 @@ public class CtrlMainMenu : CtrlScene {
 		if (page > 0 && getChildByID(110) == null) {
 			CtrlButton btnPrev = null;
 			if (Locale.isJapan()) {
-				btnPrev = new CtrlButton(GameManager.cx - 286, 73, 60, CtrlMainMenu.DF_RANKING_BOX_XPOS, new Image2D(2, "left", true));
+				btnPrev = new CtrlButton(GameManager.cx - 286, 73, 60, CtrlMainMenu.DF_RANKING_BOX_XPOS, new Image2D(def.IMAGE_COMMON, "left", true));
 			}
 			else {
-				btnPrev = new CtrlButton(GameManager.cx - 276, 73, 60, CtrlMainMenu.DF_RANKING_BOX_XPOS, new Image2D(2, "left", true));
+				btnPrev = new CtrlButton(GameManager.cx - 276, 73, 60, CtrlMainMenu.DF_RANKING_BOX_XPOS, new Image2D(def.IMAGE_COMMON, "left", true));
 			}
 			btnPrev.setNotify(new CtrlNotify(this, 110));
 			addChild(btnPrev);
@@ -762,10 +762,10 @@ public class CtrlMainMenu : CtrlScene {
 		if (page < nMaxPage - 1 && getChildByID(111) == null) {
 			CtrlButton btnNext = null;
 			if (Locale.isJapan()) {
-				btnNext = new CtrlButton(GameManager.cx - 96, 73, 60, CtrlMainMenu.DF_RANKING_BOX_XPOS, new Image2D(2, "right", true));
+				btnNext = new CtrlButton(GameManager.cx - 96, 73, 60, CtrlMainMenu.DF_RANKING_BOX_XPOS, new Image2D(def.IMAGE_COMMON, "right", true));
 			}
 			else {
-				btnNext = new CtrlButton(GameManager.cx - 120, 73, 60, CtrlMainMenu.DF_RANKING_BOX_XPOS, new Image2D(2, "right", true));
+				btnNext = new CtrlButton(GameManager.cx - 120, 73, 60, CtrlMainMenu.DF_RANKING_BOX_XPOS, new Image2D(def.IMAGE_COMMON, "right", true));
 			}
 			
 			btnNext.setNotify(new CtrlNotify(this, 111));

@@ -54,11 +54,11 @@ public class CtrlShop : CtrlScene
 			{
 				if ( i+1 == MainApp.getInstance.nCardKind )
 				{
-					imgCardInfo[i] = new Image2D( 2,"use", true );			
+					imgCardInfo[i] = new Image2D( def.IMAGE_COMMON,"use", true );			
 				}
 				else
 				{
-					imgCardInfo[i] = new Image2D( 2,"get", true );			
+					imgCardInfo[i] = new Image2D( def.IMAGE_COMMON,"get", true );			
 				}
 			}
 			else
@@ -230,11 +230,11 @@ public class CtrlShop : CtrlScene
 		}		
 		Badgesbox = new Image2D ( 23,"Shop_back", false ); 
 		
-		btnBackScene = new CtrlButton( 676, 408, new Image2D ( 2, "bt_leaderboards", true ) );
+		btnBackScene = new CtrlButton( 676, 408, new Image2D ( def.IMAGE_COMMON, "bt_leaderboards", true ) );
 		btnBackScene.setNotify( new CtrlNotify( this, 180 ) );
 		addChild( btnBackScene );
 		
-		CtrlButton btnAchievement = new CtrlButton( 816, 408, new Image2D ( 2, "bt_achievements", true ) );
+		CtrlButton btnAchievement = new CtrlButton( 816, 408, new Image2D ( def.IMAGE_COMMON, "bt_achievements", true ) );
 	 	btnAchievement.setNotify( new CtrlNotify( this, 190 ) );
 		addChild( btnAchievement );
 		
@@ -243,7 +243,7 @@ public class CtrlShop : CtrlScene
 		}
 		else 
 		{
-			bettingDiamond = new Image2D( 2, "batting", true );		
+			bettingDiamond = new Image2D( def.IMAGE_COMMON, "batting", true );		
 			CtrlScrollDiamond ctrlScroBatting = new CtrlScrollDiamond( bettingDiamond, (int)DF_DIAMOND_SCROLL_XPOS, (int)DF_DIAMOND_SCROLL_YPOS, (int)DF_DIAMOND_SCROLL_WIDTH, (int)DF_DIAMOND_SCROLL_HEIGHT );
 			addChild( ctrlScroBatting );
 		}
