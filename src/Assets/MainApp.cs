@@ -60,7 +60,7 @@ public partial class MainApp : MainBase
 	public Image2D imgGameBG;
 	public Image2D introclipimg;
 	public CtrlMainMenu ctrlMainMenu2;
-	public CtrlArcivie ctrlArcivie;
+	public CtrlArchivementMenu ctrlArchivementMenu;
 	public CtrlShop ctrlShop;
 	public CtrlSingleGame ctrlSingleGame;
 	public CtrlNetworkGame ctrlNetworkGame;
@@ -3345,18 +3345,18 @@ public partial class MainApp : MainBase
 				PacketSyncInfo.getInstance.setFbData(false);
 				PacketSyncInfo.getInstance.setChnageFB( false );
 				ReleaseMyPhoto();
-				if (ctrlArcivie != null) {
+				if (ctrlArchivementMenu != null) {
 					unfocusingCtrl();		
-					ctrlArcivie = null;
+					ctrlArchivementMenu = null;
 				}
 				
 				drawSeedAciveStatus ( );
 			}
 			
-			if( ctrlArcivie == null )
+			if( ctrlArchivementMenu == null )
 			{
-				ctrlArcivie = new CtrlArcivie();
-				focusingCtrl(ctrlArcivie);
+				ctrlArchivementMenu = new CtrlArchivementMenu();
+				focusingCtrl(ctrlArchivementMenu);
 				nScene = 1;
 			}
 			
@@ -3381,8 +3381,8 @@ public partial class MainApp : MainBase
 			_startGame(0,1,true,true);
 			callState (GAMESTATE_NETWORK_IN_GAME, true);
 			
-			if (ctrlArcivie != null) {
-				ctrlArcivie = null;
+			if (ctrlArchivementMenu != null) {
+				ctrlArchivementMenu = null;
 			}
 			this.ReleaseMainData();
 			if( imgMyPhoto != null )
@@ -3456,7 +3456,7 @@ public partial class MainApp : MainBase
 				}
 				LoadQuestion (310,  2000);
 			}else {
-				if( ctrlMainMenu2 == null  && ctrlShop == null && ctrlArcivie != null )
+				if( ctrlMainMenu2 == null  && ctrlShop == null && ctrlArchivementMenu != null )
 				{
 				}
 
@@ -3551,8 +3551,8 @@ public partial class MainApp : MainBase
 			nScene = 1;
 			PacketSyncInfo.getInstance.setSpadeShop(true);
 			callState (GAMESTATE_SHOP, true);
-			if (ctrlArcivie != null) {
-				ctrlArcivie = null;
+			if (ctrlArchivementMenu != null) {
+				ctrlArchivementMenu = null;
 			}
 			this.ReleaseMainData();
 			if( imgMyPhoto != null )
@@ -3603,8 +3603,8 @@ public partial class MainApp : MainBase
 		case 80: 
 			nScene = 1; 
 			callState ( GAMESTATE_MAIN_MENU , true);
-			if (ctrlArcivie != null) {
-				ctrlArcivie = null;
+			if (ctrlArchivementMenu != null) {
+				ctrlArchivementMenu = null;
 			}
 			this.ReleaseMainData();
 			if( imgMyPhoto != null )
@@ -3622,8 +3622,8 @@ public partial class MainApp : MainBase
 				nScene = 1; 
 				PacketSyncInfo.getInstance.setSpadeShop(true);
 				callState (GAMESTATE_SHOP, true);
-				if (ctrlArcivie != null) {
-					ctrlArcivie = null;
+				if (ctrlArchivementMenu != null) {
+					ctrlArchivementMenu = null;
 				}
 				this.ReleaseMainData();
 				if( imgMyPhoto != null )
@@ -3843,7 +3843,7 @@ public partial class MainApp : MainBase
 				}
 				LoadQuestion (310, 2000);
 			}else {
-				if( ctrlMainMenu2 == null  && ctrlShop == null && ctrlArcivie != null )
+				if( ctrlMainMenu2 == null  && ctrlShop == null && ctrlArchivementMenu != null )
 				{
 				}
 
@@ -4509,7 +4509,7 @@ public partial class MainApp : MainBase
 			
 			this.ctrlOption = null;
 			this.ctrlMainMenu2 = null;
-			this.ctrlArcivie = null;
+			this.ctrlArchivementMenu = null;
 			this.ctrlShop = null;
 			break;
 		case 1005:
@@ -4555,7 +4555,7 @@ public partial class MainApp : MainBase
 				}
 				this.ctrlOption = null;
 				this.ctrlMainMenu2 = null;
-				this.ctrlArcivie = null;
+				this.ctrlArchivementMenu = null;
 			}else {
 				
 			}
@@ -4583,7 +4583,7 @@ public partial class MainApp : MainBase
 				}
 				callState (GAMESTATE_TITLE, true);
 				this.ctrlMainMenu2 = null;
-				this.ctrlArcivie = null;
+				this.ctrlArchivementMenu = null;
 				this.ctrlShop = null;
 				ReleaseMainData();
 
@@ -4626,7 +4626,7 @@ public partial class MainApp : MainBase
 				returnState();
 				callState (GAMESTATE_TITLE, true);
 				this.ctrlMainMenu2 = null;
-				this.ctrlArcivie = null;
+				this.ctrlArchivementMenu = null;
 				this.ctrlShop = null;
 				ReleaseMainData();
 				
@@ -4753,7 +4753,7 @@ public partial class MainApp : MainBase
 						callState (GAMESTATE_TITLE, true);
 						this.ctrlMainMenu2 = null;
 						this.ctrlShop = null;
-						this.ctrlArcivie = null;
+						this.ctrlArchivementMenu = null;
 						ReleaseMainData();
 						
 					}
@@ -4810,8 +4810,8 @@ public partial class MainApp : MainBase
 			if(ctrlMainMenu2 != null){
 				ctrlMainMenu2  = null;
 			}
-			if (ctrlArcivie != null) {
-				ctrlArcivie = null;
+			if (ctrlArchivementMenu != null) {
+				ctrlArchivementMenu = null;
 			}
 			if (ctrlShop != null) {
 				ctrlShop = null;
@@ -5015,8 +5015,8 @@ public partial class MainApp : MainBase
 				returnState ();
 				PacketSyncInfo.getInstance.setSpadeShop(true);
 				callState (GAMESTATE_SHOP, true);
-				if (ctrlArcivie != null) {
-					ctrlArcivie = null;
+				if (ctrlArchivementMenu != null) {
+					ctrlArchivementMenu = null;
 				}
 				if (ctrlMainMenu2 != null) {
 					ctrlMainMenu2 = null;
@@ -5167,7 +5167,7 @@ public partial class MainApp : MainBase
 				strRData [0] = def.getString (defText.Type.SPADE_NOT_IN);
 				LoadQuestion (920, 1);
 			}else {
-				if( ctrlMainMenu2 == null  && ctrlShop == null && ctrlArcivie != null )
+				if( ctrlMainMenu2 == null  && ctrlShop == null && ctrlArchivementMenu != null )
 				{
 				}				
 
@@ -5792,7 +5792,7 @@ public partial class MainApp : MainBase
 	}
 	public void LoadQuestion(int nQScene, int _nNextScene)
 	{
-		if (ctrlMainMenu2 == null && ctrlShop == null  && ctrlArcivie != null )
+		if (ctrlMainMenu2 == null && ctrlShop == null  && ctrlArchivementMenu != null )
 		{
 		} 
 

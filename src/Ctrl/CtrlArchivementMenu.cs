@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-public class CtrlArcivie : CtrlScene
+public class CtrlArchivementMenu : CtrlScene
 {
 	public const int px = 354;
 	public const int py = 260;
@@ -75,7 +75,7 @@ public class CtrlArcivie : CtrlScene
 	
 	CtrlButton btnIconOK;
 
-	public CtrlArcivie()
+	public CtrlArchivementMenu()
 	{
 	}
 	
