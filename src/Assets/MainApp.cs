@@ -351,7 +351,7 @@ public partial class MainApp : MainBase
 				nScene = 1;
 				strRData2[0] = def.getString(defText.Type.GOOGLE_PLUS_INVITED);
 				strRData[0] = "       " + 
-					PacketSyncInfo.getInstance.getCancelUseraName() + 
+					PacketSyncInfo.getInstance.getCancelUserName() + 
 					"\n" + 
 					def.getString(defText.Type.GOOGLE_PLUS_INVITATION_DECLINED);
 				LoadQuestion(810, 1);
@@ -963,7 +963,7 @@ public partial class MainApp : MainBase
 
     public static csNetwork net = new csNetwork();
     public static player my = new player();
-    public static player otherplyaer = new player();
+    public static player otherPlayer = new player();
 
     public static int nStar = 0;
 	
@@ -1019,7 +1019,7 @@ public partial class MainApp : MainBase
 					 "203.0.113.3", 
 						17470, 
 					 new csNetwork.OnNetwork_Connected(OnConnected),
-					 new csNetwork.OnNetwork_Notification(OnNotificaiton)
+					 new csNetwork.OnNetwork_Notification(OnNotification)
 					 );
                     MainJob.Enqueue(JOB.IDLE_1SEC);
                   MainJob.Enqueue(JOB.CONNECTING);
@@ -1264,7 +1264,7 @@ public partial class MainApp : MainBase
         }
     }
 
-    public static void OnNotificaiton(string strMessage)
+    public static void OnNotification(string strMessage)
     {
         ShortMsgQue.Enqueue(strMessage);
     }
@@ -2996,7 +2996,7 @@ public partial class MainApp : MainBase
 						if( ctrlNetworkGame.m_bResultPopup == false )
 						{
 
-							PacketSyncInfo.getInstance.SetShffle(false);
+							PacketSyncInfo.getInstance.SetShuffle(false);
 							ctrlNetworkGame.m_bResultPopup = true;
 							CtrlNetworkGame.m_bGameStart = false;
 							ctrlNetworkGame.OnResultPopup( my.RID );
@@ -3338,12 +3338,12 @@ public partial class MainApp : MainBase
 			
 			setBackGroundImage(ATLAS_BACKIMAGE,"back",false).draw (def.PAD_L,0).setZ(150.0f);
 
-			if ((PacketSyncInfo.getInstance.IsChnageFB() == true) ||
+			if ((PacketSyncInfo.getInstance.IsChangeFB() == true) ||
 			    (TStoreInAppManager.Instance.FB_IsLogin() == true ) || 
 			    (TStoreInAppManager.Instance.FB_GetState() == 0 )
 			    ) {
 				PacketSyncInfo.getInstance.setFbData(false);
-				PacketSyncInfo.getInstance.setChnageFB( false );
+				PacketSyncInfo.getInstance.setChangeFB( false );
 				ReleaseMyPhoto();
 				if (ctrlArchivementMenu != null) {
 					unfocusingCtrl();		
@@ -3651,12 +3651,12 @@ public partial class MainApp : MainBase
 			
 			TStoreInAppManager.Instance.ShowChartboost();
 			
-			if( (PacketSyncInfo.getInstance.IsChnageFB() == true) ||
+			if( (PacketSyncInfo.getInstance.IsChangeFB() == true) ||
 			    (TStoreInAppManager.Instance.FB_IsLogin() == true ) || 
 			    (TStoreInAppManager.Instance.FB_GetState() == 0 )
 			    ) {
 				PacketSyncInfo.getInstance.setFbData(false);      
-				PacketSyncInfo.getInstance.setChnageFB( false );
+				PacketSyncInfo.getInstance.setChangeFB( false );
 				ReleaseMyPhoto();
 				if (ctrlMainMenu2 != null) {
 					unfocusingCtrl();		
@@ -5051,12 +5051,12 @@ public partial class MainApp : MainBase
 
 			TStoreInAppManager.Instance.ShowChartboost();
 			
-			if( (PacketSyncInfo.getInstance.IsChnageFB() == true) ||
+			if( (PacketSyncInfo.getInstance.IsChangeFB() == true) ||
 			    (TStoreInAppManager.Instance.FB_IsLogin() == true ) || 
 			    (TStoreInAppManager.Instance.FB_GetState() == 0 )
 			    ) {
 					PacketSyncInfo.getInstance.setFbData(false);
-					PacketSyncInfo.getInstance.setChnageFB( false );
+					PacketSyncInfo.getInstance.setChangeFB( false );
 				ReleaseMyPhoto();
 				if (this.ctrlShop != null) {
 					unfocusingCtrl();

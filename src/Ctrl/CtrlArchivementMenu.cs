@@ -11,7 +11,7 @@ public class CtrlArchivementMenu : CtrlScene
 	public const int DF_SINGLE = 1;
 	public const int DF_DIAMOND_UP = 2;
 	public const int DF_DIAMOND_DOWN = 3;
-	public const int DF_NETWORK_PALY = 4;
+	public const int DF_NETWORK_PLAY = 4;
 	public const int DF_CASH_SHOP = 5;
 	
 	public const int DF_DIAMOND_SCROLL_XPOS = 754;

@@ -105,7 +105,7 @@ public class FrameworkTests
 
 		object friend = g.New("_Friend", "1", "Ann", 0, g.New("Image2D", 5, "face", true));
 		GC.SuppressFinalize(friend);
-		Assert.True(((dynamic)friend).isVaildImage());
+		Assert.True(((dynamic)friend).isValidImage());
 	}
 }
 

@@ -297,17 +297,17 @@ public class CtrlNetworkGame : CtrlScene
                         {
 
                         }
-                        if (PacketSyncInfo.getInstance.IsShffleSend() == false)
+                        if (PacketSyncInfo.getInstance.IsShuffleSend() == false)
                         {
                             PacketSyncInfo.getInstance.IncrementReadyCount();
-                            if (m_bRoomMaster && PacketSyncInfo.getInstance.getReadyCount() == 2 && PacketSyncInfo.getInstance.IsShffleSend() == false)
+                            if (m_bRoomMaster && PacketSyncInfo.getInstance.getReadyCount() == 2 && PacketSyncInfo.getInstance.IsShuffleSend() == false)
                             {
                                 int nRandomSeed = UnityEngine.Random.Range(0, 1000);
 
                                 if (PacketSyncInfo.getInstance.IsAiMode() == false)
                                     MainApp.net.Talk((int)MSG_TYPE.CARD_SHUFFLE, nRandomSeed, 0, 0, true);
                             }
-                            else if (PacketSyncInfo.getInstance.getReadyCount() == 2 && PacketSyncInfo.getInstance.IsShffleSend() == false&& MainApp.my.RID != r.nParam1)
+                            else if (PacketSyncInfo.getInstance.getReadyCount() == 2 && PacketSyncInfo.getInstance.IsShuffleSend() == false&& MainApp.my.RID != r.nParam1)
                             {
                                 InitReadySend();
                             }
@@ -320,9 +320,9 @@ public class CtrlNetworkGame : CtrlScene
                     break;
                 case MSG_TYPE.CARD_SHUFFLE:
                     {
-                        if (PacketSyncInfo.getInstance.IsShffleSend() == false)
+                        if (PacketSyncInfo.getInstance.IsShuffleSend() == false)
                         {
-                            PacketSyncInfo.getInstance.SetShffle(true);
+                            PacketSyncInfo.getInstance.SetShuffle(true);
                             m_bResultPopup = false;
                             bool bFirstEnter = true;
                             if(r.nParam2 == 1)
@@ -432,7 +432,7 @@ public class CtrlNetworkGame : CtrlScene
                     {
                         if (m_bResultPopup == false)
                         {
-                            PacketSyncInfo.getInstance.SetShffle(false);
+                            PacketSyncInfo.getInstance.SetShuffle(false);
                             m_bResultPopup = true;
                             m_bGameStart = false;
                             OnResultPopup(r.nParam1);
@@ -726,9 +726,9 @@ public class CtrlNetworkGame : CtrlScene
 
         if (PacketSyncInfo.getInstance.IsAiMode())
         {
-            if (PacketSyncInfo.getInstance.IsShffleSend() == false)
+            if (PacketSyncInfo.getInstance.IsShuffleSend() == false)
             {
-                PacketSyncInfo.getInstance.SetShffle(true);
+                PacketSyncInfo.getInstance.SetShuffle(true);
                 m_bResultPopup = false;
                 bool bFirstEnter = false;
                 int nRandomSeed = UnityEngine.Random.Range(0, 1000);
@@ -758,9 +758,9 @@ public class CtrlNetworkGame : CtrlScene
     {
         if (PacketSyncInfo.getInstance.IsAiMode())
         {
-            if (PacketSyncInfo.getInstance.IsShffleSend() == false)
+            if (PacketSyncInfo.getInstance.IsShuffleSend() == false)
             {
-                PacketSyncInfo.getInstance.SetShffle(true);
+                PacketSyncInfo.getInstance.SetShuffle(true);
                 m_bResultPopup = false;
                 bool bFirstEnter = false;
                 int nRandomSeed = UnityEngine.Random.Range(0, 1000);
@@ -1599,7 +1599,7 @@ public class CtrlNetworkGame : CtrlScene
                 {
                     if (m_bResultPopup == false)
                     {
-                        PacketSyncInfo.getInstance.SetShffle(false);
+                        PacketSyncInfo.getInstance.SetShuffle(false);
                         m_bResultPopup = true;
                         m_bGameStart = false;
                         OnResultPopup(Convert.ToInt32(StageInfo.getInstance.getOtherPID()));
@@ -1799,7 +1799,7 @@ public class CtrlNetworkGame : CtrlScene
                                 }
                                 for(int j = 0;j < 2;j++)
                                 {
-                                    m_pPlayer[j].ReomveShowCard();
+                                    m_pPlayer[j].RemoveShowCard();
                                 }
 
                                 
@@ -1971,7 +1971,7 @@ public class CtrlNetworkGame : CtrlScene
                 ShowCard[i] = null;
                 if (PacketSyncInfo.getInstance.IsAiMode() && IsComputerGameOver() && m_bResultPopup == false)
                 {
-                    PacketSyncInfo.getInstance.SetShffle(false);
+                    PacketSyncInfo.getInstance.SetShuffle(false);
                     m_bResultPopup = true;
                     m_bGameStart = false;
                     OnResultPopup(Convert.ToInt32(StageInfo.getInstance.getOtherPID()));
@@ -2267,7 +2267,7 @@ public class CtrlNetworkGame : CtrlScene
     }
     public override bool onPressed(int px, int py)
     {
-        if(PacketSyncInfo.getInstance.IsShffleSend() == false)
+        if(PacketSyncInfo.getInstance.IsShuffleSend() == false)
         {
             return true;
         }

@@ -59,15 +59,15 @@ public class BKUtility
 		return m_strCordinate;
 	}	
 	
-	public int GetAlphaPercent(int nAlphaVlaue)
+	public int GetAlphaPercent(int nAlphaValue)
 	{
-		int nResult = 0xff*nAlphaVlaue/100;
+		int nResult = 0xff*nAlphaValue/100;
 		return nResult;
 	}
 
 	public void InitTimerRelation(bool bAni)
 	{
-		SetMiniute(60);
+		SetMinute(60);
 		for(int i = 0;i < 2;i++ )
 		{
 			m_nTimerCount[i] = DF_TIME_OUT_TIME;
@@ -115,16 +115,16 @@ public class BKUtility
 	}
 	
 	
-	public void SetMiniute(byte nSecond)
+	public void SetMinute(byte nSecond)
 	{
 	}
 	
-	public byte GetMiniute(int nPlyaer)
+	public byte GetMinute(int nPlayer)
 	{
 		return 0;
 	}
 	
-	public byte GetMiniute(int nPlayer, int nIndex)
+	public byte GetMinute(int nPlayer, int nIndex)
 	{
 		byte nResult = 0;
 		

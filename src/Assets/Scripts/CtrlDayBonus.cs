@@ -10,7 +10,7 @@ public class CtrlDayBonus : CtrlScene
 	public const int DF_SLOT_BOX_YPOS                = 296;
 	public const int DF_SLOT_DISTANCE_WIDTH          = 109;
 
-	public const int DF_SLOT_DISTNACE_HEIGHT         = 131;
+	public const int DF_SLOT_DISTANCE_HEIGHT         = 131;
 
 	public const int DF_SLOT_STOP_YPOS               = 320;
 

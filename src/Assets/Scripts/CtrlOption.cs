@@ -150,10 +150,10 @@ public class CtrlOption : CtrlScene
             removeChild(getChildByID(50));
         }
 
-        CtrlButton btn_goolgeLogin;
-        btn_goolgeLogin = new CtrlButton(nOptionXpos[3], nOptionYpos[3], new Image2D(def.IMAGE_COMMON, "google_logout", true));
-        btn_goolgeLogin.setNotify(new CtrlNotify(this, 40), 40);
-        addChild(btn_goolgeLogin);
+        CtrlButton btn_googleLogin;
+        btn_googleLogin = new CtrlButton(nOptionXpos[3], nOptionYpos[3], new Image2D(def.IMAGE_COMMON, "google_logout", true));
+        btn_googleLogin.setNotify(new CtrlNotify(this, 40), 40);
+        addChild(btn_googleLogin);
     }
 
     void addFacebookBtn()
@@ -318,7 +318,7 @@ public class CtrlOption : CtrlScene
         }
         else if (nNotificationID == 30) // 페이스북 값 초기화
         {
-            PacketSyncInfo.getInstance.setChnageFB(true);
+            PacketSyncInfo.getInstance.setChangeFB(true);
         } 
         else if (nNotificationID == 77)
         {

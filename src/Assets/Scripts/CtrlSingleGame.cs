@@ -1040,7 +1040,7 @@ public class CtrlSingleGame : CtrlScene
 								}
 								for (int l = 0; l < 2; l++)
 								{
-									this.m_pPlayer[l].ReomveShowCard();
+									this.m_pPlayer[l].RemoveShowCard();
 								}
 								if (this.m_pPlayer[k].IsGameOver() && k == 0)
 								{

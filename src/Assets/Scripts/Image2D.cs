@@ -15,7 +15,7 @@ public class Image2D : CustomObject
     bool bEnableClipping;
     float width, height;
 
-	bool	bLacalePath;
+	bool	bLocalePath;
 
     AudioSource audio;
 
@@ -37,9 +37,9 @@ public class Image2D : CustomObject
         init();
     }
 
-    public Image2D(int nAtlas, string str, bool bLacalePath = true)
+    public Image2D(int nAtlas, string str, bool bLocalePath = true)
     {
-		this.bLacalePath = bLacalePath;
+		this.bLocalePath = bLocalePath;
         setObject(strPrefabImage);
 
         sprite = GetComponent<exSprite>();
@@ -47,7 +47,7 @@ public class Image2D : CustomObject
         if (nCurrentAtlasIndex != nAtlas)
         {
             nCurrentAtlasIndex = nAtlas;
-			if( bLacalePath )
+			if( bLocalePath )
 			{
 				string strLocale = Locale.getLanguage().CompareTo("zh_cn")==0||Locale.getLanguage().CompareTo("zh_tw")==0? "en" : Locale.getLanguage() ;
 
@@ -209,7 +209,7 @@ public class Image2D : CustomObject
         if (nCurrentAtlasIndex != nAtlas)
         {
             nCurrentAtlasIndex = nAtlas;
-			if( bLacalePath )
+			if( bLocalePath )
 			{
 				string strLocale = Locale.getLanguage().CompareTo("zh_cn")==0||Locale.getLanguage().CompareTo("zh_tw")==0? "en" : Locale.getLanguage() ;
 				staticAtlas = (exAtlas)Resources.Load("exAtlases/" + strLocale+"/"+ def.strAtlasName[nAtlas], staticAtlas.GetType());

@@ -26,7 +26,7 @@ public class PacketSyncInfo
 	private bool		m_bPopUpShow;
 	private bool		m_bFirstMatch;
 	private bool		bNetworkInitComplete;
-	private string		m_strCancelUseraName;
+	private string		m_strCancelUserName;
 	private int			nWinID;
 	private int			nReadyCount;
 	private int			nRequestCount;
@@ -36,14 +36,14 @@ public class PacketSyncInfo
 	private float		m_ShowOpenTime;
 	private float		m_WaitTime;
 	private float		m_LogoTime;
-	private bool		bSuffleSync;
+	private bool		bShuffleSync;
 	private int			nInAppItem;
 	private bool		bLevelUpAni;
 	private bool		bStageClear;
 	private bool		bInAppProcessing;
 	private bool		bNetAiMode;
 	private int			nAiIndex;
-	private bool		m_bChnageFB;
+	private bool		m_bChangeFB;
 	private bool		m_bFBData;
 
 	
@@ -172,7 +172,7 @@ public class PacketSyncInfo
 	
 	public void setCancelUserName(string name)
 	{
-		m_strCancelUseraName = name;
+		m_strCancelUserName = name;
 	}
 	
 	public void InitgpOtherRid()
@@ -280,9 +280,9 @@ public class PacketSyncInfo
 		return gp_name;
 	}
 	
-	public string getCancelUseraName()
+	public string getCancelUserName()
 	{
-		return m_strCancelUseraName;
+		return m_strCancelUserName;
 	}
 	
 	public int getgpOtherRId()
@@ -371,14 +371,14 @@ public class PacketSyncInfo
 		return m_bKidDiaRewardCheck;
 	}
 	
-	public void SetShffle(bool bSend)
+	public void SetShuffle(bool bSend)
 	{
-		bSuffleSync = bSend;
+		bShuffleSync = bSend;
 	}
 	
-	public bool IsShffleSend()
+	public bool IsShuffleSend()
 	{
-		return bSuffleSync;
+		return bShuffleSync;
 	}
 	
 	public void SetWinID(int nID)
@@ -459,7 +459,7 @@ public class PacketSyncInfo
 		nReReadyCount = 0;
 		nRequestCount = 0;
 		nWinID  = 0;
-		bSuffleSync = false;
+		bShuffleSync = false;
 		m_bCardMiss = false;
 		m_MissTime = 0.0f;
 		m_ShowOpenTime = 0.0f;
@@ -482,7 +482,7 @@ public class PacketSyncInfo
 		m_bFacebookWall = false;
 		m_bFBReward = false;
 		fb_jsonData = string.Empty;
-		m_bChnageFB = false;
+		m_bChangeFB = false;
 		fb_id = string.Empty;
 		fb_name = string.Empty;
 		m_bFBData = false;
@@ -492,7 +492,7 @@ public class PacketSyncInfo
 		
 		other_LOC = "KR";
 		
-		m_strCancelUseraName = string.Empty;
+		m_strCancelUserName = string.Empty;
 		
 		other_LVIcon = "0";
 		other_CardKind = "0";
@@ -551,14 +551,14 @@ public class PacketSyncInfo
 		return m_bSpadeShop;
 	}
 	
-	public void setChnageFB(bool bChnageFB)
+	public void setChangeFB(bool bChangeFB)
 	{
-		m_bChnageFB = bChnageFB;
+		m_bChangeFB = bChangeFB;
 	}
 	
-	public bool IsChnageFB()
+	public bool IsChangeFB()
 	{
-		return m_bChnageFB;
+		return m_bChangeFB;
 	}
 	
 	public void setFBReward(bool bFBReward)

@@ -487,7 +487,7 @@ public class CtrlMainMenu : CtrlScene {
 	public const int DF_SINGLE = 1;
 	public const int DF_DIAMOND_UP = 2;
 	public const int DF_DIAMOND_DOWN = 3;
-	public const int DF_NETWORK_PALY = 4;
+	public const int DF_NETWORK_PLAY = 4;
 	public const int DF_CASH_SHOP = 5;
 	
 	private Image2D infomationbox;
@@ -1047,7 +1047,7 @@ public class _Friend {
 		destroy();
 	}
 	
-	public bool isVaildImage() {
+	public bool isValidImage() {
 		return img != null || fbImg.bComplete;
 	}
 }

@@ -20,7 +20,7 @@ public class CacheImage {
 		}
 	}
 
-	public Image2D find(int nAtlas, string strImgName, bool bLacalePath = true) {
+	public Image2D find(int nAtlas, string strImgName, bool bLocalePath = true) {
 		_img	l	= null;
 		if(nAtlas != -1) {
 			foreach(_img c in imgCache) {
@@ -29,7 +29,7 @@ public class CacheImage {
 				}
 			}
 			l	= new _img();
-			l.img		= new Image2D(nAtlas, strImgName, bLacalePath);
+			l.img		= new Image2D(nAtlas, strImgName, bLocalePath);
 			l.idxAtlas	= nAtlas;
 			l.guid	= strImgName;
 		} else {
@@ -46,18 +46,18 @@ public class CacheImage {
 		return l.img;
 	}
 
-	public Image2D draw(int nAtlas, string _strImg, float x, float y, bool bLacalePath = true) {
-		Image2D	img	= find(nAtlas, _strImg, bLacalePath);
+	public Image2D draw(int nAtlas, string _strImg, float x, float y, bool bLocalePath = true) {
+		Image2D	img	= find(nAtlas, _strImg, bLocalePath);
 		return img.draw(x, y);
 	}
 
-	public Image2D draw(int nAtlas, string _strImg, float x, float y, float z, bool bLacalePath = true) {
-		Image2D	img	= find(nAtlas, _strImg, bLacalePath);
+	public Image2D draw(int nAtlas, string _strImg, float x, float y, float z, bool bLocalePath = true) {
+		Image2D	img	= find(nAtlas, _strImg, bLocalePath);
 		return img.draw(x, y, z);
 	}
 
-	public Image2D draw(int nAtlas, string _strImg, float x, float y, exPlane.Anchor anchor, bool bLacalePath = true) {
-		Image2D	img	= find(nAtlas, _strImg, bLacalePath);
+	public Image2D draw(int nAtlas, string _strImg, float x, float y, exPlane.Anchor anchor, bool bLocalePath = true) {
+		Image2D	img	= find(nAtlas, _strImg, bLocalePath);
 		return img.draw(x, y, anchor);
 	}
 }

@@ -134,7 +134,7 @@ public class Player2 {
 		}
 	}
 
-	public void ReomveShowCard()
+	public void RemoveShowCard()
 	{
 		// 바닥이 바뀌어 지울 표시가 없다
 	}
