@@ -77,7 +77,7 @@ public partial class MainApp : MainBase
 	private CtrlResult ctrlResult;
 	private int nNextScene;
 	private int nParam;
-	private float Matingtimer;
+	private float MatchingTimer;
 	private float WatingTimer;
 	public RMS g_rms = new RMS();
 	public SoundManager g_snd = new SoundManager();
@@ -5809,19 +5809,19 @@ public partial class MainApp : MainBase
 					CtrlTextBox ctl = new CtrlTextBox();
 					ctl.setNewText(Ctrl.theText, nQScene,strRData,strRData2);
 					focusingCtrl(ctl);
-					Matingtimer = 0;
+					MatchingTimer = 0;
 				} else {
-					Matingtimer = 0;
+					MatchingTimer = 0;
 				}
 				nScene++;
 				break;
 				
 			case 1:
 				if (nQScene >= 5000) {
-				Matingtimer += Time.deltaTime;
+				MatchingTimer += Time.deltaTime;
 				
-				int m =  Mathf.FloorToInt(Matingtimer / 60);
-				int s =  Mathf.FloorToInt(Matingtimer - m*60);
+				int m =  Mathf.FloorToInt(MatchingTimer / 60);
+				int s =  Mathf.FloorToInt(MatchingTimer - m*60);
 				
 				string str;
 				
@@ -5838,25 +5838,23 @@ public partial class MainApp : MainBase
 			else if (nQScene == 330) {
 				
 				if (Locale.isKorea() == true) {
-					Matingtimer += Time.deltaTime;
-					int m = Mathf.FloorToInt(Matingtimer / 60);
-					int s = Mathf.FloorToInt(Matingtimer - m*60);
+					MatchingTimer += Time.deltaTime;
+					int m = Mathf.FloorToInt(MatchingTimer / 60);
+					int s = Mathf.FloorToInt(MatchingTimer - m*60);
 					
 					if (s > 5)
 					{
 						s = 5;
 					}
 					
-					int aaa = 0;
-					aaa = 5 - s;
-					string str = "[" + StageInfo.getInstance.getOtherID() + "]" + def.getString(defText.Type.REMATCH_RECEIVE) + string.Format("({0}", aaa) + def.getString(defText.Type.REMATCH_RECEIVE_COUNT);
+					string str = "[" + StageInfo.getInstance.getOtherID() + "]" + def.getString(defText.Type.REMATCH_RECEIVE) + string.Format("({0}", 5 - s) + def.getString(defText.Type.REMATCH_RECEIVE_COUNT);
 					((CtrlTextBox) focusedCtrl).setText(str);
 				}
 			}
 			else if (nQScene == 340) {
-				Matingtimer += Time.deltaTime;
-				int m = Mathf.FloorToInt(Matingtimer / 60);
-				int s = Mathf.FloorToInt(Matingtimer - m*60);
+				MatchingTimer += Time.deltaTime;
+				int m = Mathf.FloorToInt(MatchingTimer / 60);
+				int s = Mathf.FloorToInt(MatchingTimer - m*60);
 				if (s > 5) {
 					this.nParam = -1;
 					closeWatingPopup();

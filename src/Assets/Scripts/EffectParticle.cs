@@ -43,7 +43,7 @@ public class EffectParticle : CustomObject {
         return ps.IsAlive();
     }
 
-    public bool isHarfTimeOver() {		// Half 타임을 지났나?
+    public bool isHalfTimeOver() {		// Half 타임을 지났나?
         if(ps.time > ps.startLifetime/2.0f) return true;
         return false;
     }

@@ -58,9 +58,9 @@ public class SoundManager : CustomObject {
 		foreach (string strName in strSoundFileName) {
 			strSoundNameClear();
 			strSoundNameBuilder.Append("Sounds/").Append(strName);
-			SoundClip zz = new SoundClip(n, strSoundNameBuilder.ToString());
-			zz.obj.transform.name = n.ToString();
-			zz.obj.transform.parent = obj.transform;
+			SoundClip clip = new SoundClip(n, strSoundNameBuilder.ToString());
+			clip.obj.transform.name = n.ToString();
+			clip.obj.transform.parent = obj.transform;
 			n++;
 		}
 	}

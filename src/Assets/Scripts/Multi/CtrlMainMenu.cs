@@ -117,7 +117,7 @@ public class CtrlMainMenu : CtrlScene {
 			addChild (bts);
 		}
 
-		fontRakingTime = new MSFont (string.Empty, 1f, false);
+		fontRankingTime = new MSFont (string.Empty, 1f, false);
 		fontReceiving = new MSFont (def.getString (defText.Type.RECEIVE_RANK));
 		
 		if ( imgTutorial == null && StageInfo.getInstance.GetStage() < 2) {
@@ -306,7 +306,7 @@ public class CtrlMainMenu : CtrlScene {
 				strremindtime += remindminute;
 				strremindtime += def.getString(defText.Type.INFO_RANK_REMIND_MINUTE);
 			}
-			fontRakingTime.drawString (strremindtime, GameManager.cx - 10, 82, exPlane.Anchor.TopCenter);
+			fontRankingTime.drawString (strremindtime, GameManager.cx - 10, 82, exPlane.Anchor.TopCenter);
 		}
 	}
 	
@@ -434,11 +434,11 @@ public class CtrlMainMenu : CtrlScene {
 			}
 		} 
 		
-		if(fontRakingTime != null)
+		if(fontRankingTime != null)
 		{
-			fontRakingTime.destroy();
+			fontRankingTime.destroy();
 		}
-		fontRakingTime = null;
+		fontRankingTime = null;
 		if(fontReceiving != null)
 		{
 			fontReceiving.destroy();
@@ -464,7 +464,7 @@ public class CtrlMainMenu : CtrlScene {
 	protected MSFont[] fontUserID = new MSFont[MAX_RANK];
 	protected MSFont[] fontRank = new MSFont[MAX_RANK];
 	
-	protected MSFont fontRakingTime;
+	protected MSFont fontRankingTime;
 	
 	public ClippingPanel rankPanel;
 	public static RankData[] rankList = new RankData[MAX_RANK];

@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 public class CtrlScrollDiamond : Ctrl {
-	public int[] nBattingValue = { 0, 10, 100, 1000, 5000};
+	public int[] nBettingValue = { 0, 10, 100, 1000, 5000};
 	
 	private readonly int rate = 100;
 
@@ -42,7 +42,7 @@ public class CtrlScrollDiamond : Ctrl {
 	{
 		if ( m_nBettingIndex < m_nMaxBettingIndex )
 		{
-			if( MainApp.getInstance.nDiamondCount >= nBattingValue[m_nBettingIndex] )
+			if( MainApp.getInstance.nDiamondCount >= nBettingValue[m_nBettingIndex] )
 			{
 				m_nBettingIndex ++;
 			}
@@ -73,9 +73,9 @@ public class CtrlScrollDiamond : Ctrl {
 		long nDiamondCount = MainApp.getInstance.getDiamondCount ();
 		
 		int nCount2 = 0;									
-		for (int ia = 0; ia < nBattingValue.Length; ia++ )
+		for (int ia = 0; ia < nBettingValue.Length; ia++ )
 		{
-			if ( nBattingValue[ia] <= nDiamondCount )				nCount2 ++;
+			if ( nBettingValue[ia] <= nDiamondCount )				nCount2 ++;
 		}
 		
 		m_nMaxBettingIndex = nCount2;
@@ -105,11 +105,11 @@ public class CtrlScrollDiamond : Ctrl {
 		}
 
 		if ( m_nBettingIndex == 1 ) {
-			numDiamond.draw ( nBattingValue[m_nBettingIndex-1], m_nXpos + 74, m_nYpos+21 + yCursor, exPlane.Anchor.MidCenter);
+			numDiamond.draw ( nBettingValue[m_nBettingIndex-1], m_nXpos + 74, m_nYpos+21 + yCursor, exPlane.Anchor.MidCenter);
 		} else if ( m_nBettingIndex > 3 ) {
-			numDiamond.draw ( nBattingValue[m_nBettingIndex-1], m_nXpos + 66, m_nYpos+21 + yCursor, exPlane.Anchor.MidCenter);
+			numDiamond.draw ( nBettingValue[m_nBettingIndex-1], m_nXpos + 66, m_nYpos+21 + yCursor, exPlane.Anchor.MidCenter);
 		} else {
-			numDiamond.draw ( nBattingValue[m_nBettingIndex-1], m_nXpos + 70, m_nYpos+21 + yCursor, exPlane.Anchor.MidCenter);
+			numDiamond.draw ( nBettingValue[m_nBettingIndex-1], m_nXpos + 70, m_nYpos+21 + yCursor, exPlane.Anchor.MidCenter);
 		}
 	}
 	

@@ -244,8 +244,8 @@ public class CtrlShop : CtrlScene
 		else 
 		{
 			bettingDiamond = new Image2D( def.IMAGE_COMMON, "batting", true );		
-			CtrlScrollDiamond ctrlScroBatting = new CtrlScrollDiamond( bettingDiamond, (int)DF_DIAMOND_SCROLL_XPOS, (int)DF_DIAMOND_SCROLL_YPOS, (int)DF_DIAMOND_SCROLL_WIDTH, (int)DF_DIAMOND_SCROLL_HEIGHT );
-			addChild( ctrlScroBatting );
+			CtrlScrollDiamond ctrlScrollBetting = new CtrlScrollDiamond( bettingDiamond, (int)DF_DIAMOND_SCROLL_XPOS, (int)DF_DIAMOND_SCROLL_YPOS, (int)DF_DIAMOND_SCROLL_WIDTH, (int)DF_DIAMOND_SCROLL_HEIGHT );
+			addChild( ctrlScrollBetting );
 		}
 
 		ShopPrepare();
