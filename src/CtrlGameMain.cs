@@ -385,7 +385,7 @@ public class CtrlGameMain : CtrlScene
 					while(true)
 					{
 						int r = UnityEngine.Random.Range(0, nDestroyCount);
-						int x = (int)destroyArray[r];
+						int x = destroyArray[r];
 						if(blocks[x] != null && blocks[x].state == 1 && blocks[x].type < NBLOCK)
 						{
 							blocks[x].type = MONEYBLOCK;
@@ -501,7 +501,7 @@ public class CtrlGameMain : CtrlScene
 			return;
 		}
 		
-		MainApp.getInstance.nGameScore += (int)(((float)(1+cnt)/2f)*cnt) * 50; 
+		MainApp.getInstance.nGameScore += (int)(((1+cnt)/2f)*cnt) * 50; 
 	}
 	
 	private void addScore()
@@ -511,7 +511,7 @@ public class CtrlGameMain : CtrlScene
 	
 	private void _addScore(int cnt)
 	{
-		MainApp.getInstance.nGameScore += (int)(((float)(1+cnt)/2f)*cnt) * 10; 
+		MainApp.getInstance.nGameScore += (int)(((1+cnt)/2f)*cnt) * 10; 
 	}
 	
 	private void feverBomb ()
@@ -592,7 +592,7 @@ public class CtrlGameMain : CtrlScene
 			int i = 0;
 			int nType = 0;
 			int cnt = 0;
-			switch((int) nItemBlock )
+			switch( nItemBlock )
 			{
 			case 11:
 

@@ -39,7 +39,7 @@ public class CtrlGameResult : CtrlScene {
 
         scoreNum = new NumberSprite (11, t, 12, true);
 
-        moneyNum = new NumberSprite(11,(long)MainApp.getInstance.nGetMoney, 12, true);
+        moneyNum = new NumberSprite(11,MainApp.getInstance.nGetMoney, 12, true);
         expNum = new NumberSprite(12, m, 12, true);
 
 		Graphics2D.clear();

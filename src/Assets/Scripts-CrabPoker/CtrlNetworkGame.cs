@@ -2337,7 +2337,7 @@ public class CtrlNetworkGame : CtrlScene
             m_bMyWin = false;
         }
 
-        nNotificationID = (int)MainApp.eState.EN_RESULT_POPUP;
+        nNotificationID = MainApp.eState.EN_RESULT_POPUP;
         procBtnNotification();
     }
 

@@ -128,7 +128,7 @@ public class BKUtility
 	{
 		byte nResult = 0;
 		
-		return (byte)nResult;
+		return nResult;
 	}
 
 	public int GetHourseScreenXpos(int nXpos)
@@ -147,7 +147,7 @@ public class BKUtility
 	{
 		int nResult = 0;
 		nNowCount--;
-		nResult = (int)((float)nLimitCount/(float)nMaxCount*nNowCount);
+		nResult = (int)((float)nLimitCount/nMaxCount*nNowCount);
 		if(nResult > nLimitCount)
 		{
 			nResult = nLimitCount;
@@ -219,7 +219,7 @@ public class BKUtility
 	public int GetMoveXPos(int nStartXpos, int nEndXpos, int nNowCount, int nMaxCount)
 	{
 		int nMoveValue = nEndXpos-nStartXpos;
-		float fMoveValue = ((float)nMoveValue)/((float)(nMaxCount-1));
+		float fMoveValue = ((float)nMoveValue)/(nMaxCount-1);
 		int nResult = 0;
 		
 		if(nNowCount == 1)
@@ -240,7 +240,7 @@ public class BKUtility
 	public int GetMoveYPos(int nStartYpos, int nEndYpos, int nNowCount, int nMaxCount)
 	{
 		int nMoveValue = nEndYpos-nStartYpos;
-		float fMoveValue = ((float)nMoveValue)/((float)(nMaxCount-1));
+		float fMoveValue = ((float)nMoveValue)/(nMaxCount-1);
 		int nResult = 0;
 	
 		if(nNowCount == 1)

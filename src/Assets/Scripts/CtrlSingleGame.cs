@@ -268,11 +268,11 @@ public class CtrlSingleGame : CtrlScene
 		this.bFloorCardMoveAni = false;
 		if (this.m_pStageNumber == null)
 		{
-			this.m_pStageNumber = new NumberSprite(18, (long)StageInfo.getInstance.GetNowStage(), 10, false);
+			this.m_pStageNumber = new NumberSprite(18, StageInfo.getInstance.GetNowStage(), 10, false);
 		}
 		else
 		{
-			this.m_pStageNumber.setNum((long)StageInfo.getInstance.GetNowStage());
+			this.m_pStageNumber.setNum(StageInfo.getInstance.GetNowStage());
 		}
 		if (this.m_pFloorCountNumber[0] == null)
 		{
@@ -911,8 +911,8 @@ public class CtrlSingleGame : CtrlScene
 		{
 			if (this.m_pPlayer[i] != null)
 			{
-				this.m_pFloorCountNumber[i].setNum((long)this.m_pPlayer[i].getFloorCardCount());
-				if (this.m_pPlayer[i].IsFloorDelete() && (float)this.m_pPlayer[i].getFloorCardCount() < this.m_pPlayer[i].getFloorCardDeleteTime() + 1f)
+				this.m_pFloorCountNumber[i].setNum(this.m_pPlayer[i].getFloorCardCount());
+				if (this.m_pPlayer[i].IsFloorDelete() && this.m_pPlayer[i].getFloorCardCount() < this.m_pPlayer[i].getFloorCardDeleteTime() + 1f)
 				{
 					this.m_pFloorCountNumber[i].draw(this.nCountPanelXpos[i] + 38, this.nCountPanelYpos[i] + 40, Image2D.depth - 0.1f);
 				}
@@ -946,17 +946,17 @@ public class CtrlSingleGame : CtrlScene
 			this.procBtnNotification();
 			return;
 		}
-		this.levelFont[0].draw((float)this.nPlayerLevelXpos[0], (float)this.nPlayerLevelYpos[0], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
-		this.levelFont[1].draw((float)this.nPlayerLevelXpos[1], (float)this.nPlayerLevelYpos[1], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
+		this.levelFont[0].draw(this.nPlayerLevelXpos[0], this.nPlayerLevelYpos[0], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
+		this.levelFont[1].draw(this.nPlayerLevelXpos[1], this.nPlayerLevelYpos[1], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
 		for (int i = 0; i < 2; i++)
 		{
 			if (this.WinLevelIcon[i] != null)
 			{
-				this.WinLevelIcon[i].draw((float)this.nPlayerLevelXpos[0] - 38f, (float)this.nPlayerLevelYpos[0], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
+				this.WinLevelIcon[i].draw(this.nPlayerLevelXpos[0] - 38f, this.nPlayerLevelYpos[0], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
 			}
 		}
-		this.CountPanel[0].draw((float)this.nCountPanelXpos[0], (float)this.nCountPanelYpos[0], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
-		this.CountPanel[1].draw((float)this.nCountPanelXpos[1], (float)this.nCountPanelYpos[1], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
+		this.CountPanel[0].draw(this.nCountPanelXpos[0], this.nCountPanelYpos[0], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
+		this.CountPanel[1].draw(this.nCountPanelXpos[1], this.nCountPanelYpos[1], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
 		float num = 0f;
 		if (!this.bReadyStartAni && !this.bFloorNotStartAni)
 		{
@@ -1173,52 +1173,52 @@ public class CtrlSingleGame : CtrlScene
 					{
 						if (this.m_TutorialTime[m] < 0.05f)
 						{
-							this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)this.nTutorialYpos[m]);
+							this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m]);
 						}
 						else if (this.m_TutorialTime[m] < 0.1f)
 						{
-							this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)(this.nTutorialYpos[m] - 4));
+							this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m] - 4);
 						}
 						else if (this.m_TutorialTime[m] < 0.15f)
 						{
-							this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)(this.nTutorialYpos[m] - 8));
+							this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m] - 8);
 						}
 						else if (this.m_TutorialTime[m] < 0.2f)
 						{
-							this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)(this.nTutorialYpos[m] - 12));
+							this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m] - 12);
 						}
 						else if (this.m_TutorialTime[m] < 0.25f)
 						{
-							this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)(this.nTutorialYpos[m] - 16));
+							this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m] - 16);
 						}
 						else if (this.m_TutorialTime[m] < 0.3f)
 						{
-							this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)(this.nTutorialYpos[m] - 20));
+							this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m] - 20);
 						}
 					}
 					else if (this.m_TutorialTime[m] < 0.35f)
 					{
-						this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)(this.nTutorialYpos[m] - 20));
+						this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m] - 20);
 					}
 					else if (this.m_TutorialTime[m] < 0.4f)
 					{
-						this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)(this.nTutorialYpos[m] - 16));
+						this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m] - 16);
 					}
 					else if (this.m_TutorialTime[m] < 0.45f)
 					{
-						this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)(this.nTutorialYpos[m] - 12));
+						this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m] - 12);
 					}
 					else if (this.m_TutorialTime[m] < 0.5f)
 					{
-						this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)(this.nTutorialYpos[m] - 8));
+						this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m] - 8);
 					}
 					else if (this.m_TutorialTime[m] < 0.55f)
 					{
-						this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)(this.nTutorialYpos[m] - 4));
+						this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m] - 4);
 					}
 					else if (this.m_TutorialTime[m] < 0.6f)
 					{
-						this.Tutorialimg[m].draw((float)this.nTutorialXpos[m], (float)this.nTutorialYpos[m]);
+						this.Tutorialimg[m].draw(this.nTutorialXpos[m], this.nTutorialYpos[m]);
 					}
 				}
 			}
@@ -1229,7 +1229,7 @@ public class CtrlSingleGame : CtrlScene
 			{
 				this.ShowCard[n] = new EffectParticle("crab");
 				this.ShowCard[n].setStartDelay(0.1f);
-				this.ShowCard[n].setPosition((float)(this.nCenterCardXpos[n] + 43), (float)(this.nCenterCardYpos[n] + 65));
+				this.ShowCard[n].setPosition(this.nCenterCardXpos[n] + 43, this.nCenterCardYpos[n] + 65);
 				this.ShowCard[n].play(false);
 			}
 			if (this.ShowCard[n] != null && !this.ShowCard[n].isPlay())
@@ -1246,7 +1246,7 @@ public class CtrlSingleGame : CtrlScene
 			{
 				Ctrl.theSoundMgr.playFX(SoundManager.SND_MISS);
 				this.ShowXCard[n] = new EffectParticle("miss");
-				this.ShowXCard[n].setPosition((float)(this.nCenterCardXpos[n] + 43), (float)(this.nCenterCardYpos[n] + 65));
+				this.ShowXCard[n].setPosition(this.nCenterCardXpos[n] + 43, this.nCenterCardYpos[n] + 65);
 				this.ShowXCard[n].play(false);
 			}
 			if (this.ShowXCard[n] != null && !this.ShowXCard[n].isPlay())
@@ -1365,7 +1365,7 @@ public class CtrlSingleGame : CtrlScene
 			float deltaTime = Time.deltaTime;
 			this.StageAniTime += deltaTime;
 			int num = 255;
-			if ((double)this.StageAniTime > 0.5)
+			if (this.StageAniTime > 0.5)
 			{
 				num = BKUtility.getInstance.GetMoveXpos(255, 0, this.StageAniTime - 0.5f, 0.5f);
 			}

@@ -332,7 +332,7 @@ public class RMS
 
     public void writeByteArray(byte[] buffer)
     {
-        Array.Copy(buffer, 0, iobuffer, nPosition, (int)buffer.Length);
+        Array.Copy(buffer, 0, iobuffer, nPosition, buffer.Length);
         nPosition += buffer.Length;
     }
 

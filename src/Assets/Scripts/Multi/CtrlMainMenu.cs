@@ -870,7 +870,7 @@ public class CtrlMainMenu : CtrlScene {
 			
 			if(MyfbShowImg == null && MyfbImg != null && MyfbImg.update())
 			{
-				MyfbShowImg = Image2D.createEmpty(((int)38), ((int)38));
+				MyfbShowImg = Image2D.createEmpty(38, 38);
 				MyfbShowImg.sprite.gameObject.renderer.material.mainTexture = MyfbImg._tex.tex;
 			}
 			

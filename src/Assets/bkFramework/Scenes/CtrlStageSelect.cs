@@ -9,18 +9,18 @@ public class CtrlStageSelect : CtrlScene {
 	public override void prepare() {
 		setBounds(0, 0, GameManager.ASW, GameManager.ASH);
 		
-		for(int i=0; i<(int)10; i++) {
-			if(i < (int)StageInfo.getInstance.GetStage())
+		for(int i=0; i<10; i++) {
+			if(i < StageInfo.getInstance.GetStage())
 			{
 				if(i < 5)
 				{
-					CtrlButton c = new CtrlButton((int)GameManager.cx - 260 + i * 105, (int)py + 106, new Image2D(4, "level_"+(i+1), true));
+					CtrlButton c = new CtrlButton(GameManager.cx - 260 + i * 105, py + 106, new Image2D(4, "level_"+(i+1), true));
 					c.setNotify(new CtrlNotify(this, i + 11));
 					addChild(c);
 				}
 				else
 				{
-					CtrlButton c = new CtrlButton((int)GameManager.cx - 260 + (i - 5) * 105, (int)py + 110 + 120, new Image2D(4, "level_"+(i+1), true));
+					CtrlButton c = new CtrlButton(GameManager.cx - 260 + (i - 5) * 105, py + 110 + 120, new Image2D(4, "level_"+(i+1), true));
 					c.setNotify(new CtrlNotify(this, i + 11));
 					addChild(c);
 				}
@@ -29,19 +29,19 @@ public class CtrlStageSelect : CtrlScene {
 			{
 				if(i < 5)
 				{
-					CtrlButton c = new CtrlButton((int)GameManager.cx - 260 + i * 105, (int)py + 106, new Image2D(4, "level_"+(i+1)+"b", true));
+					CtrlButton c = new CtrlButton(GameManager.cx - 260 + i * 105, py + 106, new Image2D(4, "level_"+(i+1)+"b", true));
 					addChild(c);
 				}
 				else
 				{
-					CtrlButton c = new CtrlButton((int)GameManager.cx - 260 + (i - 5) * 105, (int)py + 110 + 120, new Image2D(4, "level_"+(i+1)+"b", true));
+					CtrlButton c = new CtrlButton(GameManager.cx - 260 + (i - 5) * 105, py + 110 + 120, new Image2D(4, "level_"+(i+1)+"b", true));
 					addChild(c);
 				}
 			}
 
 		}		
 
-		CtrlButton c2 = new CtrlButton((int)GameManager.cx+230, (int)GameManager.cy - 164, new Image2D(4, "x", true));
+		CtrlButton c2 = new CtrlButton(GameManager.cx+230, GameManager.cy - 164, new Image2D(4, "x", true));
 		c2.setNotify(new CtrlNotify(this, 999));
 		addChild(c2);
 		

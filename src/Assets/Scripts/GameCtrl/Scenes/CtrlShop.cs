@@ -244,7 +244,7 @@ public class CtrlShop : CtrlScene
 		else 
 		{
 			bettingDiamond = new Image2D( def.IMAGE_COMMON, "batting", true );		
-			CtrlScrollDiamond ctrlScrollBetting = new CtrlScrollDiamond( bettingDiamond, (int)DF_DIAMOND_SCROLL_XPOS, (int)DF_DIAMOND_SCROLL_YPOS, (int)DF_DIAMOND_SCROLL_WIDTH, (int)DF_DIAMOND_SCROLL_HEIGHT );
+			CtrlScrollDiamond ctrlScrollBetting = new CtrlScrollDiamond( bettingDiamond, DF_DIAMOND_SCROLL_XPOS, DF_DIAMOND_SCROLL_YPOS, DF_DIAMOND_SCROLL_WIDTH, DF_DIAMOND_SCROLL_HEIGHT );
 			addChild( ctrlScrollBetting );
 		}
 
@@ -324,7 +324,7 @@ public class CtrlShop : CtrlScene
 			if( MyfbShowImg == null && MyfbImg != null && MyfbImg.update() == true )
 			{
 				MyfbShowImg = Image2D.createEmpty( 38, 38 );
-				MyfbShowImg.sprite.gameObject.renderer.material.mainTexture = (Texture) MyfbImg._tex.tex;
+				MyfbShowImg.sprite.gameObject.renderer.material.mainTexture = MyfbImg._tex.tex;
 			}
 			
 			if ( MyfbShowImg != null ) {

@@ -82,7 +82,7 @@ public class ClippingPanel : CustomObject {
 
 	public void addPlane(Image2D img, int x, int y, exPlane.Anchor anchor) {
 		img.obj.transform.parent		= obj.transform;
-		cPanel.planes.Add((exPlane)img.sprite);
+		cPanel.planes.Add(img.sprite);
 		cPanel.UpdateClipList();
 		cols.Add(new _Col(getPosX() + x, getPosY() + y, img, anchor));
 	}
@@ -177,7 +177,7 @@ public class ClippingPanel : CustomObject {
 	}
 
 	public int getActualScrl(int maxS) {
-		return (int)(maxS * ((float)_yScroll / (float)yMaxScroll));
+		return (int)(maxS * ((float)_yScroll / yMaxScroll));
 	}
 
 	public void setScrollPower(long power, int d) {
