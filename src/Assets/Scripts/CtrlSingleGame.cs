@@ -232,8 +232,8 @@ public class CtrlSingleGame : CtrlScene
 		}
 		this.StageAniTime = 0f;
 		this.arrayCard.Clear();
-		int num = 0;
-		int num2 = 26;
+		int nCount = 0;
+		int iMax = 26;
 		this.m_bPushDraw = false;
 		for (int j = 0; j < 5; j++)
 		{
@@ -245,24 +245,24 @@ public class CtrlSingleGame : CtrlScene
 				this.Tutorialimg[j] = null;
 			}
 		}
-		while (num < num2)
+		while (nCount < iMax)
 		{
-			int num3 = UnityEngine.Random.Range(0, num2);
-			num3++;
-			if (!this.arrayCard.Contains(num3))
+			int r = UnityEngine.Random.Range(0, iMax);
+			r++;
+			if (!this.arrayCard.Contains(r))
 			{
-				this.arrayCard.Add(num3);
-				num++;
+				this.arrayCard.Add(r);
+				nCount++;
 			}
 		}
-		while (num < num2 * 2)
+		while (nCount < iMax * 2)
 		{
-			int num4 = UnityEngine.Random.Range(num2, num2 * 2);
-			num4++;
-			if (!this.arrayCard.Contains(num4))
+			int r = UnityEngine.Random.Range(iMax, iMax * 2);
+			r++;
+			if (!this.arrayCard.Contains(r))
 			{
-				this.arrayCard.Add(num4);
-				num++;
+				this.arrayCard.Add(r);
+				nCount++;
 			}
 		}
 		this.bFloorCardMoveAni = false;
@@ -370,14 +370,14 @@ public class CtrlSingleGame : CtrlScene
 		CtrlButton ctrlButton3 = new CtrlButton(GameManager.ASW - 120, 10, new Image2D(3, "menu", true));
 		ctrlButton3.setNotify(new CtrlNotify(this, 30));
 		base.addChild(ctrlButton3);
-		int num = UnityEngine.Random.Range(0, 3);
-		this.imgComCharacter = new Image2D(23, "profile" + num, false);
+		int nProfile = UnityEngine.Random.Range(0, 3);
+		this.imgComCharacter = new Image2D(23, "profile" + nProfile, false);
 		this.pushimg = new Image2D(3, "push", true);
 		for (int i = 0; i < 5; i++)
 		{
 			this.Tutorialimg[i] = new Image2D(3, "touch", true);
 		}
-		int num2 = 0;
+		int nIndex = 0;
 		for (int j = 0; j < 2; j++)
 		{
 			if (j == 0)
@@ -402,22 +402,22 @@ public class CtrlSingleGame : CtrlScene
 		{
 			if (k >= 22)
 			{
-				this.m_pPlayer[0].AddOpenCard(new Card(this.arrayCard[num2++], this.nCardXpos[0, k - 22], this.nCardYpos[0, k - 22], false, 0, this.nCardShowYpos[0], 0, MainApp.getInstance.nCardKind));
+				this.m_pPlayer[0].AddOpenCard(new Card(this.arrayCard[nIndex++], this.nCardXpos[0, k - 22], this.nCardYpos[0, k - 22], false, 0, this.nCardShowYpos[0], 0, MainApp.getInstance.nCardKind));
 			}
 			else
 			{
-				this.m_pPlayer[0].AddCloseCard(new Card(this.arrayCard[num2++], 970, 496 - 16 * k, true, 0, this.nCardShowYpos[0], 0, MainApp.getInstance.nCardKind));
+				this.m_pPlayer[0].AddCloseCard(new Card(this.arrayCard[nIndex++], 970, 496 - 16 * k, true, 0, this.nCardShowYpos[0], 0, MainApp.getInstance.nCardKind));
 			}
 		}
 		for (int l = 0; l < 26; l++)
 		{
 			if (l >= 22)
 			{
-				this.m_pPlayer[1].AddOpenCard(new Card(this.arrayCard[num2++], this.nCardXpos[1, l - 22], this.nCardYpos[1, l - 22], false, 1, this.nCardShowYpos[1], 0, 0));
+				this.m_pPlayer[1].AddOpenCard(new Card(this.arrayCard[nIndex++], this.nCardXpos[1, l - 22], this.nCardYpos[1, l - 22], false, 1, this.nCardShowYpos[1], 0, 0));
 			}
 			else
 			{
-				this.m_pPlayer[1].AddCloseCard(new Card(this.arrayCard[num2++], -70, 10 + 16 * l, true, 1, this.nCardShowYpos[1], 0, 0));
+				this.m_pPlayer[1].AddCloseCard(new Card(this.arrayCard[nIndex++], -70, 10 + 16 * l, true, 1, this.nCardShowYpos[1], 0, 0));
 			}
 		}
 		for (int m = 0; m < 2; m++)
@@ -430,13 +430,13 @@ public class CtrlSingleGame : CtrlScene
 		{
 			this.m_pPlayer[n].setFloorCard(this.m_pFloor);
 		}
-		for (int num3 = 0; num3 < 2; num3++)
+		for (int i = 0; i < 2; i++)
 		{
-			if (this.idFont[num3] == null)
+			if (this.idFont[i] == null)
 			{
-				this.idFont[num3] = new MSFont(string.Empty);
-				this.idFont[num3].setScale(new Vector2(1.3f, 1.3f));
-				this.idFont[num3].setColor(uint.MaxValue);
+				this.idFont[i] = new MSFont(string.Empty);
+				this.idFont[i].setScale(new Vector2(1.3f, 1.3f));
+				this.idFont[i].setColor(uint.MaxValue);
 			}
 		}
 		if (this.CountPanel[0] == null)
@@ -544,7 +544,7 @@ public class CtrlSingleGame : CtrlScene
 		}
 		this.m_pStageBackimg = new Image2D(3, "stage", true);
 		this.Shuffle();
-		int num = 0;
+		int nIndex = 0;
 		for (int k = 0; k < 2; k++)
 		{
 			if (this.m_pPlayer[k] != null)
@@ -578,27 +578,27 @@ public class CtrlSingleGame : CtrlScene
 		{
 			if (n >= 22)
 			{
-				this.m_pPlayer[0].AddOpenCard(new Card(this.arrayCard[num++], this.nCardXpos[0, n - 22], this.nCardYpos[0, n - 22], false, 0, this.nCardShowYpos[0], 0, MainApp.getInstance.nCardKind));
+				this.m_pPlayer[0].AddOpenCard(new Card(this.arrayCard[nIndex++], this.nCardXpos[0, n - 22], this.nCardYpos[0, n - 22], false, 0, this.nCardShowYpos[0], 0, MainApp.getInstance.nCardKind));
 			}
 			else
 			{
-				this.m_pPlayer[0].AddCloseCard(new Card(this.arrayCard[num++], 970, 496 - 16 * n, true, 0, this.nCardShowYpos[0], 0, MainApp.getInstance.nCardKind));
+				this.m_pPlayer[0].AddCloseCard(new Card(this.arrayCard[nIndex++], 970, 496 - 16 * n, true, 0, this.nCardShowYpos[0], 0, MainApp.getInstance.nCardKind));
 			}
 		}
-		for (int num2 = 0; num2 < 26; num2++)
+		for (int i = 0; i < 26; i++)
 		{
-			if (num2 >= 22)
+			if (i >= 22)
 			{
-				this.m_pPlayer[1].AddOpenCard(new Card(this.arrayCard[num++], this.nCardXpos[1, num2 - 22], this.nCardYpos[1, num2 - 22], false, 1, this.nCardShowYpos[1], 0, 0));
+				this.m_pPlayer[1].AddOpenCard(new Card(this.arrayCard[nIndex++], this.nCardXpos[1, i - 22], this.nCardYpos[1, i - 22], false, 1, this.nCardShowYpos[1], 0, 0));
 			}
 			else
 			{
-				this.m_pPlayer[1].AddCloseCard(new Card(this.arrayCard[num++], -70, 10 + 16 * num2, true, 1, this.nCardShowYpos[1], 0, 0));
+				this.m_pPlayer[1].AddCloseCard(new Card(this.arrayCard[nIndex++], -70, 10 + 16 * i, true, 1, this.nCardShowYpos[1], 0, 0));
 			}
 		}
-		for (int num3 = 0; num3 < 2; num3++)
+		for (int i = 0; i < 2; i++)
 		{
-			this.m_pPlayer[num3].Init();
+			this.m_pPlayer[i].Init();
 		}
 		this.setBack(true);
 		this.m_bCardDraw = true;
@@ -687,12 +687,12 @@ public class CtrlSingleGame : CtrlScene
 				this.Tutorialimg[n] = null;
 			}
 		}
-		for (int num = 0; num < 2; num++)
+		for (int i = 0; i < 2; i++)
 		{
-			if (this.m_pFloorCountNumber[num] != null)
+			if (this.m_pFloorCountNumber[i] != null)
 			{
-				this.m_pFloorCountNumber[num].destroy();
-				this.m_pFloorCountNumber[num] = null;
+				this.m_pFloorCountNumber[i].destroy();
+				this.m_pFloorCountNumber[i] = null;
 			}
 		}
 		if (this.m_pStageNumber != null)
@@ -726,9 +726,9 @@ public class CtrlSingleGame : CtrlScene
 	public bool IsCloseOpenCorrectCard(int nCloseCard1, int nCloseCard2)
 	{
 		bool result = false;
-		int[] array = new int[2];
-		array[0] = nCloseCard1;
-		array[1] = nCloseCard2;
+		int[] nCloseCheckCard = new int[2];
+		nCloseCheckCard[0] = nCloseCard1;
+		nCloseCheckCard[1] = nCloseCard2;
 		for (int i = 0; i < 2; i++)
 		{
 			for (int j = 0; j < 4; j++)
@@ -737,7 +737,7 @@ public class CtrlSingleGame : CtrlScene
 				{
 					for (int k = 0; k < 2; k++)
 					{
-						if (array[k] > 0 && this.CheckCard(array[k], this.m_pPlayer[i].m_pOpenCard[j].idx))
+						if (nCloseCheckCard[k] > 0 && this.CheckCard(nCloseCheckCard[k], this.m_pPlayer[i].m_pOpenCard[j].idx))
 						{
 							return result;
 						}
@@ -805,18 +805,18 @@ public class CtrlSingleGame : CtrlScene
 
 	public void AddFloorCard()
 	{
-		int num = 0;
-		int num2 = 0;
-		int[] array = new int[2];
+		int c = 0;
+		int k = 0;
+		int[] nCloseCheckCard = new int[2];
 		if (this.m_pPlayer[0].m_pCloseCard.Count > 0 && this.m_pPlayer[1].m_pCloseCard.Count > 0)
 		{
-			array[0] = this.m_pPlayer[0].m_pCloseCard.Count - 1;
-			array[1] = this.m_pPlayer[1].m_pCloseCard.Count - 1;
+			nCloseCheckCard[0] = this.m_pPlayer[0].m_pCloseCard.Count - 1;
+			nCloseCheckCard[1] = this.m_pPlayer[1].m_pCloseCard.Count - 1;
 			for (int i = 0; i < 2; i++)
 			{
-				if (array[i] < 0)
+				if (nCloseCheckCard[i] < 0)
 				{
-					array[i] = 0;
+					nCloseCheckCard[i] = 0;
 				}
 			}
 			for (int j = 0; j < 2; j++)
@@ -877,8 +877,8 @@ public class CtrlSingleGame : CtrlScene
 		{
 			if (this.m_pPlayer[0] != null && this.m_pPlayer[0].m_pOpenCard[i] != null)
 			{
-				int num = this.CheckFloor(this.m_pPlayer[0].m_pOpenCard[i].idx, 0);
-				if (num == 0 || num == 1)
+				int nFloorPlace = this.CheckFloor(this.m_pPlayer[0].m_pOpenCard[i].idx, 0);
+				if (nFloorPlace == 0 || nFloorPlace == 1)
 				{
 					this.m_bTutorialDraw[i] = true;
 				}
@@ -906,7 +906,7 @@ public class CtrlSingleGame : CtrlScene
 
 	public bool CheckCount()
 	{
-		float num = 0f;
+		float dt = 0f;
 		for (int i = 0; i < 2; i++)
 		{
 			if (this.m_pPlayer[i] != null)
@@ -920,10 +920,10 @@ public class CtrlSingleGame : CtrlScene
 				{
 					this.m_pFloorCountNumber[i].draw(this.nCountPanelXpos[i] + 38 + 3000, this.nCountPanelYpos[i] + 40, Image2D.depth - 0.1f);
 				}
-				num = Time.deltaTime;
+				dt = Time.deltaTime;
 				if (this.m_pPlayer[i].IsFloorDelete())
 				{
-					this.m_pPlayer[i].AddNowAutoCardTime(num);
+					this.m_pPlayer[i].AddNowAutoCardTime(dt);
 					if (this.m_pPlayer[i].getNowAutoCardTime() == this.m_pPlayer[i].getFloorCardDeleteTime())
 					{
 						return true;
@@ -957,18 +957,18 @@ public class CtrlSingleGame : CtrlScene
 		}
 		this.CountPanel[0].draw(this.nCountPanelXpos[0], this.nCountPanelYpos[0], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
 		this.CountPanel[1].draw(this.nCountPanelXpos[1], this.nCountPanelYpos[1], exPlane.Anchor.TopLeft).setZ(Image2D.depth);
-		float num = 0f;
+		float dt = 0f;
 		if (!this.bReadyStartAni && !this.bFloorNotStartAni)
 		{
 			if (this.m_bTutorialMode)
 			{
 				this.TutorialCheck();
 			}
-			num = Time.deltaTime;
-			StageInfo.getInstance.AddNowTime(num);
+			dt = Time.deltaTime;
+			StageInfo.getInstance.AddNowTime(dt);
 			if (PacketSyncInfo.getInstance.IsCardMiss())
 			{
-				PacketSyncInfo.getInstance.AddMissTime(num);
+				PacketSyncInfo.getInstance.AddMissTime(dt);
 				if (PacketSyncInfo.getInstance.getMissTime() >= PacketSyncInfo.getInstance.getMissLimitTime())
 				{
 					this.OpenCardShow(0, false);
@@ -986,7 +986,7 @@ public class CtrlSingleGame : CtrlScene
 					}
 				}
 				this.bFloorCardMoveAni = true;
-				this.m_pFloor.SetCardState(3);
+				this.m_pFloor.SetCardState(_Card.CARD_STATE_FRONT);
 			}
 		}
 		if (StageInfo.getInstance.GetNowTime() >= StageInfo.getInstance.GetAiTime())
@@ -998,23 +998,23 @@ public class CtrlSingleGame : CtrlScene
 			}
 		}
 		this.DeckCardProcessDraw();
-		bool flag = false;
+		bool bFloorMove = false;
 		if (this.m_pFloor.draw())
 		{
 			this.m_pFloor.DeleteCard();
 			if (this.IsComputerGameOver())
 			{
-				this.nNotificationID = 700;
+				this.nNotificationID = MainApp.eState.EN_RESULT_POPUP;
 			}
 			else
 			{
 				this.bFloorNotStartAni = true;
 			}
 		}
-		int num2 = 0;
+		int nPlace = 0;
 		for (int k = 0; k < 2; k++)
 		{
-			if (!flag)
+			if (!bFloorMove)
 			{
 				if (this.m_pPlayer[k].draw())
 				{
@@ -1026,15 +1026,15 @@ public class CtrlSingleGame : CtrlScene
 						{
 						case 2:
 						{
-							int num3 = this.CheckFloor(putCard.idx, k);
-							if (num3 != 2)
+							int nStateCheck = this.CheckFloor(putCard.idx, k);
+							if (nStateCheck != 2)
 							{
-								int nCenterPlace = num3;
+								int nCenterPlace = nStateCheck;
 								putCard.SetPos(this.nCenterCardXpos[nCenterPlace], this.nCenterCardYpos[nCenterPlace], true);
-								num2 = nCenterPlace;
+								nPlace = nCenterPlace;
 								if (this.m_pPlayer[k].m_pOpenCard[putCard.m_nHandCard] != null)
 								{
-									this.m_pFloor.AddCard(num2, new Card(putCard.nCardNum, putCard.m_nXpos, putCard.m_nYpos, putCard.bBack, k, putCard.m_nCardPos, 0, 0));
+									this.m_pFloor.AddCard(nPlace, new Card(putCard.nCardNum, putCard.m_nXpos, putCard.m_nYpos, putCard.bBack, k, putCard.m_nCardPos, 0, 0));
 									this.m_pPlayer[k].InitPutCard(true);
 									this.m_pPlayer[k].InitPutFloorHand(putCard.m_nHandCard);
 								}
@@ -1053,7 +1053,7 @@ public class CtrlSingleGame : CtrlScene
 								if (this.IsCheckNoCorrectCard())
 								{
 									this.bFloorCardMoveAni = true;
-									this.m_pFloor.SetCardState(3);
+									this.m_pFloor.SetCardState(_Card.CARD_STATE_FRONT);
 								}
 							}
 							else
@@ -1072,7 +1072,7 @@ public class CtrlSingleGame : CtrlScene
 							if (this.IsCheckNoCorrectCard())
 							{
 								this.bFloorCardMoveAni = true;
-								this.m_pFloor.SetCardState(3);
+								this.m_pFloor.SetCardState(_Card.CARD_STATE_FRONT);
 							}
 							this.m_pPlayer[k].InitPutCard(true);
 							break;
@@ -1096,7 +1096,7 @@ public class CtrlSingleGame : CtrlScene
 		base.onPaint();
 		if (this.m_bPushDraw)
 		{
-			this.m_PushTime += num;
+			this.m_PushTime += dt;
 			if (this.m_PushTime > 0.6f)
 			{
 				this.m_PushTime = 0f;
@@ -1105,52 +1105,52 @@ public class CtrlSingleGame : CtrlScene
 			{
 				if (this.m_PushTime < 0.05f)
 				{
-					this.pushimg.draw(120f, 370f).setZ(Image2D.depth - 0.2f);
+					this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS).setZ(Image2D.depth - 0.2f);
 				}
 				else if (this.m_PushTime < 0.1f)
 				{
-					this.pushimg.draw(120f, 366f).setZ(Image2D.depth - 0.2f);
+					this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS-4).setZ(Image2D.depth - 0.2f);
 				}
 				else if (this.m_PushTime < 0.15f)
 				{
-					this.pushimg.draw(120f, 362f).setZ(Image2D.depth - 0.2f);
+					this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS-8).setZ(Image2D.depth - 0.2f);
 				}
 				else if (this.m_PushTime < 0.2f)
 				{
-					this.pushimg.draw(120f, 358f).setZ(Image2D.depth - 0.2f);
+					this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS-12).setZ(Image2D.depth - 0.2f);
 				}
 				else if (this.m_PushTime < 0.25f)
 				{
-					this.pushimg.draw(120f, 354f).setZ(Image2D.depth - 0.2f);
+					this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS-16).setZ(Image2D.depth - 0.2f);
 				}
 				else if (this.m_PushTime < 0.3f)
 				{
-					this.pushimg.draw(120f, 350f).setZ(Image2D.depth - 0.2f);
+					this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS-20).setZ(Image2D.depth - 0.2f);
 				}
 			}
 			else if (this.m_PushTime < 0.35f)
 			{
-				this.pushimg.draw(120f, 350f).setZ(Image2D.depth - 0.2f);
+				this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS-20).setZ(Image2D.depth - 0.2f);
 			}
 			else if (this.m_PushTime < 0.4f)
 			{
-				this.pushimg.draw(120f, 354f).setZ(Image2D.depth - 0.2f);
+				this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS-16).setZ(Image2D.depth - 0.2f);
 			}
 			else if (this.m_PushTime < 0.45f)
 			{
-				this.pushimg.draw(120f, 358f).setZ(Image2D.depth - 0.2f);
+				this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS-12).setZ(Image2D.depth - 0.2f);
 			}
 			else if (this.m_PushTime < 0.5f)
 			{
-				this.pushimg.draw(120f, 362f).setZ(Image2D.depth - 0.2f);
+				this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS-8).setZ(Image2D.depth - 0.2f);
 			}
 			else if (this.m_PushTime < 0.55f)
 			{
-				this.pushimg.draw(120f, 366f).setZ(Image2D.depth - 0.2f);
+				this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS-4).setZ(Image2D.depth - 0.2f);
 			}
 			else if (this.m_PushTime < 0.6f)
 			{
-				this.pushimg.draw(120f, 370f).setZ(Image2D.depth - 0.2f);
+				this.pushimg.draw(DF_PUSH_XPOS, DF_PUSH_YPOS).setZ(Image2D.depth - 0.2f);
 			}
 		}
 		if (!this.bReadyStartAni && !this.bFloorNotStartAni)
@@ -1239,7 +1239,7 @@ public class CtrlSingleGame : CtrlScene
 				this.ShowCard[n] = null;
 				if (this.IsComputerGameOver())
 				{
-					this.nNotificationID = 700;
+					this.nNotificationID = MainApp.eState.EN_RESULT_POPUP;
 				}
 			}
 			if (this.bShowXCardAni[n] && this.ShowXCard[n] == null)
@@ -1258,19 +1258,19 @@ public class CtrlSingleGame : CtrlScene
 		}
 		if (this.bFloorCardMoveAni && this.FloorCardMoveEff == null)
 		{
-			for (int num4 = 0; num4 < 2; num4++)
+			for (int i = 0; i < 2; i++)
 			{
-				if (this.ShowCard[num4] != null)
+				if (this.ShowCard[i] != null)
 				{
-					this.bShowCardAni[num4] = false;
-					this.ShowCard[num4].destroy();
-					this.ShowCard[num4] = null;
+					this.bShowCardAni[i] = false;
+					this.ShowCard[i].destroy();
+					this.ShowCard[i] = null;
 				}
-				if (this.ShowXCard[num4] != null)
+				if (this.ShowXCard[i] != null)
 				{
-					this.bShowXCardAni[num4] = false;
-					this.ShowXCard[num4].destroy();
-					this.ShowXCard[num4] = null;
+					this.bShowXCardAni[i] = false;
+					this.ShowXCard[i].destroy();
+					this.ShowXCard[i] = null;
 				}
 			}
 			this.FloorCardMoveEff = new EffectParticle("no_card");
@@ -1364,21 +1364,21 @@ public class CtrlSingleGame : CtrlScene
 		{
 			float deltaTime = Time.deltaTime;
 			this.StageAniTime += deltaTime;
-			int num = 255;
+			int nAlpha = 255;
 			if (this.StageAniTime > 0.5)
 			{
-				num = BKUtility.getInstance.GetMoveXpos(255, 0, this.StageAniTime - 0.5f, 0.5f);
+				nAlpha = BKUtility.getInstance.GetMoveXpos(255, 0, this.StageAniTime - 0.5f, 0.5f);
 			}
-			if (num != 0)
+			if (nAlpha != 0)
 			{
 				if (this.m_pStageBackimg != null)
 				{
-					this.m_pStageBackimg.setAlpha255(num);
+					this.m_pStageBackimg.setAlpha255(nAlpha);
 					this.m_pStageBackimg.draw(this.nStageBackXpos, this.nStageBackYpos).setZ(1.89f);
 				}
 				if (this.m_pStageNumber != null)
 				{
-					this.m_pStageNumber.setAlpha255(num);
+					this.m_pStageNumber.setAlpha255(nAlpha);
 					if (StageInfo.getInstance.GetNowStage() < 10)
 					{
 						this.m_pStageNumber.draw((int)(this.nStageBackNumXpos + 24f), (int)this.nStageBackNumYpos, 1.88f);
@@ -1447,17 +1447,17 @@ public class CtrlSingleGame : CtrlScene
 	public bool CheckCard(int nFloorCard, int nHandCard)
 	{
 		bool result = false;
-		int num = nFloorCard + 1;
-		if (num == 14)
+		int nNumber = nFloorCard + 1;
+		if (nNumber == 14)
 		{
-			num = 1;
+			nNumber = 1;
 		}
-		int num2 = nFloorCard - 1;
-		if (num2 == 0)
+		int nNumber2 = nFloorCard - 1;
+		if (nNumber2 == 0)
 		{
-			num2 = 13;
+			nNumber2 = 13;
 		}
-		if (nHandCard == num || nHandCard == num2)
+		if (nHandCard == nNumber || nHandCard == nNumber2)
 		{
 			result = true;
 		}
@@ -1467,19 +1467,19 @@ public class CtrlSingleGame : CtrlScene
 	public int CheckFloor(int nCardNum, int nPlayerKind)
 	{
 		int result = 2;
-		bool flag = false;
+		bool bFloor = false;
 		if (this.m_pFloor.GetCardNumber(0) == 0 || this.m_pFloor.GetCardNumber(1) == 0)
 		{
-			flag = true;
+			bFloor = true;
 		}
 		for (int i = 0; i < 2; i++)
 		{
 			if (this.m_pPlayer[i] != null && this.m_pPlayer[i].IsGameOver())
 			{
-				flag = false;
+				bFloor = false;
 			}
 		}
-		if (flag)
+		if (bFloor)
 		{
 			if (this.m_pFloor.GetCardNumber(nPlayerKind) == 0)
 			{
@@ -1522,22 +1522,22 @@ public class CtrlSingleGame : CtrlScene
 		{
 			if (this.m_pPlayer[1] != null && this.m_pPlayer[1].m_pOpenCard[i] != null)
 			{
-				int num = this.CheckFloor(this.m_pPlayer[1].m_pOpenCard[i].idx, 1);
-				switch (num)
+				int nFloorPlace = this.CheckFloor(this.m_pPlayer[1].m_pOpenCard[i].idx, 1);
+				switch (nFloorPlace)
 				{
 				case 0:
 					this.m_pPlayer[1].SetPutCard(i, -1, -1);
-					this.m_pPlayer[1].GetPutCard().setCenterPlace(num);
-					this.m_pPlayer[1].m_pOpenCard[i].setCenterPlace(num);
+					this.m_pPlayer[1].GetPutCard().setCenterPlace(nFloorPlace);
+					this.m_pPlayer[1].m_pOpenCard[i].setCenterPlace(nFloorPlace);
 					this.m_pPlayer[1].m_pOpenCard[i].setState(2);
-					this.bShowCardAni[num] = true;
+					this.bShowCardAni[nFloorPlace] = true;
 					return;
 				case 1:
 					this.m_pPlayer[1].SetPutCard(i, -1, -1);
-					this.m_pPlayer[1].GetPutCard().setCenterPlace(num);
-					this.m_pPlayer[1].m_pOpenCard[i].setCenterPlace(num);
+					this.m_pPlayer[1].GetPutCard().setCenterPlace(nFloorPlace);
+					this.m_pPlayer[1].m_pOpenCard[i].setCenterPlace(nFloorPlace);
 					this.m_pPlayer[1].m_pOpenCard[i].setState(2);
-					this.bShowCardAni[num] = true;
+					this.bShowCardAni[nFloorPlace] = true;
 					return;
 				}
 			}
@@ -1565,22 +1565,22 @@ public class CtrlSingleGame : CtrlScene
 					this.Tutorialimg[i].destroy();
 					this.Tutorialimg[i] = null;
 				}
-				int num = this.CheckFloor(this.m_pPlayer[0].m_pOpenCard[i].idx, 0);
-				switch (num)
+				int nFloorPlace = this.CheckFloor(this.m_pPlayer[0].m_pOpenCard[i].idx, 0);
+				switch (nFloorPlace)
 				{
 				case 0:
 					this.m_pPlayer[0].SetPutCard(i, -1, -1);
-					this.m_pPlayer[0].GetPutCard().setCenterPlace(num);
-					this.m_pPlayer[0].m_pOpenCard[i].setCenterPlace(num);
+					this.m_pPlayer[0].GetPutCard().setCenterPlace(nFloorPlace);
+					this.m_pPlayer[0].m_pOpenCard[i].setCenterPlace(nFloorPlace);
 					this.m_pPlayer[0].m_pOpenCard[i].setState(2);
-					this.bShowCardAni[num] = true;
+					this.bShowCardAni[nFloorPlace] = true;
 					break;
 				case 1:
 					this.m_pPlayer[0].SetPutCard(i, -1, -1);
-					this.m_pPlayer[0].GetPutCard().setCenterPlace(num);
-					this.m_pPlayer[0].m_pOpenCard[i].setCenterPlace(num);
+					this.m_pPlayer[0].GetPutCard().setCenterPlace(nFloorPlace);
+					this.m_pPlayer[0].m_pOpenCard[i].setCenterPlace(nFloorPlace);
 					this.m_pPlayer[0].m_pOpenCard[i].setState(2);
-					this.bShowCardAni[num] = true;
+					this.bShowCardAni[nFloorPlace] = true;
 					break;
 				case 2:
 				{
