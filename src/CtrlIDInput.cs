@@ -34,15 +34,15 @@ public class CtrlIDInput : CtrlScene
 	{
 		setBounds(0, 0, GameManager.ASW, GameManager.ASH);
 		this.nLodingToggle = 0;
-		int num = 0;
+		int nBtnNo = 0;
 		CtrlButton ctrlButton = new CtrlButton(GameManager.cx - 20, GameManager.cy - 70, new Image2D(4, "button", true));
 		ctrlButton.setNotify(new CtrlNotify(this, 20));
 		addChild(ctrlButton);
-		num++;
+		nBtnNo++;
 		CtrlButton ctrlButton2 = new CtrlButton(GameManager.cx - 20, GameManager.cy + 20, new Image2D(4, "picture_select", true));
-		ctrlButton2.setNotify(new CtrlNotify(this, 10 + num));
+		ctrlButton2.setNotify(new CtrlNotify(this, 10 + nBtnNo));
 		addChild(ctrlButton2);
-		num++;
+		nBtnNo++;
 		CtrlButton ctrlButton3 = new CtrlButton(GameManager.cx + 20, GameManager.cy + 84, new Image2D(4, "ok", true));
 		ctrlButton3.setNotify(new CtrlNotify(this, 999));
 		addChild(ctrlButton3);
