@@ -53,7 +53,7 @@ public class CtrlGooglePopup : CtrlScene {
 
 		Graphics2D.setZ (Image2D.depth);
 		Graphics2D.setColor (0x00000000 );
-		Graphics2D.fillRect( 4, 0, GameManager.ASW, GameManager.ASH );
+		Graphics2D.fillRect( def.PAD_L, 0, GameManager.ASW, GameManager.ASH );
 		
 		
 		MainApp.getInstance.nScene = nNotificationID;

@@ -118,7 +118,7 @@ public class CtrlIDInput : CtrlScene
 	public override void onPaint()
 	{
 		Graphics2D.setColor(2147483648u);
-		Graphics2D.fillRect(4f, 0f, GameManager.ASW, GameManager.ASH);
+		Graphics2D.fillRect(def.PAD_L, 0f, GameManager.ASW, GameManager.ASH);
 		ci.draw(-1, "popup", GameManager.cx, GameManager.cy, exPlane.Anchor.MidCenter, true);
 		ci.draw(4, "id_informaion", GameManager.cx, GameManager.cy - 144, exPlane.Anchor.MidCenter, true);
 		ci.draw(4, "id_registration", GameManager.cx + 90, GameManager.cy - 90, exPlane.Anchor.MidCenter, true);
@@ -222,7 +222,7 @@ public class CtrlIDInput : CtrlScene
 			{
 				Graphics2D.setZ(Image2D.depth);
 				Graphics2D.setColor(0u);
-				Graphics2D.fillRect(4f, 0f, GameManager.ASW, GameManager.ASH);
+				Graphics2D.fillRect(def.PAD_L, 0f, GameManager.ASW, GameManager.ASH);
 			}
 		}
 		MainApp.getInstance.nScene = nNotificationID;

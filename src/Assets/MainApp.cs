@@ -59,7 +59,7 @@ public partial class MainApp : MainBase
 	private EffectParticle TitleFireEff = null;
 	public Image2D imgGameBG;
 	public Image2D introclipimg;
-	public CtrlMainMenu ctrlMainMenu2;
+	public CtrlMainMenu ctrlMainMenu;
 	public CtrlArchivementMenu ctrlArchivementMenu;
 	public CtrlShop ctrlShop;
 	public CtrlSingleGame ctrlSingleGame;
@@ -1455,7 +1455,7 @@ public partial class MainApp : MainBase
 				if (PacketSyncInfo.getInstance.IsFbData()) {
 					strFID = src.readNextLine();
 				}
-				if (ctrlMainMenu2 != null && CtrlMainMenu.rankList[nIndex] != null) {
+				if (ctrlMainMenu != null && CtrlMainMenu.rankList[nIndex] != null) {
 					CtrlMainMenu.rankList[nIndex].nData = nData;
 					CtrlMainMenu.rankList[nIndex].nLv = nLv;
 					CtrlMainMenu.rankList[nIndex].nRank = nIndex + 1;
@@ -2789,7 +2789,7 @@ public partial class MainApp : MainBase
 				webView.destroy();
 			}
 			webView = null;
-			if( this.ctrlMainMenu2 != null )
+			if( this.ctrlMainMenu != null )
 			{
 				TStoreInAppManager.Instance.showAdMobTopBanner();
 			}
@@ -3456,7 +3456,7 @@ public partial class MainApp : MainBase
 				}
 				LoadQuestion (310,  2000);
 			}else {
-				if( ctrlMainMenu2 == null  && ctrlShop == null && ctrlArchivementMenu != null )
+				if( ctrlMainMenu == null  && ctrlShop == null && ctrlArchivementMenu != null )
 				{
 				}
 
@@ -3658,18 +3658,18 @@ public partial class MainApp : MainBase
 				PacketSyncInfo.getInstance.setFbData(false);      
 				PacketSyncInfo.getInstance.setChangeFB( false );
 				ReleaseMyPhoto();
-				if (ctrlMainMenu2 != null) {
+				if (ctrlMainMenu != null) {
 					unfocusingCtrl();		
-					ctrlMainMenu2 = null;
+					ctrlMainMenu = null;
 				}
 				
 				freeSeedStatus();
 			}
 			
-			if( ctrlMainMenu2 == null )
+			if( ctrlMainMenu == null )
 			{
-				ctrlMainMenu2 = TStoreInAppManager.Instance.FB_IsLogin() ? new CtrlMainMenuFB() : new CtrlMainMenu();
-				focusingCtrl(ctrlMainMenu2);
+				ctrlMainMenu = TStoreInAppManager.Instance.FB_IsLogin() ? new CtrlMainMenuFB() : new CtrlMainMenu();
+				focusingCtrl(ctrlMainMenu);
 				nScene = 1;
 				if (net.isConnected() == false)
 				{
@@ -3691,8 +3691,8 @@ public partial class MainApp : MainBase
 		case 96: 
 			nScene = 1; 
 			callState ( GAMESTATE_ACHIVE_ICON , true); 
-			if (ctrlMainMenu2 != null) {
-				ctrlMainMenu2 = null;
+			if (ctrlMainMenu != null) {
+				ctrlMainMenu = null;
 			}
 			this.ReleaseMainData();
 			if( imgMyPhoto != null )
@@ -3744,8 +3744,8 @@ public partial class MainApp : MainBase
 				
 			}else {
 				callState ( GAMESTATE_ACHIVE_ICON , true); 
-				if (ctrlMainMenu2 != null) {
-					ctrlMainMenu2 = null;
+				if (ctrlMainMenu != null) {
+					ctrlMainMenu = null;
 				}
 				this.ReleaseMainData();
 				if( imgMyPhoto != null )
@@ -3770,8 +3770,8 @@ public partial class MainApp : MainBase
 			callState (GAMESTATE_NETWORK_IN_GAME, true);
  
 			
-			if (ctrlMainMenu2 != null) {
-				ctrlMainMenu2 = null;
+			if (ctrlMainMenu != null) {
+				ctrlMainMenu = null;
 			}
 			this.ReleaseMainData();
 			if( imgMyPhoto != null )
@@ -3843,7 +3843,7 @@ public partial class MainApp : MainBase
 				}
 				LoadQuestion (310, 2000);
 			}else {
-				if( ctrlMainMenu2 == null  && ctrlShop == null && ctrlArchivementMenu != null )
+				if( ctrlMainMenu == null  && ctrlShop == null && ctrlArchivementMenu != null )
 				{
 				}
 
@@ -3942,8 +3942,8 @@ public partial class MainApp : MainBase
 			nScene = 1;
 			PacketSyncInfo.getInstance.setSpadeShop(true);
 			callState (GAMESTATE_SHOP, true);
-			if (ctrlMainMenu2 != null) {
-				ctrlMainMenu2 = null;
+			if (ctrlMainMenu != null) {
+				ctrlMainMenu = null;
 			}
 			this.ReleaseMainData();
 			if( imgMyPhoto != null )
@@ -4010,8 +4010,8 @@ public partial class MainApp : MainBase
 				nScene = 1; 
 				PacketSyncInfo.getInstance.setSpadeShop(true);
 				callState (GAMESTATE_SHOP, true);
-				if (ctrlMainMenu2 != null) {
-					ctrlMainMenu2 = null;
+				if (ctrlMainMenu != null) {
+					ctrlMainMenu = null;
 				}
 				this.ReleaseMainData();
 				if( imgMyPhoto != null )
@@ -4508,7 +4508,7 @@ public partial class MainApp : MainBase
 			}
 			
 			this.ctrlOption = null;
-			this.ctrlMainMenu2 = null;
+			this.ctrlMainMenu = null;
 			this.ctrlArchivementMenu = null;
 			this.ctrlShop = null;
 			break;
@@ -4554,7 +4554,7 @@ public partial class MainApp : MainBase
 					imgMyPhoto = null;
 				}
 				this.ctrlOption = null;
-				this.ctrlMainMenu2 = null;
+				this.ctrlMainMenu = null;
 				this.ctrlArchivementMenu = null;
 			}else {
 				
@@ -4582,7 +4582,7 @@ public partial class MainApp : MainBase
 					bLogin = false;
 				}
 				callState (GAMESTATE_TITLE, true);
-				this.ctrlMainMenu2 = null;
+				this.ctrlMainMenu = null;
 				this.ctrlArchivementMenu = null;
 				this.ctrlShop = null;
 				ReleaseMainData();
@@ -4625,7 +4625,7 @@ public partial class MainApp : MainBase
 				this.ctrlOption = null;
 				returnState();
 				callState (GAMESTATE_TITLE, true);
-				this.ctrlMainMenu2 = null;
+				this.ctrlMainMenu = null;
 				this.ctrlArchivementMenu = null;
 				this.ctrlShop = null;
 				ReleaseMainData();
@@ -4751,7 +4751,7 @@ public partial class MainApp : MainBase
 						this.ctrlOption = null;
 						returnState();
 						callState (GAMESTATE_TITLE, true);
-						this.ctrlMainMenu2 = null;
+						this.ctrlMainMenu = null;
 						this.ctrlShop = null;
 						this.ctrlArchivementMenu = null;
 						ReleaseMainData();
@@ -4807,8 +4807,8 @@ public partial class MainApp : MainBase
 			}
 			callState (GAMESTATE_SELECT_STAGE, true);
 			
-			if(ctrlMainMenu2 != null){
-				ctrlMainMenu2  = null;
+			if(ctrlMainMenu != null){
+				ctrlMainMenu  = null;
 			}
 			if (ctrlArchivementMenu != null) {
 				ctrlArchivementMenu = null;
@@ -5018,8 +5018,8 @@ public partial class MainApp : MainBase
 				if (ctrlArchivementMenu != null) {
 					ctrlArchivementMenu = null;
 				}
-				if (ctrlMainMenu2 != null) {
-					ctrlMainMenu2 = null;
+				if (ctrlMainMenu != null) {
+					ctrlMainMenu = null;
 				}
 				if( imgMyPhoto != null )
 				{
@@ -5167,7 +5167,7 @@ public partial class MainApp : MainBase
 				strRData [0] = def.getString (defText.Type.SPADE_NOT_IN);
 				LoadQuestion (920, 1);
 			}else {
-				if( ctrlMainMenu2 == null  && ctrlShop == null && ctrlArchivementMenu != null )
+				if( ctrlMainMenu == null  && ctrlShop == null && ctrlArchivementMenu != null )
 				{
 				}				
 
@@ -5792,7 +5792,7 @@ public partial class MainApp : MainBase
 	}
 	public void LoadQuestion(int nQScene, int _nNextScene)
 	{
-		if (ctrlMainMenu2 == null && ctrlShop == null  && ctrlArchivementMenu != null )
+		if (ctrlMainMenu == null && ctrlShop == null  && ctrlArchivementMenu != null )
 		{
 		} 
 

@@ -198,7 +198,7 @@ public class CtrlDayBonus : CtrlScene
 	public override void onPaint()
 	{
 		Graphics2D.setColor(0x80000000);
-		Graphics2D.fillRect(4, 0, GameManager.ASW, GameManager.ASH);
+		Graphics2D.fillRect(def.PAD_L, 0, GameManager.ASW, GameManager.ASH);
 
 		for (int i = 0; i < 3; i++)
 		{
@@ -312,7 +312,7 @@ public class CtrlDayBonus : CtrlScene
 		{
 			Graphics2D.setZ(Image2D.depth);
 			Graphics2D.setColor(0);
-			Graphics2D.fillRect(4, 0, GameManager.ASW, GameManager.ASH);
+			Graphics2D.fillRect(def.PAD_L, 0, GameManager.ASW, GameManager.ASH);
 		}
 		else if (nNotificationID == (int)CLICK_EVENT.SLOT_ST_BTN && !SlotBar.bDisable && !m_bSlotStart)
 		{

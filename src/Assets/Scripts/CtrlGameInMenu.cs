@@ -157,7 +157,7 @@ public class CtrlGameInMenu : CtrlScene
 	public override void onPaint()
 	{
 		Graphics2D.setColor(0x80000000);
-		Graphics2D.fillRect(4, 0, GameManager.ASW, GameManager.ASH);
+		Graphics2D.fillRect(def.PAD_L, 0, GameManager.ASW, GameManager.ASH);
 
 		base.onPaint();
 

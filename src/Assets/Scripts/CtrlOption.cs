@@ -250,7 +250,7 @@ public class CtrlOption : CtrlScene
         {
             Graphics2D.setZ(Image2D.depth);
             Graphics2D.setColor(0x00000000);
-            Graphics2D.fillRect(4, 0, GameManager.ASW, GameManager.ASH);
+            Graphics2D.fillRect(def.PAD_L, 0, GameManager.ASW, GameManager.ASH);
             MainApp.getInstance.nScene = 999;
         }
     }
@@ -260,7 +260,7 @@ public class CtrlOption : CtrlScene
         if (bFirstCheck == false)
         {
             Graphics2D.setColor(0x80000000);
-            Graphics2D.fillRect(4, 0, GameManager.ASW, GameManager.ASH);
+            Graphics2D.fillRect(def.PAD_L, 0, GameManager.ASW, GameManager.ASH);
         }
 
         if (bSlideIn == true)

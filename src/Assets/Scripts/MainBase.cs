@@ -34,7 +34,7 @@ public class MainBase : Ctrl
 
         Graphics2D.setZ(Image2D.depth);
         Graphics2D.setColor(0);
-        Graphics2D.fillRect(4,0, GameManager.ASW, GameManager.ASH);
+        Graphics2D.fillRect(def.PAD_L,0, GameManager.ASW, GameManager.ASH);
     }
     
     protected void returnState()

@@ -961,7 +961,7 @@ public class CtrlMainMenu : CtrlScene {
 		}
 		
 		if ( StageInfo.getInstance.GetStage() < 2 && imgTutorial != null ) {
-			imgTutorial.draw(4, 0).setZ(0.0f);
+			imgTutorial.draw(def.PAD_L, 0).setZ(0.0f);
 		}
 		
 		

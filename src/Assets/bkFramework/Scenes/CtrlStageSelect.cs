@@ -56,7 +56,7 @@ public class CtrlStageSelect : CtrlScene {
 	
 	public override void onPaint() {
 		Graphics2D.setColor(0x80000000);
-		Graphics2D.fillRect(4, 0, GameManager.ASW, GameManager.ASH);
+		Graphics2D.fillRect(def.PAD_L, 0, GameManager.ASW, GameManager.ASH);
 		
 		ci.draw(-1, "popup", GameManager.cx, GameManager.cy, exPlane.Anchor.MidCenter);
 		ci.draw(4, "stage_select", GameManager.cx, GameManager.cy - 144, exPlane.Anchor.MidCenter);
@@ -76,7 +76,7 @@ public class CtrlStageSelect : CtrlScene {
 		{
 			Graphics2D.setZ(Image2D.depth);
 			Graphics2D.setColor(0x00000000);
-			Graphics2D.fillRect(4, 0, GameManager.ASW, GameManager.ASH);
+			Graphics2D.fillRect(def.PAD_L, 0, GameManager.ASW, GameManager.ASH);
 		}
 		
 		MainApp.getInstance.nScene = nNotificationID;
