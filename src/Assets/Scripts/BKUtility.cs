@@ -157,13 +157,11 @@ public class BKUtility
 
 	public int GetMoveXpos(int nStartXpos, int nEndXpos, float nNowTime, float nMaxTime)
 	{
-		bool bForword = true;
 		float fMoveValue = nStartXpos;
 		float fXvalue = 0.0f;
 		
 		if(nEndXpos < nStartXpos)
 		{
-			bForword = false;
 			fXvalue = nStartXpos-nEndXpos;
 			fMoveValue = nStartXpos-fXvalue*(nNowTime/nMaxTime);
 			
@@ -188,13 +186,11 @@ public class BKUtility
 
 	public int GetMoveYpos(int nStartYpos, int nEndYpos, float nNowTime, float nMaxTime)
 	{
-		bool bForword = true;
 		float fMoveValue = nStartYpos;
 		float fXvalue = 0.0f;
 		
 		if(nEndYpos < nStartYpos)
 		{
-			bForword = false;
 			fXvalue = nStartYpos-nEndYpos;
 			fMoveValue = nStartYpos-fXvalue*(nNowTime/nMaxTime);
 			if(fMoveValue < nEndYpos)
