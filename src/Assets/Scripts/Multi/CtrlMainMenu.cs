@@ -588,12 +588,12 @@ public class CtrlMainMenu : CtrlScene {
 							if(fontLevel[i] == null)
 							{
 								fontLevel[i] = new MSFont (MainApp.getInstance.strContryCode.ToString(),1.4f);
-								fontLevel[i].setColor(4278190080);
+								fontLevel[i].setColor(MSFont.color000000);
 							}
 							if(fontWin[i] == null)
 							{
 								fontWin[i] = new MSFont (MainApp.getInstance.nWinCount.ToString(),1.0f);
-								fontWin[i].setColor(4278190080);
+								fontWin[i].setColor(MSFont.color000000);
 							}
 							if(fontScore[i] == null)
 							{
@@ -611,12 +611,12 @@ public class CtrlMainMenu : CtrlScene {
 							if(fontLevel[i] == null)
 							{
 								fontLevel[i] = new MSFont (rankList[i].strLanguage.ToString(),1.3f);
-								fontLevel[i].setColor(4278190080);
+								fontLevel[i].setColor(MSFont.color000000);
 							}
 							if(fontWin[i] == null)
 							{
 								fontWin[i] = new MSFont (rankList[i].nLv.ToString(),1.3f);
-								fontWin[i].setColor(4278190080);
+								fontWin[i].setColor(MSFont.color000000);
 							}
 							if(fontScore[i] == null)
 							{
@@ -680,12 +680,12 @@ public class CtrlMainMenu : CtrlScene {
 				if(fontLevel[tempMaxRank] == null)
 				{
 					fontLevel[tempMaxRank] = new MSFont (MainApp.getInstance.strContryCode.ToString(),1.2f);
-					fontLevel[tempMaxRank].setColor(4278190080);
+					fontLevel[tempMaxRank].setColor(MSFont.color000000);
 				}
 				if(fontWin[tempMaxRank] == null)
 				{
 					fontWin[tempMaxRank] = new MSFont (MainApp.getInstance.nWinCount.ToString(),1.0f);
-					fontWin[tempMaxRank].setColor(4278190080);
+					fontWin[tempMaxRank].setColor(MSFont.color000000);
 				}
 				if(fontScore[tempMaxRank] == null)
 				{
@@ -715,12 +715,12 @@ public class CtrlMainMenu : CtrlScene {
 					
 					if(fontLevel[tempMaxRank] != null)
 					{
-						fontLevel[tempMaxRank].setColor(4278190080);
+						fontLevel[tempMaxRank].setColor(MSFont.color000000);
 						fontLevel[tempMaxRank].drawString(466, Y - 30 + 6 + 16, exPlane.Anchor.TopLeft).setZ( Image2D.depth );
 					}
 					if(fontWin[tempMaxRank] != null)
 					{
-						fontWin[tempMaxRank].setColor(4278190080);
+						fontWin[tempMaxRank].setColor(MSFont.color000000);
 						fontWin[tempMaxRank].drawString(536, Y - 30 + 6, exPlane.Anchor.TopLeft).setZ( Image2D.depth );
 					}
 					if(fontScore[tempMaxRank] != null)
