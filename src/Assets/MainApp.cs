@@ -2033,7 +2033,7 @@ public partial class MainApp : MainBase
 				return;
 			}
 			int nMaxFindTimes = 20;
-			if (PacketSyncInfo.getInstance.getgpOtherRId() == -1) {
+			if (PacketSyncInfo.getInstance.getgpOtherRid() == -1) {
 				if (nFMTimes > 0 && nFMTimes < nMaxFindTimes) {
 					MainJob.Enqueue(JOB.IDLE_1SEC);
 					MainJob.Enqueue(JOB.FIND_MATCH);

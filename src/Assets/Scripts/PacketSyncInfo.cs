@@ -285,7 +285,7 @@ public class PacketSyncInfo
 		return m_strCancelUserName;
 	}
 	
-	public int getgpOtherRId()
+	public int getgpOtherRid()
 	{
 		return gp_other_Rid;
 	}
