@@ -4034,7 +4034,7 @@ public partial class MainApp : MainBase
 		return (false);
 	}
 
-	public void GallayCall() {
+	public void GalleryCall() {
 		TStoreInAppManager.Instance.InitActivity();
 	}
 
