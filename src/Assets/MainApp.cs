@@ -2227,8 +2227,7 @@ public partial class MainApp : MainBase
 
 	public int getOtherLevel()
 	{
-		int nLv = getLevel(StageInfo.getInstance.getOtherWinCount());
-		return nLv;
+		return getLevel(StageInfo.getInstance.getOtherWinCount());
 	}
 
 	public long getDiamondCount()

@@ -61,8 +61,7 @@ public class BKUtility
 	
 	public int GetAlphaPercent(int nAlphaValue)
 	{
-		int nResult = 0xff*nAlphaValue/100;
-		return nResult;
+		return 0xff*nAlphaValue/100;
 	}
 
 	public void InitTimerRelation(bool bAni)
@@ -107,11 +106,7 @@ public class BKUtility
 	
 	public string GetTimeInfo(int nPlayer)
 	{
-		
-		string strResult = "Time 00 : 00";
-
-		
-		return strResult;
+		return "Time 00 : 00";
 	}
 	
 	
@@ -126,21 +121,17 @@ public class BKUtility
 	
 	public byte GetMinute(int nPlayer, int nIndex)
 	{
-		byte nResult = 0;
-		
-		return nResult;
+		return 0;
 	}
 
 	public int GetHourseScreenXpos(int nXpos)
 	{
-		int nResult = 473+50*(nXpos-1);
-		return nResult;
+		return 473+50*(nXpos-1);
 	}
 
 	public int GetHourseScreenYpos(int nYpos)
 	{
-		int nResult = 50*(nYpos-1);
-		return nResult;
+		return 50*(nYpos-1);
 	}
 
 	public int GetLoadingWidth(int nNowCount, int nMaxCount, int nLimitCount)
