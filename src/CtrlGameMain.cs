@@ -6,7 +6,7 @@ public class CtrlGameMain : CtrlScene
 {
 	public const int xStart = 5;
 	public const int yStart = 88;
-	public const int BLOCKSIZE = 84;
+	public const int BLOCKSIZE = 85;
 	public const int MAX_H = 7;
 	public const int MAX_V = 11;
 	public const float GRAVITY = 1550;
@@ -285,6 +285,7 @@ public class CtrlGameMain : CtrlScene
 		}
 		
 		float sec = MAX_TIME - (tmTimer*1000)/1000.0f;
+		if(sec < 0) sec = 0;
 		nImgTime[0] = (int)sec / 10;
 		nImgTime[1] = (int)sec % 10;
 		
@@ -482,7 +483,7 @@ public class CtrlGameMain : CtrlScene
 			tmCombo = COMBO_TIME;
 		} else {
 			if(tmCombo <= 0) {
-				nComboCount = 0;
+				nComboCount = 1;
 			}
 
 			tmCombo = COMBO_TIME;
@@ -631,7 +632,7 @@ public class CtrlGameMain : CtrlScene
 				while(i < 2) 
 				{
 					nType = UnityEngine.Random.Range(0, MAX_SIZE);
-					if(blocks[nType] != null && blocks[nType].type == 1 && blocks[nType].type < NBLOCK) {
+					if(blocks[nType] != null && blocks[nType].state == 1 && blocks[nType].type < NBLOCK) {
 						blocks[nType].type = RAINBOWBLOCK;
 						blocks[nType].img.setTexture(3, blocks[nType].type.ToString()); 
 						addEffect ("BlockChange", (int)(blocks[nType].xPos+42), (int)(blocks[nType].yPos+42));

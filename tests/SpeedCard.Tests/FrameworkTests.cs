@@ -82,6 +82,11 @@ public class FrameworkTests
 		BKTimer t = new BKTimer();
 		t.Pause();
 		Assert.InRange(t.GetTime(), 0, 1000);
+		t.Unpause();
+		System.Threading.Thread.Sleep(50);
+		t.Pause();
+		t.resetTimer();		// a reset timer runs again from nought
+		Assert.InRange(t.getInterval(), 0, 40);
 	}
 
 	[Fact]

@@ -62,6 +62,10 @@ public class Game
 		return all.Last();
 	}
 	public bool Shows(string what) => Look().Any(l => l.StartsWith(what + " "));
+	// images made and not shown, still held by the scene graph
+	public int Hidden(string sprite) => ((System.Collections.IEnumerable)Get("UnityEngine.GameObject", "all")).Cast<dynamic>().Count(go => !go.activeSelf &&
+		((System.Collections.IEnumerable)((object)go).GetType().GetField("components", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(go)).Cast<object>()
+			.Any(c => c.GetType().Name == "exSprite" && ((dynamic)c).spriteName == sprite));
 	public void Tap(string what, float wait = 1)
 	{
 		int[] r = Find(what);

@@ -113,6 +113,7 @@ public class JobTests
 		Assert.Equal(0, (int)g.Get("Ctrl", "theSoundMgr").volFX);
 		g.Tap("sprite exit");
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU")));
+		Assert.Equal(0, g.Hidden("back"));		// the scene's images are released with it
 		Assert.Empty(g.Errors);
 	}
 }
@@ -131,7 +132,15 @@ public class MoreJobTests
 		g.Tap("sprite main_button");
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_MAIN_MENU") && g.App.nScene == 1));
 		long before = (long)g.App.nDiamondCount;
-		g.Tap("sprite batting");		// a bet of 10 diamonds
+		int[] bet = g.Find("sprite batting");
+		g.Call("UnityEngine.Frame", "Press", bet[0] + 20, bet[1] + 20);
+		g.Step();
+		int y = g.Find("sprite batting")[1];
+		g.Call("UnityEngine.Frame", "Press", bet[0] + 20, bet[1] + 50);		// dragged down, the control follows
+		g.Wait(0.1f);
+		Assert.Equal(y + 30, g.Find("sprite batting")[1]);
+		g.Call("UnityEngine.Frame", "Release");
+		g.Wait(1);		// a bet of 10 diamonds
 		g.Tap("sprite network_play");
 		Assert.True(g.Shows("sprite cancel"));
 		Assert.True(g.WaitFor(() => g.State == g.Const("GAMESTATE_NETWORK_IN_GAME"), 40));
@@ -298,8 +307,13 @@ public class MenuJobTests
 		g.Tap("sprite option");
 		g.Tap("sprite bbs_else");
 		Assert.Contains(g.Look(), l => l.StartsWith("webview \"http://bbs.example/MobileBBS/Login.asp"));
+		int[] reset = g.Find("sprite reset");
+		g.Tap(reset[0] + 40, reset[1] + 30);		// on the page, over the reset button
+		g.Wait(1);
+		Assert.False(g.Shows("sprite yes"));
 		g.Tap(940, 60);
 		Assert.DoesNotContain(g.Look(), l => l.StartsWith("webview"));
+		Assert.Null(g.Call("UnityEngine.GameObject", "Find", "WebViewObject"));
 		Assert.Equal(g.Const("GAMESTATE_OPTION"), g.State);
 		Assert.Empty(g.Errors);
 
@@ -315,6 +329,7 @@ public class MenuJobTests
 		string server = Path.Combine(Path.GetTempPath(), "speedcard-server-" + System.Guid.NewGuid().ToString("N") + ".txt");
 		System.Environment.SetEnvironmentVariable("SPEEDCARD_SERVER", server);
 		try {
+			File.WriteAllLines(server, Enumerable.Range(0, 49).Select(i => "u" + i + "\t" + (2000 + i) + "\tU" + i + "\tKR\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0,0,0,0\t0"));
 			Game rich = new Game().MainMenu();
 			rich.App.UpdateDollar(50);
 			rich.Wait(1);
@@ -323,6 +338,7 @@ public class MenuJobTests
 			dynamic list = g.Get("CtrlMainMenu", "rankList");
 			Assert.Equal(50, (int)list[0].nData);
 			Assert.Equal(0, (int)list[1].nData);
+			Assert.True(g.Shows("sprite right"));		// 51 players: the last one on a second page
 			Assert.Empty(g.Errors);
 		} finally {
 			System.Environment.SetEnvironmentVariable("SPEEDCARD_SERVER", null);

@@ -31,6 +31,7 @@ public class BKTimer
 		}
 
         interval = i;
+		halt = false;
 		lastCheckFrame = 0;
 	}
 	

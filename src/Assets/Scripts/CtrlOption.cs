@@ -340,7 +340,7 @@ public class CtrlOption : CtrlScene
     {
         if (WebView.bShow)
         {
-            Ctrl.theMainApp.webView.onPressed(px, py);
+            return Ctrl.theMainApp.webView.onPressed(px, py);
         }
         else
         {

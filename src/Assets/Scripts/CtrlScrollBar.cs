@@ -48,6 +48,10 @@ public class CtrlScrollBar : Ctrl
 
     public bool inRect(int px, int py)
     {
+        if (cursor == null)
+        {
+            return false;
+        }
         int x1 = xCursor - ((int)cursor.getWidth()) / 2;
         int y1 = yCursor - ((int)cursor.getHeight()) / 2;
 

@@ -679,6 +679,11 @@ public class CtrlSingleGame : CtrlScene
 			this.imgComCharacter.destroy();
 			this.imgComCharacter = null;
 		}
+		if (this.imgComcard != null)
+		{
+			this.imgComcard.destroy();
+			this.imgComcard = null;
+		}
 		for (int n = 0; n < 5; n++)
 		{
 			if (this.Tutorialimg[n] != null)

@@ -53,7 +53,7 @@ public class CustomObject {
 	public GameObject getObject() { return obj; }
 
 	public void addPosition(float x, float y) {
-		position.x -= x;
+		position.x += x;
 		position.y -= y;
 		obj.transform.localPosition = position;
 	}
@@ -78,7 +78,7 @@ public class CustomObject {
 	}
 	
 	public void addZ(float z) {
-		if(position.z == z) return;
+		if(z == 0) return;
 		position.z += z;
 		obj.transform.localPosition = position;
 	}

@@ -61,6 +61,7 @@ public class EffectParticle : CustomObject {
 		    }
         } else {			// 시작시간을 지연했으면, nStartDelayTime을 0부터 다시 시작
             nStartDelayTime = 0;
+            if(bloop) ps.loop = true;
         }
 	}
 }

@@ -220,7 +220,7 @@ public class Image2D : CustomObject
 			}
         }
 
-        if (strImageName.CompareTo(str) != 0)
+        if (String.Compare(strImageName, str) != 0)
         {
             strImageName = str;
             sprite.SetSprite(staticAtlas, staticAtlas.GetIndexByName(str));
@@ -234,7 +234,7 @@ public class Image2D : CustomObject
             return;
         }
 
-        if (strImageName.CompareTo(str) != 0)
+        if (String.Compare(strImageName, str) != 0)
         {
             strImageName = str;
             sprite.SetSprite(atlas, atlas.GetIndexByName(str));

@@ -48,7 +48,7 @@ public class WebView {
 		}
 		objWebView.SetVisibility(bShow = false);
 		
-		GameObject.Destroy(objWebView);
+		GameObject.Destroy(objWebView.gameObject);
 		objWebView = null;
 	}
 	

@@ -563,8 +563,8 @@ public class CtrlMainMenu : CtrlScene {
 					}
 				}
 				
-				nMaxPage = (i - 1) / nPageSize;
-				if((i - 1) % nPageSize != 0)
+				nMaxPage = i / nPageSize;
+				if(i % nPageSize != 0)
 				{
 					nMaxPage++;
 				}

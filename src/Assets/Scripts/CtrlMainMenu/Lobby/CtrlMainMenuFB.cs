@@ -146,8 +146,8 @@ public class CtrlMainMenuFB : CtrlMainMenu  {
 						break;
 					}
 				}
-				nMaxPage = (wp - 1) / nPageSize;
-				if((wp - 1) % nPageSize != 0) {	// 나머지가 있으면 페이지 하나 추가.
+				nMaxPage = wp / nPageSize;
+				if(wp % nPageSize != 0) {	// 나머지가 있으면 페이지 하나 추가.
 					nMaxPage++;
 				}
 				

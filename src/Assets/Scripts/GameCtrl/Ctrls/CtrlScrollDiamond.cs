@@ -94,7 +94,7 @@ public class CtrlScrollDiamond : Ctrl {
 	// It will be called ByScene's update()
 	public override void onPaint() {
 
-		yCursor = 0;
+		if ( !m_bPress ) yCursor = 0;
 
 		if ( m_bPress ) {
 			bg.setScale (1.2f);
