@@ -94,6 +94,10 @@ public class FrameworkTests
 	{
 		Task<bool> read = Task.Run(() => new csTextFile().load(new MemoryStream(new byte[] { 65, 66 }), 10, false, false));
 		Assert.True(read.Wait(5000) && read.Result);
+		MemoryStream closed = new MemoryStream(new byte[] { 65, 66 });
+		closed.Dispose();		// a stream that fails to read is no text
+		Assert.False(new csTextFile().load(closed, 10, false, false));
+		Assert.False(new TextFile().load(closed, 10, false, false));
 	}
 
 	[Fact]

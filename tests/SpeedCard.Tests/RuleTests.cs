@@ -52,17 +52,28 @@ public class RuleTests
 		Assert.True(rms.open("gamedata", true));
 		rms.writeLong(1234);
 		rms.writeVarString("Guest");
+		rms.writeVarString("손님");
 		rms.close();
 
 		Assert.True(rms.open("gamedata", false));
 		Assert.Equal(1234, rms.readLong());
 		Assert.Equal("Guest", rms.readVarString());
+		Assert.Equal("손님", rms.readVarString());
 		rms.close();
 
 		byte[] b = File.ReadAllBytes(Path.Combine(dir, "gamedata"));
 		b[6] ^= 1;
 		File.WriteAllBytes(Path.Combine(dir, "gamedata"), b);
 		Assert.False(rms.open("gamedata", false));
+
+		File.WriteAllBytes(Path.Combine(dir, "short"), new byte[2]);
+		Assert.False(rms.open("short", false));
+		File.Open(Path.Combine(dir, "short"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();		// the short file is let go
+
+		Directory.CreateDirectory(Path.Combine(dir, "nowhere"));		// a save that cannot be written is no save
+		Assert.True(rms.open("nowhere", true));
+		rms.writeLong(1);
+		Assert.ThrowsAny<Exception>(() => rms.close());
 	}
 
 	[Fact]

@@ -81,6 +81,10 @@ public class RMS
                 }
                 catch (Exception)
                 {
+                    if (hFile != null)
+                    {
+                        hFile.Close();
+                    }
                     return false;
                 }
 
@@ -96,6 +100,10 @@ public class RMS
         }
         catch (Exception)
         {
+            if (hFile != null)
+            {
+                hFile.Close();
+            }
             return false;
         }
 
@@ -128,6 +136,11 @@ public class RMS
         }
         catch (Exception)
         {
+            if (hFile != null)
+            {
+                hFile.Close();
+            }
+            throw;
         }
     }
 
@@ -339,7 +352,8 @@ public class RMS
     public void writeString(string strData, int nMAX)
     {
         byte[] dst = new byte[nMAX];
-        System.Array.Copy(System.Text.Encoding.Default.GetBytes(strData), 0, dst, 0, strData.Length);
+        byte[] src = System.Text.Encoding.Default.GetBytes(strData);
+        System.Array.Copy(src, 0, dst, 0, Math.Min(src.Length, nMAX));
 
         this.writeByteArray(dst);
     }
@@ -350,10 +364,8 @@ public class RMS
         byte[] dst = null;
         if (strData != null)
         {
-            n = strData.Length;
-
-            dst = new byte[n];
-            System.Array.Copy(System.Text.Encoding.Default.GetBytes(strData), 0, dst, 0, strData.Length);
+            dst = System.Text.Encoding.Default.GetBytes(strData);
+            n = dst.Length;
         }
 
         writeInt(n);

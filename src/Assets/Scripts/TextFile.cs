@@ -51,8 +51,7 @@ public class TextFile {
 			catch(System.Exception e) {
 				nToRead = 0;
 				nRead = 0;
-				if(e.GetType() == typeof(System.IO.IOException))
-					return false;
+				return false;
 			}
 			
 			if(nRead <= 0)
@@ -282,7 +281,7 @@ public class TextFile {
 			i++;
 			nLine--;
 			if(nLine <= 0) {
-				strText.Remove(0, i - 1);
+				strText = strText.Remove(0, i - 1);
 				return;
 			}
 		}
@@ -317,7 +316,7 @@ public class TextFile {
 	}
 
 	bool insertLineFeed(int nPos) {
-		strText.Insert(nPos, "\n");
+		strText = strText.Insert(nPos, "\n");
 		return true;
 	}
 

@@ -47,9 +47,7 @@ public class csTextFile {
 			} catch (Exception e) {
 				nToRead	= 0;
 				nActuallyRead	= 0;
-				if (e.GetType() == typeof(System.IO.IOException)) {
-					return false;
-				}
+				return false;
 			}
 			if (nActuallyRead == 0) break;
 			buffOffset	+= nActuallyRead;
@@ -275,7 +273,7 @@ public class csTextFile {
 			nLine--;
 
 			if (nLine <= 0) {
-				strText.Remove(0, i-1);
+				strText = strText.Remove(0, i-1);
 				return;
 			}
 		}
@@ -311,7 +309,7 @@ public class csTextFile {
 	}
 
 	private bool insertLineFeed(int nPos) {
-		strText.Insert(nPos, "\n");
+		strText = strText.Insert(nPos, "\n");
 		return true;
 	}
 

@@ -36,15 +36,16 @@ public class FileIO {
 			if(bW) sw.Close();
 			else sr.Close();
 		} catch(Exception e) {
-			
+			throw;
 		}
 	}
 	
 	public bool readBool() {
 		buffer = new char[1];
 		try {
-			sr.Read(buffer, 0, 1);
+			if(sr.Read(buffer, 0, 1) < 1) throw new EndOfStreamException();
 		} catch (IOException e) {
+			throw;
 		}
 		return buffer[0] == 1;
 	}
@@ -54,6 +55,7 @@ public class FileIO {
 		try {
 			sw.Write(a);
 		} catch (IOException e) {
+			throw;
 		}
 	}
 	
@@ -61,8 +63,9 @@ public class FileIO {
 		int t = 0;
 		buffer = new char[4];
 		try {
-			sr.Read(buffer, 0, 4);
+			if(sr.Read(buffer, 0, 4) < 4) throw new EndOfStreamException();
 		} catch (IOException e) {
+			throw;
 		}
 		t += ((buffer[0] & 0xff) << 24);
 		t += ((buffer[1] & 0xff) << 16);
@@ -80,6 +83,7 @@ public class FileIO {
 		try {
 			sw.Write(buffer);
 		} catch (IOException e) {
+			throw;
 		}
 	}
 }

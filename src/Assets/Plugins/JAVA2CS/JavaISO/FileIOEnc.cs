@@ -65,6 +65,7 @@ public class FileIOEnc {
 					iobuffer = new byte[hFile.Length];
 					hFile.Read(iobuffer, 0, iobuffer.Length);
 				} catch (Exception e) {
+					if(hFile!=null) hFile.Close();
 					return false;
 				}
 				
@@ -78,6 +79,7 @@ public class FileIOEnc {
 				}
 			}
 		} catch (Exception e) {
+			if(hFile!=null) hFile.Close();
 			return false;
 		}
 		return true;
@@ -101,6 +103,8 @@ public class FileIOEnc {
 				iobuffer=null;
 			}
 		} catch (Exception e) {
+			if(hFile!=null) hFile.Close();
+			throw;
 		}
 	}
 
